@@ -1,0 +1,5 @@
+/// <summary>
+/// Declared for ADSController.IC; nothing else uses it.
+/// </summary>
+public class InterfaceController {
+}
