@@ -801,7 +801,8 @@ public static class Modules {
 
 	// Photon region used by the next ConnectUsingSettings.
 	public static void SetRegionServer(){
-		PhotonNetwork.PhotonServerSettings.PreferredRegion = regionCodes[Mathf.Clamp (regionServer, 0, regionCodes.Length - 1)];
+		if (PhotonNetwork.PhotonServerSettings != null)
+			PhotonNetwork.PhotonServerSettings.PreferredRegion = regionCodes[Mathf.Clamp (regionServer, 0, regionCodes.Length - 1)];
 	}
 
 	// Caption of the online/offline button: the region when online.
