@@ -128,6 +128,7 @@ namespace UnityEngine
 				}
 				foreach (Coroutine co in mb.coroutines.ToArray ()) if (!mb.destroyed) co.Step (mb);
 			}
+			NavMeshAgent.MoveAll (Time.deltaTime);
 			Each ("LateUpdate");
 			RunGUI ();
 			EndFrame ();

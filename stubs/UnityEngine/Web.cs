@@ -1,0 +1,43 @@
+// Stand-in for UnityEngine's WWW and WWWForm (the Unity engine is not available here): a real HTTP GET, or a
+// POST of the form's fields, made with System.Net.Http on a background task; a coroutine that yields the WWW
+// waits until it is done.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>> ();
+		public void AddField (string fieldName, string value) { fields.Add (new KeyValuePair<string, string> (fieldName, value)); }
+	}
+
+	public class WWW : YieldInstruction
+	{
+		static readonly HttpClient client = new HttpClient ();
+		volatile bool done;
+		byte[] body = new byte[0];
+
+		public WWW (string url) : this (url, null) { }
+		public WWW (string url, WWWForm form)
+		{
+			Task.Run (async () => {
+				try {
+					HttpResponseMessage response = form == null ? await client.GetAsync (url)
+						: await client.PostAsync (url, new FormUrlEncodedContent (form.fields));
+					byte[] data = await response.Content.ReadAsByteArrayAsync ();
+					if (response.IsSuccessStatusCode) body = data;
+				} catch (Exception) {
+				}
+				done = true;
+			});
+		}
+
+		public bool isDone { get { return done; } }
+		// Empty when the request failed.
+		public string text { get { return done ? System.Text.Encoding.UTF8.GetString (body) : string.Empty; } }
+		internal override bool KeepWaiting { get { return !done; } }
+	}
+}
