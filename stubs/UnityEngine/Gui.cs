@@ -130,31 +130,20 @@ namespace UnityEngine
 			drawing.Add (new Shown { kind = kind, rect = screen, text = text ?? "", owner = owner });
 		}
 
-		public static void Label (Rect position, string text) { Label (position, new GUIContent (text), skin.label); }
-		public static void Label (Rect position, string text, GUIStyle style) { Label (position, new GUIContent (text), style); }
-		public static void Label (Rect position, Texture image) { Label (position, new GUIContent (image), skin.label); }
-		public static void Label (Rect position, GUIContent content) { Label (position, content, skin.label); }
-		public static void Label (Rect position, GUIContent content, GUIStyle style) { Show ("label", ToScreen (position), content.text); }
-
-		public static void Box (Rect position, string text) { Box (position, new GUIContent (text), skin.box); }
-		public static void Box (Rect position, string text, GUIStyle style) { Box (position, new GUIContent (text), style); }
-		public static void Box (Rect position, GUIContent content, GUIStyle style) { Show ("box", ToScreen (position), content.text); }
+		public static void Label (Rect position, string text) { Label (position, text, skin.label); }
+		public static void Label (Rect position, string text, GUIStyle style) { Show ("label", ToScreen (position), text); }
 
 		public static void DrawTexture (Rect position, Texture image) { }
 
-		public static bool Button (Rect position, string text) { return Button (position, new GUIContent (text), skin.button); }
-		public static bool Button (Rect position, string text, GUIStyle style) { return Button (position, new GUIContent (text), style); }
-		public static bool Button (Rect position, Texture image) { return Button (position, new GUIContent (image), skin.button); }
-		public static bool Button (Rect position, Texture image, GUIStyle style) { return Button (position, new GUIContent (image), style); }
-		public static bool Button (Rect position, GUIContent content) { return Button (position, content, skin.button); }
+		public static bool Button (Rect position, string text) { return Button (position, text, skin.button); }
 		// True on the mouse release inside the rect after a press inside it, or when GUI.QueuePress names it.
-		public static bool Button (Rect position, GUIContent content, GUIStyle style)
+		public static bool Button (Rect position, string text, GUIStyle style)
 		{
 			Rect r = ToScreen (position);
 			MonoBehaviour owner = Host.CurrentGUIOwner;
 			Event e = Event.current;
 			nextName = null;
-			Show ("button", r, content.text);
+			Show ("button", r, text);
 			if (!enabled) return false;
 			if (pressAt != null && pressAt.owner == owner && pressAt.rect == r) {
 				pressAt = null;
@@ -172,8 +161,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static string TextField (Rect position, string text) { return TextField (position, text, -1, skin.textField); }
-		public static string TextField (Rect position, string text, int maxLength) { return TextField (position, text, maxLength, skin.textField); }
 		public static string TextField (Rect position, string text, GUIStyle style) { return TextField (position, text, -1, style); }
 		// Returns the text, or once the text GUI.QueueType gave for this field; a click in it gives it the focus.
 		public static string TextField (Rect position, string text, int maxLength, GUIStyle style)
@@ -338,18 +325,15 @@ namespace UnityEngine
 		public static void Label (string text, params GUILayoutOption[] options) { Label (text, GUI.skin.label, options); }
 		public static void Label (string text, GUIStyle style, params GUILayoutOption[] options)
 		{
-			GUIContent c = new GUIContent (text);
-			GUI.Label (Next (c, style, options), c, style);
+			GUI.Label (Next (new GUIContent (text), style, options), text, style);
 		}
 
 		public static bool Button (string text, params GUILayoutOption[] options) { return Button (text, GUI.skin.button, options); }
 		public static bool Button (string text, GUIStyle style, params GUILayoutOption[] options)
 		{
-			GUIContent c = new GUIContent (text);
-			return GUI.Button (Next (c, style, options), c, style);
+			return GUI.Button (Next (new GUIContent (text), style, options), text, style);
 		}
 
-		public static string TextField (string text, params GUILayoutOption[] options) { return TextField (text, -1, GUI.skin.textField, options); }
 		public static string TextField (string text, GUIStyle style, params GUILayoutOption[] options) { return TextField (text, -1, style, options); }
 		public static string TextField (string text, int maxLength, GUIStyle style, params GUILayoutOption[] options)
 		{
@@ -364,14 +348,9 @@ namespace UnityEngine
 
 	public class GUIContent
 	{
-		public static readonly GUIContent none = new GUIContent ("");
+		internal static readonly GUIContent none = new GUIContent ("");
 		public string text = "";
-		public Texture image;
-		public string tooltip = "";
-		public GUIContent () { }
 		public GUIContent (string text) { this.text = text; }
-		public GUIContent (Texture image) { this.image = image; }
-		public GUIContent (string text, Texture image) { this.text = text; this.image = image; }
 	}
 
 	public class RectOffset
@@ -391,8 +370,7 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public static GUIStyle none { get { return new GUIStyle (); } }
-		public string name = "";
+		internal static GUIStyle none { get { return new GUIStyle (); } }
 		public Font font;
 		public int fontSize;
 		public FontStyle fontStyle;
@@ -405,7 +383,7 @@ namespace UnityEngine
 		public GUIStyle () { }
 		public GUIStyle (GUIStyle other)
 		{
-			name = other.name; font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
+			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
 			wordWrap = other.wordWrap; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
 			normal = Copy (other.normal); hover = Copy (other.hover); active = Copy (other.active); focused = Copy (other.focused);
 			margin = Copy (other.margin); padding = Copy (other.padding); border = Copy (other.border);
@@ -418,9 +396,8 @@ namespace UnityEngine
 		{
 			float size = fontSize > 0 ? fontSize : 14f;
 			int pad = padding == null ? 0 : padding.vertical;
-			if (string.IsNullOrEmpty (content.text)) return content.image != null ? content.image.height + pad : size * 1.2f + pad;
 			int lines = 0;
-			foreach (string line in content.text.Split ('\n'))
+			foreach (string line in (content.text ?? "").Split ('\n'))
 				lines += wordWrap && width > 0f ? Mathf.Max (1, Mathf.CeilToInt (line.Length * size * 0.5f / width)) : 1;
 			return lines * size * 1.2f + pad;
 		}
@@ -447,11 +424,11 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public GUIStyle label = new GUIStyle { name = "label", wordWrap = true, normal = { textColor = Color.white } };
-		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter, normal = { textColor = Color.white }, padding = new RectOffset (6, 6, 3, 3) };
-		public GUIStyle box = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter, normal = { textColor = Color.white } };
-		public GUIStyle textField = new GUIStyle { name = "textfield", normal = { textColor = Color.white }, padding = new RectOffset (3, 3, 3, 3) };
-		public GUIStyle verticalScrollbar = new GUIStyle { name = "verticalscrollbar", fixedWidth = 15f };
-		public GUIStyle verticalScrollbarThumb = new GUIStyle { name = "verticalscrollbarthumb", fixedWidth = 15f };
+		public GUIStyle label = new GUIStyle { wordWrap = true, normal = { textColor = Color.white } };
+		public GUIStyle button = new GUIStyle { alignment = TextAnchor.MiddleCenter, normal = { textColor = Color.white }, padding = new RectOffset (6, 6, 3, 3) };
+		public GUIStyle box = new GUIStyle { alignment = TextAnchor.UpperCenter, normal = { textColor = Color.white } };
+		public GUIStyle textField = new GUIStyle { normal = { textColor = Color.white }, padding = new RectOffset (3, 3, 3, 3) };
+		public GUIStyle verticalScrollbar = new GUIStyle { fixedWidth = 15f };
+		public GUIStyle verticalScrollbarThumb = new GUIStyle { fixedWidth = 15f };
 	}
 }

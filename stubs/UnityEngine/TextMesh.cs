@@ -6,9 +6,5 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor anchor;
 	}
 }

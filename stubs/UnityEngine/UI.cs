@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> calls = new List<UnityAction> ();
 		public void AddListener (UnityAction call) { calls.Add (call); }
-		public void RemoveAllListeners () { calls.Clear (); }
 		public void Invoke () { foreach (UnityAction c in calls.ToArray ()) c (); }
 	}
 
@@ -21,7 +20,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>> ();
 		public void AddListener (UnityAction<T0, T1> call) { calls.Add (call); }
-		public void RemoveAllListeners () { calls.Clear (); }
 		public void Invoke (T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in calls.ToArray ()) c (arg0, arg1); }
 	}
 }
@@ -34,10 +32,7 @@ namespace UnityEngine.Sprites
 
 namespace UnityEngine.EventSystems
 {
-	public class UIBehaviour : MonoBehaviour
-	{
-		public virtual bool IsActive () { return isActiveAndEnabled; }
-	}
+	public class UIBehaviour : MonoBehaviour { }
 }
 
 namespace UnityEngine
@@ -93,24 +88,18 @@ namespace UnityEngine.UI
 		public RectTransform rectTransform { get { return GetComponent<RectTransform> (); } }
 	}
 
-	public class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize = 14;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
 		public float fillAmount = 1f;
 	}
 
-	public class RawImage : MaskableGraphic
+	public class RawImage : Graphic
 	{
 		public Texture texture;
 	}
@@ -137,7 +126,6 @@ namespace UnityEngine.UI
 	public class ScrollRect : EventSystems.UIBehaviour
 	{
 		public enum MovementType { Unrestricted, Elastic, Clamped }
-		public RectTransform content;
 		public MovementType movementType = MovementType.Elastic;
 	}
 }
