@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine's renderers, materials, shaders, lights, projectors, particle systems and the
-// legacy GUIText/GUITexture (the Unity engine is not available here): they hold the values the scripts set;
-// nothing is drawn.
+// Stand-in for UnityEngine's renderers, materials, shaders, lights, projectors and particle systems (the Unity
+// engine is not available here): they hold the values the scripts set; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -81,23 +80,5 @@ namespace UnityEngine
 	{
 		/// <summary>Seconds of one cycle (the start sets it).</summary>
 		public float duration = 5f;
-	}
-
-	public class GUIText : Behaviour
-	{
-		public string text;
-		public TextAnchor anchor;
-		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
-		public Color color = Color.white;
-		public Vector2 pixelOffset;
-	}
-
-	public class GUITexture : Behaviour
-	{
-		public Texture texture;
-		public Color color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
-		public Rect pixelInset;
 	}
 }

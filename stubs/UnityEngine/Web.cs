@@ -38,6 +38,15 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 		// Empty when the request failed.
 		public string text { get { return done ? System.Text.Encoding.UTF8.GetString (body) : string.Empty; } }
+		// A blank texture the size of the downloaded PNG (8x8 when the data is not one); pixels are not decoded.
+		public Texture2D texture {
+			get {
+				byte[] b = done ? body : new byte[0];
+				bool png = b.Length > 24 && b [1] == 'P' && b [2] == 'N' && b [3] == 'G';
+				return png ? new Texture2D (BigEndian (b, 16), BigEndian (b, 20)) : new Texture2D (8, 8);
+			}
+		}
+		static int BigEndian (byte[] b, int at) { return b [at] << 24 | b [at + 1] << 16 | b [at + 2] << 8 | b [at + 3]; }
 		internal override bool KeepWaiting { get { return !done; } }
 	}
 }
