@@ -73,6 +73,8 @@ namespace UnityEngine
 		/// <summary>Next frame, the n-th text field of the last frame (from 1, the order of the [field] lines of
 		/// ScreenLines) returns this text once.</summary>
 		public static void QueueType (int n, string text) { typeQueuedN = n; typeQueued = text; }
+		/// <summary>No press or typing waits for the next frame.</summary>
+		public static bool Idle { get { return pressQueued == null && typeQueued == null; } }
 
 		internal static void BeginFrame ()
 		{
