@@ -25,6 +25,8 @@ namespace UnityEngine
 		/// <summary>Where Debug output and errors of the scripts go.</summary>
 		public static Action<string> Logger = s => Console.Error.WriteLine (s);
 		internal static MonoBehaviour CurrentGUIOwner;
+		// Run at the start of each frame: the network stand-ins handle what came in since the last frame.
+		internal static Action Pump;
 
 		internal static void Log (string message) { Logger?.Invoke (message); }
 
@@ -102,6 +104,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Input.BeginFrame ();
+			Pump?.Invoke ();
 
 			foreach (MonoBehaviour mb in Running ()) if (!mb.started && !mb.destroyed) {
 				mb.started = true;
