@@ -8,6 +8,7 @@ using System.Reflection;
 using UnityEngine;
 
 public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum CloudRegionCode { eu = 0, us = 1, asia = 2, jp = 3, none = 4, au = 5, usw = 6, sa = 7, cae = 8, kr = 9, @in = 10 }
 public enum ViewSynchronization { Off, ReliableDeltaCompressed, Unreliable, UnreliableOnChange }
 
 [AttributeUsage (AttributeTargets.Method)] public sealed class PunRPC : Attribute { }
@@ -29,6 +30,9 @@ public class RoomInfo
 	public int playerCount { get { return players.Count; } }
 }
 public class Room : RoomInfo { }
+
+// The connection settings (PUN keeps them in a PhotonServerSettings asset).
+public class ServerSettings { public CloudRegionCode PreferredRegion = CloudRegionCode.eu; }
 
 public class RoomOptions { public byte maxPlayers; }
 
@@ -94,6 +98,7 @@ public static class PhotonNetwork
 	static Room current;
 	static int nextViewNumber = 1;
 
+	public static ServerSettings PhotonServerSettings = new ServerSettings ();
 	public static bool connected { get; private set; }
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer (1);
 	public static Room room { get { return current; } }

@@ -212,7 +212,7 @@ namespace UnityEngine
 			GameObject source = prefab as GameObject ?? (prefab as Component)?.gameObject;
 			NetworkViewID first = AllocateViewID (Math.Max (1, source.GetComponentsInChildren<NetworkView> (true).Length));
 			GameObject go = Make (source, position, rotation, first);
-			if (go != null && state != NetworkPeerType.Disconnected) NetworkWire.SendInstantiate (source.name, position, rotation, first);
+			if (go != null && (isServer || isClient)) NetworkWire.SendInstantiate (source.name, position, rotation, first);
 			return go;
 		}
 	}
