@@ -304,7 +304,7 @@ public class AIHeroController : MonoBehaviour {
                 }
                 else
                 {
-                    DataSkills.RunSkillActive(dataSpell, chaCon.gameObject, indexHero, true);
+                    DataSkills.RunSkillActive(dataSpell, chaCon.gameObject, indexHero, true, 0);
                 }
                 mesBack = "Skill";
                 SetBackHome(true);

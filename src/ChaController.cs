@@ -717,7 +717,7 @@ public class ChaController : MonoBehaviour
 		return navAgent.speed / navConvertSpeed;
 	}
 
-	public void MoveObject(Vector3 hitPoint, bool aiComman, GameObject itemD, GameObject itemP)
+	public void MoveObject(Vector3 hitPoint, bool aiComman, GameObject itemD = null, GameObject itemP = null)
 	{
 		if (Modules.gameOver || bDeath || houseType)
 			return;
