@@ -111,7 +111,7 @@ public class CardControler : MonoBehaviour {
 
     IEnumerator SubmitCard(string pin, string serial, string id_card)
     {
-        string urlAddCard = "http://203.0.113.10/magiccard/Transaction.php";
+        string urlAddCard = Modules.urlServer + "magiccard/Transaction.php";
         panelWating.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("seri_field", serial);

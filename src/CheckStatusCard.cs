@@ -10,7 +10,7 @@ public class CheckStatusCard : MonoBehaviour {
     public GameObject textNoteOnline;
     public List<Text> listTextValue = new List<Text>();
 
-    private string linkPHP = "http://203.0.113.10/magiccard/GetStatusCard.php";
+    private string linkPHP = Modules.urlServer + "magiccard/GetStatusCard.php";
     public float requestTime = 0.1f;
     public float maxTime = 10;
 

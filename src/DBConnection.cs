@@ -11,15 +11,15 @@ public class DBConnection : MonoBehaviour
 	public string isOK = "Wait";
 	//UPDATE HIGHEST
 	[Header ("UPDATE HIGHEST")]
-	private string urlUpdateHighest = "http://203.0.113.10/ranking/FMUpdateData.php";
+	private string urlUpdateHighest = Modules.urlServer + "ranking/FMUpdateData.php";
 	//GET TOP
 	[Header ("GET TOP")]
-	private string urlGetTop = "http://203.0.113.10/ranking/FMSelectTop.php";
+	private string urlGetTop = Modules.urlServer + "ranking/FMSelectTop.php";
 	public int limitOrder = 10;
 	private static string sql;
 	//Get Rank
 	[Header ("Get Rank")]
-	private string urlGetRank = "http://203.0.113.10/ranking/FMSelectRank.php";
+	private string urlGetRank = Modules.urlServer + "ranking/FMSelectRank.php";
 	private string _iddevice = "NULL";
 	private string _name = System.String.Empty;
 	private string _lifestyle = System.String.Empty;

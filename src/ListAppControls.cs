@@ -19,8 +19,8 @@ public class ListAppControls : MonoBehaviour {
     #endregion
 
     #region STRING
-    private string urlSource = "http://203.0.113.10/othergames/GetOtherGame.php";
-    private string urlIcon = "http://203.0.113.10/othergames/IconAPP/";
+    private string urlSource = Modules.urlServer + "othergames/GetOtherGame.php";
+    private string urlIcon = Modules.urlServer + "othergames/IconAPP/";
     #endregion
 
     void Start()

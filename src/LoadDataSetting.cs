@@ -39,7 +39,7 @@ public class LoadDataSetting : MonoBehaviour
 
     public IEnumerator GetLinkUrl()
     {
-        string urlGetLink = "http://203.0.113.10/portal.example/GetLink.php";
+        string urlGetLink = Modules.urlServer + "portal.example/GetLink.php";
         WWWForm form = new WWWForm();
         form.AddField("PLATFORM", "ANDROID");
         form.AddField("nameGame", "FunnyMercenary");

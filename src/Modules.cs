@@ -796,6 +796,8 @@ public static class Modules {
 	public static string codeGame = "MCGLaneBattle";	// Mã game khi vào phòng
 	public static string versionGame = "1.0";
 	public static string urlGame = string.Empty;		// Link cửa hàng
+	// The web server's address; GAME_SERVER_URL points it elsewhere, such as a stand-in on this machine.
+	public static string urlServer = System.Environment.GetEnvironmentVariable ("GAME_SERVER_URL") ?? "http://203.0.113.10/";
 	static CloudRegionCode[] regionCodes = { CloudRegionCode.asia, CloudRegionCode.jp, CloudRegionCode.eu,
 		CloudRegionCode.us, CloudRegionCode.au, CloudRegionCode.sa };
 

@@ -36,7 +36,7 @@ namespace UnityEngine
 		{
 			if (destroyed) return;
 			if (this is Behaviour b && b.enabled && go.activeInHierarchy) Host.Call (this, "OnDisable");
-			if (go.awakened && (go.activeInHierarchy || Host.WasAwake (this))) Host.Call (this, "OnDestroy");
+			if (Host.WasAwake (this)) Host.Call (this, "OnDestroy");
 			destroyed = true;
 			Host.Forget (this);
 			if (!(this is Transform)) go.components.Remove (this);
@@ -51,7 +51,7 @@ namespace UnityEngine
 			set {
 				if (on == value) return;
 				on = value;
-				if (go != null && go.activeInHierarchy && go.awakened) Host.Call (this, value ? "OnEnable" : "OnDisable");
+				if (go != null && go.activeInHierarchy && Host.WasAwake (this)) Host.Call (this, value ? "OnEnable" : "OnDisable");
 			}
 		}
 		public bool isActiveAndEnabled { get { return on && go.activeInHierarchy; } }

@@ -14,17 +14,15 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool selfActive = true;
 		internal bool keepOnLoad;
-		internal bool awakened;
 		internal bool isAsset;
 		Transform tr;
 		public string tag = "Untagged";
 		public int layer;
 
 		public GameObject () : this ("New Game Object") { }
-		public GameObject (string name) : this (name, true) { awakened = true; }
+		public GameObject (string name) : this (name, true) { }
 		public GameObject (string name, params Type[] types) : this (name, true)
 		{
-			awakened = true;
 			foreach (Type t in types) AddComponent (t);
 		}
 		internal GameObject (string name, bool raw)
@@ -65,10 +63,8 @@ namespace UnityEngine
 		// Awake, then OnEnable, the first time; OnEnable on later activations.
 		internal void WakeUp ()
 		{
-			bool first = !awakened;
-			awakened = true;
 			foreach (Component c in components.ToArray ()) {
-				if (first) Host.Awake (c);
+				if (!Host.WasAwake (c)) Host.Awake (c);
 				if (c is Behaviour b && b.enabled && !destroyed) Host.Call (c, "OnEnable");
 			}
 		}
@@ -81,7 +77,7 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes (typeof (RequireComponent), true))
 				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (need != null && GetComponent (need) == null) AddComponent (need);
-			if (activeInHierarchy && awakened) {
+			if (activeInHierarchy) {
 				Host.Awake (c);
 				if (c is Behaviour b && b.enabled && !destroyed) Host.Call (c, "OnEnable");
 			}

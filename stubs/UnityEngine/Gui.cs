@@ -50,7 +50,7 @@ namespace UnityEngine
 			List<string> lines = new List<string> ();
 			foreach (Shown s in Record ()) {
 				if (string.IsNullOrEmpty (s.text)) continue;
-				lines.Add ((s.kind == "button" || s.kind == "field" ? "[" + s.kind + "] " : "") + s.text + " @ " + Fmt (s.rect));
+				lines.Add ((s.kind == "label" ? "" : "[" + s.kind + "] ") + s.text.Replace ('\n', ' ') + " @ " + Fmt (s.rect));
 			}
 			foreach (Object o in Object.FindObjectsOfType (typeof (UI.Text))) {
 				UI.Text t = (UI.Text)o;
@@ -61,7 +61,7 @@ namespace UnityEngine
 				Camera cam = Camera.main;
 				if (string.IsNullOrEmpty (m.text) || cam == null) continue;
 				Vector3 p = cam.WorldToScreenPoint (m.transform.position);
-				if (p.z > 0f) lines.Add (m.text + " @ " + Fmt (new Rect (p.x, Screen.height - p.y, 0f, 0f)));
+				if (p.z > 0f) lines.Add (m.text.Replace ('\n', ' ') + " @ " + Fmt (new Rect (p.x, Screen.height - p.y, 0f, 0f)));
 			}
 			return lines;
 		}
@@ -135,7 +135,8 @@ namespace UnityEngine
 		public static void Label (Rect position, string text) { Label (position, text, skin.label); }
 		public static void Label (Rect position, string text, GUIStyle style) { Show ("label", ToScreen (position), text); }
 
-		public static void DrawTexture (Rect position, Texture image) { }
+		// A texture is listed by its name (the start names each placeholder after the field it fills).
+		public static void DrawTexture (Rect position, Texture image) { if (image != null) Show ("image", ToScreen (position), image.name); }
 
 		public static bool Button (Rect position, string text) { return Button (position, text, skin.button); }
 		// True on the mouse release inside the rect after a press inside it, or when GUI.QueuePress names it.

@@ -85,9 +85,9 @@ namespace UnityEngine
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour> ();
 			foreach (GameObject go in GameObject.all.ToArray ())
-				if (go.activeInHierarchy && go.awakened)
+				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
-						if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed) list.Add (mb);
+						if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed && WasAwake (mb)) list.Add (mb);
 			return list;
 		}
 

@@ -1,0 +1,91 @@
+// The start: does the Unity player's part. It builds the scene that Application.LoadLevel names (Scenes.cs),
+// runs the frame loop paced to real time, and reads scripted input as lines on stdin:
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | quit
+// GUI coordinates: origin top left, y down, 800 x 480. End of input quits.
+// PLAY_SPEED (default 1) runs that many frames for each frame of wall-clock time; game time is unchanged.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public const float FrameTime = 1f / 50f;
+
+	public static int Main (string[] args)
+	{
+		float speed = float.TryParse (Environment.GetEnvironmentVariable ("PLAY_SPEED"), NumberStyles.Float, CultureInfo.InvariantCulture, out float s) && s > 0f ? s : 1f;
+		BlockingCollection<string> lines = new BlockingCollection<string> ();
+		new Thread (() => {
+			string line;
+			while ((line = Console.ReadLine ()) != null) lines.Add (line);
+			lines.CompleteAdding ();
+		}) { IsBackground = true }.Start ();
+
+		Scenes.Start ();
+		Stopwatch clock = Stopwatch.StartNew ();
+		double gameSeconds = 0;
+		float waitUntil = 0f;
+		while (!Host.QuitRequested) {
+			if (Time.time >= waitUntil && Input.Idle && GUI.Idle) {
+				if (lines.TryTake (out string line, 0)) {
+					if (!Run (line.Trim (), ref waitUntil)) break;
+				} else if (lines.IsCompleted) break;
+			}
+			Host.Step (FrameTime);
+			gameSeconds += FrameTime;
+			double ahead = gameSeconds / speed - clock.Elapsed.TotalSeconds;
+			if (ahead > 0) Thread.Sleep (TimeSpan.FromSeconds (ahead));
+		}
+		PlayerPrefs.Save ();
+		return 0;
+	}
+
+	// Carries out one line of input; false ends the run.
+	public static bool Run (string line, ref float waitUntil)
+	{
+		string[] p = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		if (p.Length == 0) return true;
+		string rest = line.Substring (line.IndexOf (p [0]) + p [0].Length).Trim ();
+		switch (p [0]) {
+		case "wait":
+			waitUntil = Time.time + F (p [1]);
+			break;
+		case "click":
+			Input.QueueMouse (true, F (p [1]), F (p [2]));
+			Input.QueueMouse (false, F (p [1]), F (p [2]));
+			break;
+		case "drag":
+			Input.QueueMouse (true, F (p [1]), F (p [2]));
+			for (int i = 1; i <= 10; i++)
+				Input.QueueMove (F (p [1]) + (F (p [3]) - F (p [1])) * i / 10f, F (p [2]) + (F (p [4]) - F (p [2])) * i / 10f);
+			Input.QueueMouse (false, F (p [3]), F (p [4]));
+			break;
+		case "press":
+			GUI.QueuePress (rest);
+			break;
+		case "type":
+			GUI.QueueType (int.Parse (p [1]), rest.Substring (p [1].Length).Trim ());
+			break;
+		case "key":
+			KeyCode key = Enum.Parse<KeyCode> (p [1], true);
+			Input.QueueKey (key, key == KeyCode.Return ? '\n' : '\0');
+			break;
+		case "screen":
+			Console.WriteLine ("-- screen at " + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + "s, scene " + Application.loadedLevelName);
+			foreach (string text in GUI.ScreenLines ()) Console.WriteLine (text);
+			Console.Out.Flush ();
+			break;
+		case "quit":
+			return false;
+		default:
+			Console.Error.WriteLine ("unknown input: " + line);
+			break;
+		}
+		return true;
+	}
+
+	static float F (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
+}
