@@ -1,6 +1,7 @@
 // Builds, in code, the scenes that Application.LoadLevel names: the objects, the scripts on them and the
 // values their inspector fields would hold. Art is a blank placeholder (Inspector.Fill).
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,13 +17,12 @@ public static partial class Scenes
 		Application.LoadLevel (Splash);
 	}
 
+	// Each scene has its builder, a method named "Build" and the scene's name (in the Scenes*.cs files).
 	static void Build (string name)
 	{
-		switch (name) {
-		case Splash: BuildSplash (); break;
-		case "Menu": BuildMenu (); break;
-		default: Console.Error.WriteLine ("scene not built here: " + name); break;
-		}
+		MethodInfo builder = typeof (Scenes).GetMethod ("Build" + name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+		if (builder != null) builder.Invoke (null, null);
+		else Console.Error.WriteLine ("scene not built here: " + name);
 	}
 
 	// An inactive object, so that its scripts get their fields before Awake (Wake turns it on).
