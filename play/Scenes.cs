@@ -55,6 +55,7 @@ public static partial class Scenes
 		InputDataModules data = Add<InputDataModules> (cam);
 		data.shaderNormal = Shader.Find ("Diffuse");
 		data.shaderInvisible = Shader.Find ("Transparent/Diffuse");
+		BuildAds (cam);
 		cam.SetActive (true);
 	}
 
@@ -84,6 +85,7 @@ public static partial class Scenes
 		GameObject light = Object ("Light", new Vector3 (0f, 5f, -5f));
 		menu.lightSetting = light.AddComponent<Light> ();
 		menu.lightOrigin = 1f;
+		BuildMenuPrompts (cam);
 		string[] entries = { "BtnCreateGame", "BtnHeroConstruction", "BtnOption", "BtnInformation", "BtnQuit" };
 		for (int i = 0; i < entries.Length; i++) {
 			GameObject entry = Object (entries [i], new Vector3 (-3.2f, 3.2f - i * 1.1f, 0f));

@@ -70,7 +70,7 @@ public class MessageShare : MonoBehaviour {
 	
 	// CheckNetwork
 	public IEnumerator CheckNetwork () {
-		string urlGetLink = "http://www.google.com.vn/";
+		string urlGetLink = System.Environment.GetEnvironmentVariable("NETWORK_CHECK_URL") ?? "http://www.google.com.vn/";	// NETWORK_CHECK_URL points the probe elsewhere
 		WWW _resuilt = new WWW(urlGetLink);
 		while (!_resuilt.isDone) {
 			yield return new WaitForSeconds(0.1f);

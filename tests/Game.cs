@@ -14,6 +14,7 @@ public static class Game
 		Environment.SetEnvironmentVariable ("UNITY_PREFS_DIR", prefs);
 		if (Environment.GetEnvironmentVariable ("GAME_SERVER_URL") == null) Environment.SetEnvironmentVariable ("GAME_SERVER_URL", "http://127.0.0.1:9/");
 		PlayerPrefs.Reload ();
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ()) if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate (go);	// kept across loads by an earlier start
 		Scenes.Start ();
 	}
 

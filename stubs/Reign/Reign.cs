@@ -4,6 +4,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Play")]	// the start draws the ads
+
 namespace Reign
 {
 	public enum AdAPIs { None, Editor_AdTestSuite, Android_AdMob }

@@ -1,0 +1,166 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class AdsTests
+{
+	// The game run to the menu with these saved values (the use count, then string keys and values) set first.
+	static void Menu (int uses, params string[] keysAndValues)
+	{
+		Game.Start ();
+		PlayerPrefs.SetInt ("MenuTotalUseGame", uses);
+		for (int i = 0; i < keysAndValues.Length; i += 2) PlayerPrefs.SetString (keysAndValues [i], keysAndValues [i + 1]);
+		CountTimeUseGame.firstTimeGame = false;
+		Modules.checkAds = false;
+		Game.RunTo ("Menu");
+	}
+
+	static bool Shows (string start) { return GUI.ScreenLines ().Exists (l => l.StartsWith (start)); }
+	static void Press (string text) { GUI.QueuePress (text); Game.Run (1f); }
+
+	// The network probe of the prompts pointed at a listener on this machine that answers "ok" (or at a closed port).
+	static HttpListener Probe (bool up)
+	{
+		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
+		free.Start ();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+		free.Stop ();
+		Environment.SetEnvironmentVariable ("NETWORK_CHECK_URL", url);
+		HttpListener probe = new HttpListener ();
+		if (!up) return probe;
+		probe.Prefixes.Add (url);
+		probe.Start ();
+		System.Threading.Tasks.Task.Run (() => {
+			try {
+				while (true) using (HttpListenerResponse r = probe.GetContext ().Response) r.OutputStream.Write (new byte[] { 111, 107 });
+			} catch (Exception) { }
+		});
+		return probe;
+	}
+
+	[Theory]
+	[InlineData (0, true)]
+	[InlineData (2, true)]
+	[InlineData (3, false)]
+	public void NewPlayersGetAnInterstitialThatThePlayerCloses (int usesBefore, bool shown)
+	{
+		Menu (usesBefore);
+		Game.Run (1f);
+		Assert.Equal (shown, Shows ("[button] Close ad"));
+		if (!shown) return;
+		Press ("Close ad");
+		Assert.False (Shows ("Interstitial ad"));
+		Assert.True (ADSController.ADS.CanceledIntertitial ());
+	}
+
+	[Fact]
+	public void TheFirstStartOffersHelpWhoseBackReturnsToTheMenu ()
+	{
+		Game.Start ();
+		Game.RunTo ("Menu");
+		Game.Run (2f);
+		Assert.True (Shows ("READ INSTRUCTIONS"));
+		Press ("OK");
+		Game.RunTo ("HelpPage");
+		Assert.True (Shows ("Help @"));
+		Press ("BACK");
+		Game.RunTo ("Menu");
+		Game.Run (2f);
+		Assert.False (Shows ("READ INSTRUCTIONS"));
+	}
+
+	[Theory]
+	[InlineData (4, true, true)]
+	[InlineData (3, true, false)]
+	[InlineData (4, false, false)]
+	public void RatingIsOfferedAfterFiveStartsWhenTheProbeAnswers (int usesBefore, bool probeUp, bool offered)
+	{
+		using HttpListener probe = Probe (probeUp);
+		Menu (usesBefore, "MenuLinkGame", "https://store.example/app");
+		Game.Run (3f);
+		Assert.Equal (offered, Shows ("RATING GAME"));
+		if (!offered) return;
+		Press ("OK");
+		Assert.Equal (1, PlayerPrefs.GetInt ("MenuRemindRate"));
+	}
+
+	[Fact]
+	public void TheSharePaysItsBonusOnce ()
+	{
+		using HttpListener probe = Probe (true);
+		Menu (1, "MenuCodeFirstTime", "123", "MenuRemindShareFB", "NoShareFB123");
+		Game.Run (3f);
+		Press ("OK");
+		Assert.Equal (200f, Modules.GetDiamondTotal ());
+		Application.LoadLevel ("Menu");
+		Game.Run (5f);
+		Assert.False (Shows ("SHARE GAME"));
+		Assert.Equal (200f, Modules.GetDiamondTotal ());
+	}
+
+	// The ad button of GetDiamondsPage, its last use saved that many seconds ago.
+	static CooldownButtonAds AdButton (double secondsAgo)
+	{
+		DateTime t = DateTime.Now.AddSeconds (-secondsAgo);
+		int[] parts = { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second };
+		string[] keys = { "Year", "Month", "Day", "Hour", "Minute", "Second" };
+		for (int i = 0; i < 6; i++) PlayerPrefs.SetInt ("GetDiamonds" + keys [i], parts [i]);
+		GameObject go = new GameObject ("BtnAds");
+		go.SetActive (false);
+		go.AddComponent<Image> ();
+		go.AddComponent<Button> ().enabled = false;
+		CooldownButtonAds ads = go.AddComponent<CooldownButtonAds> ();
+		ads.textLoadAds = new GameObject ().AddComponent<Text> ();
+		ads.textNumBonus = new GameObject ().AddComponent<Text> ();
+		ads.textTotalDiamonds = new GameObject ().AddComponent<Text> ();
+		ads.messageAnalyze = new GameObject ();
+		ads.messageBonus = new GameObject ();
+		go.SetActive (true);
+		Game.Run (1.5f);
+		return ads;
+	}
+
+	[Theory]
+	[InlineData (0, 1)]
+	[InlineData (10, 2)]
+	[InlineData (30, 3)]
+	[InlineData (50, 4)]
+	public void TheAdRewardPaysByTheTimeTheAdStayedOpenThenCoolsDown (int secondsOpen, int diamonds)
+	{
+		Menu (10);
+		Modules.SetDiamondTotal (5f);
+		CooldownButtonAds ads = AdButton (301);
+		Button button = ads.GetComponent<Button> ();
+		Assert.True (button.enabled);
+		ads.StartCooldown ();
+		Assert.False (button.enabled);
+		Game.Run (1.5f);
+		Assert.True (Shows ("[button] Close ad"));
+		typeof (CooldownButtonAds).GetField ("clickBegin", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue (ads, DateTime.Now.AddSeconds (-secondsOpen));
+		Game.Run (4f);
+		Assert.Equal (5f, Modules.GetDiamondTotal ());
+		Press ("Close ad");
+		Game.Run (1f);
+		Assert.Equal (5f + diamonds, Modules.GetDiamondTotal ());
+		Assert.Equal ("X" + diamonds, ads.textNumBonus.text);
+		Assert.True (Modules.checkAds);
+		Game.Run (2f);
+		Assert.False (button.enabled);
+		Assert.InRange (ads.GetComponent<Image> ().fillAmount, 0f, 0.02f);
+	}
+
+	[Fact]
+	public void AClockSetBackWipesTheDiamonds ()
+	{
+		Menu (10);
+		Modules.SetDiamondTotal (7f);
+		CooldownButtonAds ads = AdButton (-3600);
+		Assert.Equal (0f, Modules.GetDiamondTotal ());
+		Assert.Equal ("-7", ads.textNumBonus.text);
+		Assert.False (ads.GetComponent<Button> ().enabled);
+	}
+}
