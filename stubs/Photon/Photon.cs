@@ -1,37 +1,44 @@
 // Stand-in for the Photon PUN classic client (PhotonNetwork, PhotonView, PhotonPlayer, rooms, PhotonStream, PunRPC,
-// Photon.MonoBehaviour; the vendor library and its cloud are not available here). For now the lobby and rooms
-// live in this process: the local player creates and joins rooms, and calls reach the local player when the
-// targets name it. The callbacks are sent, on the next frame, to every script of every active object, as PUN does.
+// Photon.MonoBehaviour; the vendor library and its cloud are not available here). It talks to the stand-in Photon
+// server (stubs/PhotonServer) over TCP (PhotonWire.cs); what comes in is handled on the frame loop (Host.Pump).
+// Calls run the [PunRPC] methods of that name on the object with the same view ID; the callbacks go to every
+// script of every active object, as PUN sends them. View IDs are actor number * 1000 + n, as in PUN; scene views
+// (below 1000) belong to the master client.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
-public enum CloudRegionCode { eu = 0, us = 1, asia = 2, jp = 3, none = 4, au = 5, usw = 6, sa = 7, cae = 8, kr = 9, @in = 10 }
-public enum ViewSynchronization { Off, ReliableDeltaCompressed, Unreliable, UnreliableOnChange }
+public enum PhotonTargets { All = 0, Others = 1, MasterClient = 2, AllBuffered = 3 }
+public enum CloudRegionCode { eu = 0, us = 1, asia = 2, jp = 3, au = 5, sa = 7 }
 
 [AttributeUsage (AttributeTargets.Method)] public sealed class PunRPC : Attribute { }
 
+// A player in the room: the actor number the server gave it (-1 outside a room).
 public class PhotonPlayer
 {
 	public readonly int ID;
-	public string name = string.Empty;
-	public PhotonPlayer (int id) { ID = id; }
+	internal PhotonPlayer (int id) { ID = id; }
 	public override string ToString () { return "#" + ID; }
 }
 
+// A room as the lobby lists it.
 public class RoomInfo
+{
+	public string name { get; internal set; }
+	public byte maxPlayers { get; internal set; }
+	public int playerCount { get; internal set; }
+}
+
+// The room this client is in.
+public class Room : RoomInfo
 {
 	internal readonly List<PhotonPlayer> players = new List<PhotonPlayer> ();
 	internal int masterId;
-	public string name { get; internal set; }
-	public byte maxPlayers { get; internal set; }
-	public int playerCount { get { return players.Count; } }
+	internal PhotonPlayer Find (int actor) { return players.Find (p => p.ID == actor); }
 }
-public class Room : RoomInfo { }
 
-// The connection settings (PUN keeps them in a PhotonServerSettings asset).
+// The connection settings (PUN keeps them in a PhotonServerSettings asset); the region picks the lobby.
 public class ServerSettings { public CloudRegionCode PreferredRegion = CloudRegionCode.eu; }
 
 public class RoomOptions { public byte maxPlayers; }
@@ -41,43 +48,32 @@ public class TypedLobby
 	public static readonly TypedLobby Default = new TypedLobby ();
 }
 
-public struct PhotonMessageInfo
-{
-	internal PhotonPlayer from;
-	internal double time;
-	internal PhotonView view;
-	public PhotonPlayer sender { get { return from; } }
-	public double timestamp { get { return time; } }
-	public PhotonView photonView { get { return view; } }
-}
+public struct PhotonMessageInfo { }
 
 // The values of an observed view, written in order by its owner and read in the same order by the others.
 public class PhotonStream
 {
-	internal readonly List<object> values = new List<object> ();
+	internal readonly List<object> values;
 	int next;
-	readonly bool writing;
-	internal PhotonStream (bool write) { writing = write; }
-	public bool isWriting { get { return writing; } }
-	public bool isReading { get { return !writing; } }
+	internal PhotonStream (List<object> read) { values = read ?? new List<object> (); isWriting = read == null; }
+	public bool isWriting { get; }
 	public void SendNext (object value) { values.Add (value); }
 	public object ReceiveNext () { return values [next++]; }
 }
 
 namespace Photon
 {
-	public class MonoBehaviour : UnityEngine.MonoBehaviour
-	{
-		public PhotonView photonView { get { return GetComponent<PhotonView> (); } }
-	}
+	public class MonoBehaviour : UnityEngine.MonoBehaviour { }
 }
 
+// observed: the script whose OnPhotonSerializeView sends the view's state (set on the prefab, as in the inspector).
 public class PhotonView : Photon.MonoBehaviour
 {
 	public int viewID;
 	public int instantiationId;
 	public Component observed;
-	public ViewSynchronization synchronization = ViewSynchronization.ReliableDeltaCompressed;
+
+	internal bool isMine { get { return viewID / 1000 == PhotonNetwork.player.ID || (viewID < 1000 && PhotonNetwork.isMasterClient); } }
 
 	public void RPC (string methodName, PhotonTargets target, params object[] parameters)
 	{
@@ -86,159 +82,165 @@ public class PhotonView : Photon.MonoBehaviour
 
 	public static PhotonView Find (int viewID)
 	{
-		foreach (PhotonView v in UnityEngine.Object.FindObjectsOfType<PhotonView> ()) if (v.viewID == viewID) return v;
+		foreach (GameObject go in GameObject.all.ToArray ())
+			foreach (Component c in go.components)
+				if (c is PhotonView v && !v.destroyed && v.viewID == viewID) return v;
 		return null;
 	}
 }
 
-public static class PhotonNetwork
+public static partial class PhotonNetwork
 {
-	static readonly List<RoomInfo> rooms = new List<RoomInfo> ();
-	static readonly Queue<(string message, object arg)> callbacks = new Queue<(string, object)> ();
+	static RoomInfo[] roomList = new RoomInfo[0];
 	static Room current;
+	static bool leaving;
 	static int nextViewNumber = 1;
 
 	public static ServerSettings PhotonServerSettings = new ServerSettings ();
 	public static bool connected { get; private set; }
-	public static PhotonPlayer player { get; private set; } = new PhotonPlayer (1);
+	public static PhotonPlayer player { get; private set; } = new PhotonPlayer (-1);
 	public static Room room { get { return current; } }
-	public static bool inRoom { get { return current != null; } }
-	public static bool isMasterClient { get { return current != null && current.masterId == player.ID; } }
-	public static bool isNonMasterClientInRoom { get { return current != null && !isMasterClient; } }
-	public static PhotonPlayer[] otherPlayers { get { return current == null ? new PhotonPlayer[0] : current.players.FindAll (p => p.ID != player.ID).ToArray (); } }
+	// While leaving (until OnLeftRoom), room still answers but inRoom is false, as in PUN.
+	public static bool inRoom { get { return current != null && !leaving; } }
+	public static bool isMasterClient { get { return inRoom && current.masterId == player.ID; } }
+	public static bool isNonMasterClientInRoom { get { return inRoom && !isMasterClient; } }
+	public static PhotonPlayer[] otherPlayers { get { return current == null ? new PhotonPlayer[0] : current.players.FindAll (p => p != player).ToArray (); } }
 
-	static PhotonNetwork () { Host.Pump += RunCallbacks; }
-
-	static void Callback (string message, object arg = null) { callbacks.Enqueue ((message, arg)); }
-	static void RunCallbacks ()
-	{
-		while (callbacks.Count > 0) {
-			var c = callbacks.Dequeue ();
-			Network.Broadcast (c.message, c.arg);
-		}
-	}
-
-	// The game version keeps games of different versions apart; the lobby is joined at once (autoJoinLobby).
+	// Connects in the background; OnConnectedToMaster follows when the server has answered.
 	public static bool ConnectUsingSettings (string gameVersion)
 	{
-		if (connected) return false;
-		connected = true;
-		Callback ("OnJoinedLobby");
+		if (link != null) return false;
+		Dial (gameVersion, PhotonServerSettings.PreferredRegion.ToString ());
 		return true;
 	}
 	public static void Disconnect ()
 	{
-		if (!connected) return;
-		if (current != null) Leave ();
-		connected = false;
-		Callback ("OnDisconnectedFromPhoton");
+		if (link == null) return;
+		Close ();
+		inbox.Enqueue (() => Network.Broadcast ("OnDisconnectedFromPhoton"));
 	}
-	public static bool JoinLobby (TypedLobby lobby = null)
+	// The server sends the rooms of this game version and region now and on every change.
+	public static bool JoinLobby ()
 	{
-		if (!connected || current != null) return false;
-		Callback ("OnJoinedLobby");
+		if (!connected || inRoom) return false;
+		Send (Frame (JoinLobbyOp));
 		return true;
 	}
-	public static RoomInfo[] GetRoomList () { return rooms.ToArray (); }
+	public static RoomInfo[] GetRoomList () { return (RoomInfo[])roomList.Clone (); }
 
+	// OnCreatedRoom and OnJoinedRoom follow when the server has made the room; a refusal is only logged
+	// (the game has no OnPhotonCreateRoomFailed / OnPhotonJoinRoomFailed).
 	public static bool CreateRoom (string roomName, RoomOptions options, TypedLobby lobby)
 	{
-		if (!connected || current != null) return false;
-		if (rooms.Exists (r => r.name == roomName)) {
-			Callback ("OnPhotonCreateRoomFailed");
-			return false;
-		}
-		current = new Room { name = roomName, maxPlayers = options == null ? (byte)0 : options.maxPlayers, masterId = player.ID };
-		current.players.Add (player);
-		rooms.Add (current);
-		Callback ("OnCreatedRoom");
-		Callback ("OnJoinedRoom");
+		if (!connected || inRoom) return false;
+		Send (Frame (CreateOp, w => { w.Write (roomName ?? ""); w.Write (options == null ? (byte)0 : options.maxPlayers); }));
 		return true;
 	}
 	public static bool JoinRoom (string roomName)
 	{
-		if (!connected || current != null) return false;
-		RoomInfo found = rooms.Find (r => r.name == roomName);
-		if (found == null || (found.maxPlayers > 0 && found.playerCount >= found.maxPlayers)) {
-			Callback ("OnPhotonJoinRoomFailed");
-			return false;
-		}
-		current = (Room)found;
-		current.players.Add (player);
-		Callback ("OnJoinedRoom");
+		if (!connected || inRoom) return false;
+		Send (Frame (JoinOp, w => w.Write (roomName ?? "")));
 		return true;
 	}
 	public static bool LeaveRoom ()
 	{
-		if (current == null) return false;
-		Leave ();
-		Callback ("OnLeftRoom");
+		if (!inRoom) return false;
+		Send (Frame (LeaveOp));
+		leaving = true;
+		inbox.Enqueue (() => {
+			Left ();
+			Network.Broadcast ("OnLeftRoom");
+		});
 		return true;
 	}
-	static void Leave ()
+	static void Left ()
 	{
-		current.players.Remove (player);
-		if (current.playerCount == 0) rooms.Remove (current);
 		current = null;
+		leaving = false;
+		player = new PhotonPlayer (-1);
 	}
 	// The master client sends a player out of the room.
 	public static bool CloseConnection (PhotonPlayer kickPlayer)
 	{
-		if (!isMasterClient || kickPlayer == null || kickPlayer.ID == player.ID) return false;
-		return current.players.Remove (kickPlayer);
+		if (!isMasterClient || kickPlayer == null || kickPlayer == player) return false;
+		Send (Frame (KickOp, w => w.Write (kickPlayer.ID)));
+		return true;
 	}
 
-	static bool Reaches (PhotonTargets target, PhotonPlayer to)
-	{
-		bool self = to.ID == player.ID;
-		switch (target) {
-		case PhotonTargets.All: case PhotonTargets.AllBuffered: return true;
-		case PhotonTargets.Others: case PhotonTargets.OthersBuffered: return !self;
-		default: return current != null && current.masterId == to.ID;
-		}
-	}
-
+	// Runs here at once when the targets name this player; the others get it through the server.
 	internal static void SendRPC (PhotonView view, string name, PhotonTargets target, object[] args)
 	{
-		if (Reaches (target, player)) RunRPC (view.viewID, name, args, player);
+		if (!inRoom) {
+			Host.Log ("PUN RPC " + name + ": not in a room");
+			return;
+		}
+		object[] call = new object[args.Length + 2];
+		call [0] = view.viewID;
+		call [1] = name;
+		args.CopyTo (call, 2);
+		bool here = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || (target == PhotonTargets.MasterClient && isMasterClient);
+		try {
+			if (!here || target != PhotonTargets.MasterClient)
+				SendEvent (RpcEvent, call, target == PhotonTargets.MasterClient, target == PhotonTargets.AllBuffered);
+		} catch (ArgumentException e) {
+			Host.Log ("PUN RPC " + name + ": " + e.Message);
+			return;
+		}
+		if (here) RunRPC (view.viewID, name, args);
 	}
 
-	// Runs the call here: the [PunRPC] methods of that name on the scripts of the view's object.
-	internal static void RunRPC (int viewID, string name, object[] args, PhotonPlayer sender)
+	// The [PunRPC] methods of that name on the scripts of the view's object.
+	static void RunRPC (int viewID, string name, object[] args)
 	{
 		PhotonView view = PhotonView.Find (viewID);
 		if (view == null) {
 			Host.Log ("PUN RPC " + name + ": no view " + viewID);
 			return;
 		}
-		PhotonMessageInfo info = new PhotonMessageInfo { from = sender, time = Time.realtimeSinceStartup, view = view };
-		foreach (UnityEngine.MonoBehaviour mb in view.GetComponents<UnityEngine.MonoBehaviour> ())
-			for (Type t = mb.GetType (); t != null && t != typeof (UnityEngine.MonoBehaviour); t = t.BaseType)
+		bool ran = false;
+		foreach (Component c in view.gameObject.components.ToArray ()) {
+			if (!(c is UnityEngine.MonoBehaviour) || c.destroyed) continue;
+			for (Type t = c.GetType (); t != null && t != typeof (UnityEngine.MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (m.Name != name || !m.IsDefined (typeof (PunRPC), false)) continue;
 					ParameterInfo[] ps = m.GetParameters ();
-					bool withInfo = ps.Length == args.Length + 1 && ps [ps.Length - 1].ParameterType == typeof (PhotonMessageInfo);
-					if (ps.Length != args.Length && !withInfo) continue;
+					if (ps.Length != args.Length) continue;
 					object[] call = new object[ps.Length];
 					for (int i = 0; i < args.Length; i++) call [i] = args [i] ?? (ps [i].ParameterType.IsValueType ? Activator.CreateInstance (ps [i].ParameterType) : null);
-					if (withInfo) call [args.Length] = info;
-					Host.Invoke (mb, m, call);
+					Host.Invoke (c, m, call);
+					ran = true;
 				}
+		}
+		if (!ran) Host.Log ("PUN RPC " + name + ": no [PunRPC] method on " + view.gameObject.name);
 	}
 
-	// Makes the prefab of that name (from Resources, as PUN does) with this player's next view IDs.
+	// Makes the prefab of that name (from Resources, as PUN does) here and, through the server, on the others
+	// and on the players who join later, with this player's next view IDs.
 	public static GameObject Instantiate (string prefabName, Vector3 position, Quaternion rotation, int group)
 	{
-		if (current == null) return null;
+		if (!inRoom) {
+			Host.Log ("PhotonNetwork.Instantiate " + prefabName + ": not in a room");
+			return null;
+		}
+		int first = player.ID * 1000 + nextViewNumber;
+		GameObject go = Make (prefabName, position, rotation, first);
+		if (go == null) return null;
+		nextViewNumber += Math.Max (1, go.GetComponentsInChildren<PhotonView> (true).Length);
+		SendEvent (MakeEvent, new object[] { prefabName, position, rotation, first }, false, true);
+		return go;
+	}
+
+	static GameObject Make (string prefabName, Vector3 position, Quaternion rotation, int first)
+	{
 		GameObject prefab = Resources.Load<GameObject> (prefabName);
 		if (prefab == null) {
 			Host.Log ("PhotonNetwork.Instantiate: no prefab " + prefabName + " in Resources");
 			return null;
 		}
 		GameObject go = (GameObject)UnityEngine.Object.Instantiate (prefab, position, rotation);
-		int first = player.ID * 1000 + nextViewNumber;
+		int n = 0;
 		foreach (PhotonView v in go.GetComponentsInChildren<PhotonView> (true)) {
-			v.viewID = player.ID * 1000 + nextViewNumber++;
+			v.viewID = first + n++;
 			v.instantiationId = first;
 		}
 		return go;

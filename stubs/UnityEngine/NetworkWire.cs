@@ -116,7 +116,7 @@ namespace UnityEngine
 			}
 		}
 
-		static object[] ReadArgs (BinaryReader r)
+		internal static object[] ReadArgs (BinaryReader r)
 		{
 			object[] args = new object[r.ReadInt32 ()];
 			for (int i = 0; i < args.Length; i++) {
