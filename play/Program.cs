@@ -76,6 +76,11 @@ public static class Program
 		case "screen":
 			Console.WriteLine ("-- screen at " + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + "s, scene " + Application.loadedLevelName);
 			foreach (string text in GUI.ScreenLines ()) Console.WriteLine (text);
+			// What the screen cannot show: the game speed, the looping music and the lights.
+			Console.WriteLine ("(time scale) " + N (Time.timeScale));
+			foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource> ())
+				if (a.loop && a.isPlaying) Console.WriteLine ("(music) " + a.clip.name + " volume " + N (a.volume));
+			foreach (Light l in UnityEngine.Object.FindObjectsOfType<Light> ()) Console.WriteLine ("(light) " + l.name + " intensity " + N (l.intensity));
 			Console.Out.Flush ();
 			break;
 		case "quit":
@@ -87,5 +92,6 @@ public static class Program
 		return true;
 	}
 
+	static string N (float f) { return f.ToString ("0.00", CultureInfo.InvariantCulture); }
 	static float F (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
 }

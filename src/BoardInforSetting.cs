@@ -946,7 +946,7 @@ public class BoardInforSetting : MonoBehaviour
                                 AudioSource.PlayClipAtPoint(audioClick, transform.position, Modules.volumeASound);
                             }
                         }
-                        else if (GetLocationButReduceEffect().Contains(mouseUp))
+                        else if (indexPage == 0 && GetLocationButReduceEffect().Contains(mouseUp))
                         {
                             bClick = "ClickReduceEffect";
                             if (audioClick != null)
@@ -954,7 +954,7 @@ public class BoardInforSetting : MonoBehaviour
                                 AudioSource.PlayClipAtPoint(audioClick, transform.position, Modules.volumeASound);
                             }
                         }
-                        else if (GetLocationButShowHealth().Contains(mouseUp))
+                        else if (indexPage == 0 && GetLocationButShowHealth().Contains(mouseUp))
                         {
                             bClick = "ClickShowHealth";
                             if (audioClick != null)

@@ -245,6 +245,7 @@ public static class Modules {
 	public static void DrawScreenRect(Rect rect, Color color){
 		if (textureWhite == null) {
 			textureWhite = new Texture2D (1, 1);
+			textureWhite.name = "ScreenRect";
 			textureWhite.SetPixel (0, 0, Color.white);
 			textureWhite.Apply ();
 		}
