@@ -16,6 +16,7 @@ public static class Game
 		PlayerPrefs.Reload ();
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ()) if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate (go);	// kept across loads by an earlier start
 		Scenes.Start ();
+		Host.Step (Program.FrameTime);	// loads the splash, so RunTo does not stop at the last test's scene
 	}
 
 	/// <summary>Runs the frames of that many seconds of game time.</summary>
