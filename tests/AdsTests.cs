@@ -13,13 +13,17 @@ public class AdsTests
 		Game.Start ();
 		PlayerPrefs.SetInt ("MenuTotalUseGame", uses);
 		for (int i = 0; i < keysAndValues.Length; i += 2) PlayerPrefs.SetString (keysAndValues [i], keysAndValues [i + 1]);
-		CountTimeUseGame.firstTimeGame = false;
-		Modules.checkAds = false;
 		Game.RunTo ("Menu");
 	}
 
 	static bool Shows (string start) { return GUI.ScreenLines ().Exists (l => l.StartsWith (start)); }
 	static void Press (string text) { GUI.QueuePress (text); Game.Run (1f); }
+	// A prompt after the network probe, which takes real time: up to 3 s of it.
+	static bool Offered (string title)
+	{
+		for (int i = 0; i < 100 && !Shows (title); i++) { Game.Run (0.1f); System.Threading.Thread.Sleep (30); }
+		return Shows (title);
+	}
 
 	// The network probe of the prompts pointed at a listener on this machine that answers "ok" (or at a closed port).
 	static HttpListener Probe (bool up)
@@ -59,7 +63,7 @@ public class AdsTests
 	[Fact]
 	public void TheFirstStartOffersHelpWhoseBackReturnsToTheMenu ()
 	{
-		Game.Start ();
+		Game.Start (true);
 		Game.RunTo ("Menu");
 		Game.Run (2f);
 		Assert.True (Shows ("READ INSTRUCTIONS"));
@@ -80,8 +84,7 @@ public class AdsTests
 	{
 		using HttpListener probe = Probe (probeUp);
 		Menu (usesBefore, "MenuLinkGame", "https://store.example/app");
-		Game.Run (3f);
-		Assert.Equal (offered, Shows ("RATING GAME"));
+		Assert.Equal (offered, Offered ("RATING GAME"));
 		if (!offered) return;
 		Press ("OK");
 		Assert.Equal (1, PlayerPrefs.GetInt ("MenuRemindRate"));
@@ -92,7 +95,7 @@ public class AdsTests
 	{
 		using HttpListener probe = Probe (true);
 		Menu (1, "MenuCodeFirstTime", "123", "MenuRemindShareFB", "NoShareFB123");
-		Game.Run (3f);
+		Assert.True (Offered ("SHARE GAME"));
 		Press ("OK");
 		Assert.Equal (200f, Modules.GetDiamondTotal ());
 		Application.LoadLevel ("Menu");

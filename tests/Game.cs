@@ -6,14 +6,18 @@ using UnityEngine;
 
 public static class Game
 {
-	/// <summary>Starts the game from the splash with no saved data.</summary>
-	public static void Start ()
+	/// <summary>Starts the game from the splash with no saved data; unless firstStart, as a game started before
+	/// (no help prompt of a first start, no new players' ads).</summary>
+	public static void Start (bool firstStart = false)
 	{
 		string prefs = Path.Combine (Path.GetTempPath (), "lanebattle-tests", Guid.NewGuid ().ToString ("N"));
 		Directory.CreateDirectory (prefs);
 		Environment.SetEnvironmentVariable ("UNITY_PREFS_DIR", prefs);
 		if (Environment.GetEnvironmentVariable ("GAME_SERVER_URL") == null) Environment.SetEnvironmentVariable ("GAME_SERVER_URL", "http://127.0.0.1:9/");
+		if (Environment.GetEnvironmentVariable ("NETWORK_CHECK_URL") == null) Environment.SetEnvironmentVariable ("NETWORK_CHECK_URL", "http://127.0.0.1:9/");
 		PlayerPrefs.Reload ();
+		if (!firstStart) PlayerPrefs.SetInt ("MenuTotalUseGame", 10);
+		CountTimeUseGame.firstTimeGame = Modules.checkAds = false;
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ()) if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate (go);	// kept across loads by an earlier start
 		Scenes.Start ();
 		Host.Step (Program.FrameTime);	// loads the splash, so RunTo does not stop at the last test's scene
