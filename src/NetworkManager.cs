@@ -2480,7 +2480,9 @@ public class NetworkManager : MonoBehaviour
 		try
 		{
 			sender = new UdpClient(portFake, AddressFamily.InterNetwork);
-			IPEndPoint iep = new IPEndPoint(IPAddress.Broadcast, remotePort);
+			// GAME_BROADCAST_ADDRESS points the advert elsewhere, e.g. 127.255.255.255 for every game on this machine.
+			IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Environment.GetEnvironmentVariable("GAME_BROADCAST_ADDRESS") ?? IPAddress.Broadcast.ToString()), remotePort);
+			sender.EnableBroadcast = true;
 			sender.Connect(iep);
 			InvokeRepeating("SendDataHost", 0.0f, 3.0f);
 		}
@@ -2541,7 +2543,7 @@ public class NetworkManager : MonoBehaviour
 		byte[] receiveBytes;
 		if (receiver != null)
 		{
-			receiveBytes = receiver.EndReceive(result, ref ipEndPoint);
+			try { receiveBytes = receiver.EndReceive(result, ref ipEndPoint); } catch { return; }	// the socket Refresh or leaving closed
 		}
 		else
 		{

@@ -1,0 +1,51 @@
+// The SettingMap scene (the lobby): PageSettingMap on the main camera with the message box, and the
+// NetworkManager object (kept across scenes) with its ChatManager (closed) and the NetworkView they and
+// SynchronousData send through. Rects are in the 800x480 design space.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildSettingMap ()
+	{
+		GameObject cam = MainCamera (new Vector3 (0f, 1f, -8f), Vector3.zero);
+		MessageBox box = Add<MessageBox> (cam);
+		PageSettingMap page = Add<PageSettingMap> (cam);
+
+		GameObject go = Object ("NetworkManager", Vector3.zero);
+		go.AddComponent<NetworkView> ();
+		NetworkManager net = Add<NetworkManager> (go);
+		net.location = new Rect (40f, 40f, 720f, 400f);
+		net.border = new Rect (10f, 10f, 10f, 10f);
+		net.locaTileNetwork = new Rect (0f, 0f, 350f, 40f);
+		net.locaNetwork = new Rect (0f, 40f, 350f, 200f);
+		net.locaNetworkNote = new Rect (0f, 250f, 350f, 150f);
+		net.locaTileListHost = new Rect (370f, 0f, 350f, 40f);
+		net.locaListHost = new Rect (370f, 40f, 350f, 360f);
+		net.locaTileSetTeam = new Rect (0f, 0f, 720f, 40f);
+		net.locaSetTeam = new Rect (0f, 40f, 720f, 260f);
+		net.locaSetting = new Rect (0f, 310f, 720f, 40f);
+		net.locaCustomTeam = new Rect (0f, 355f, 720f, 40f);
+		net.sizeButton = new Vector2 (90f, 30f);
+		net.maxWidthLabel = 130f;
+		net.maxPlayerFixed = 10;
+		net.messageBox = box;
+		net.mainMenuPage = cam;
+		net.nameScenesGame = "MapDota";
+		net.nameFunNext = "ClickNext";
+		net.nameFunBack = "ClickBack";
+		for (int i = 0; i < Modules.listStepItemUp.Count; i++) net.itemsAndItemUp.Add (new ItemsAndItemUpAI (Modules.GetStringItemEquip (","), i));
+
+		ChatManager chat = Add<ChatManager> (go);
+		chat.enabled = false;
+		chat.guiDepth = 0;
+		chat.location = new Rect (200f, 120f, 400f, 240f);
+		chat.padding = new Rect (5f, 5f, 5f, 5f);
+		chat.autoArrange = true;
+		chat.locaButtonSendAll = new Rect (0f, 0f, 80f, 30f);
+		chat.locaButtonSendTeam = new Rect (0f, 0f, 80f, 30f);
+		page.networkManager = go.transform;
+
+		go.SetActive (true);
+		cam.SetActive (true);
+	}
+}

@@ -1,0 +1,155 @@
+// The LAN lobby (SettingMap) between this test, a client, and a second game started with play/ as the host
+// (the legacy networking stand-in is one peer a process). Lobby waits step frames of little game time, so
+// that the room list (emptied every 10 s of game time) stays put while the other game answers.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class LobbyTests
+{
+	// A second game on this machine: play/ reading the lines the test sends and printing what it shows.
+	sealed class Peer : IDisposable
+	{
+		readonly Process game;
+		readonly List<string> output = new List<string> ();
+
+		public Peer (params string[] script)
+		{
+			string prefs = Path.Combine (Path.GetTempPath (), "lanebattle-tests", Guid.NewGuid ().ToString ("N"));
+			Directory.CreateDirectory (prefs);
+			ProcessStartInfo start = new ProcessStartInfo ("dotnet", "\"" + Path.Combine (AppContext.BaseDirectory, "Play.dll") + "\"") {
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = prefs, UseShellExecute = false
+			};
+			start.Environment ["UNITY_PREFS_DIR"] = prefs;
+			start.Environment ["UNITY_DEVICE_ID"] = "peer-device";
+			start.Environment ["UNITY_DEVICE_NAME"] = "Peer";
+			start.Environment ["GAME_SERVER_URL"] = "http://127.0.0.1:9/";
+			start.Environment ["GAME_BROADCAST_ADDRESS"] = "127.255.255.255";
+			start.Environment ["PLAY_SPEED"] = "4";
+			game = Process.Start (start);
+			game.OutputDataReceived += (s, e) => { lock (output) if (e.Data != null) output.Add (e.Data); };
+			game.ErrorDataReceived += (s, e) => { lock (output) if (e.Data != null) output.Add (e.Data); };
+			game.BeginOutputReadLine ();
+			game.BeginErrorReadLine ();
+			foreach (string line in script) Send (line);
+		}
+
+		public void Send (string line) { game.StandardInput.WriteLine (line); game.StandardInput.Flush (); }
+		public bool Printed (string text) { lock (output) return output.Exists (l => l.Contains (text)); }
+		public void Dispose () { game.Kill (true); game.WaitForExit (); }
+	}
+
+	// The peer creates the room "Alpha" as Alice (PLAY, her name, the room, CREATE).
+	static Peer Host () { return new Peer ("wait 5", "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE"); }
+
+	static bool Shows (string text) { return GUI.ScreenLines ().Exists (l => l.StartsWith (text + " @")); }
+
+	static bool Until (Func<bool> done, float dt = 0.002f)
+	{
+		Stopwatch clock = Stopwatch.StartNew ();
+		while (!done ()) {
+			if (clock.Elapsed.TotalSeconds > 30) return false;
+			UnityEngine.Host.Step (dt);
+			Thread.Sleep (5);
+		}
+		return true;
+	}
+
+	static void ToLobby (string name)
+	{
+		Game.Start ();
+		Game.RunTo ("Menu");
+		Game.Click (234, 126);
+		Game.RunTo ("SettingMap");
+		Type (1, name);
+	}
+
+	static void Type (int field, string text)
+	{
+		GUI.QueueType (field, text);
+		Game.Run (0.1f);
+	}
+
+	// Shows the message, then closes it.
+	static bool Refused (string message)
+	{
+		bool shown = Until (() => Shows (message));
+		GUI.QueuePress ("OK");
+		Game.Run (0.5f);
+		return shown;
+	}
+
+	[Fact]
+	public void RoomIsFoundByBroadcastJoinedAndStarted ()
+	{
+		using Peer host = Host ();
+		try {
+			ToLobby ("Bob");
+			JoinAlpha ();
+			Assert.True (Until (() => Shows ("ALPHA [2/2]") && Shows ("Alice") && Shows ("Bob")));
+			host.Send ("screen");
+			Assert.True (Until (() => host.Printed ("Bob @")));
+			host.Send ("press START");
+			Assert.True (Until (() => Application.loadedLevelName == "MapDota", Program.FrameTime));
+		} finally {
+			Network.Disconnect ();
+		}
+	}
+
+	// Joins the room Alpha from the list once the list shows it.
+	static void JoinAlpha ()
+	{
+		Assert.True (Until (() => Shows ("Alpha [1/2]")));
+		Game.Click (715, 95);
+	}
+
+	[Fact]
+	public void LobbyRefusals ()
+	{
+		const string length = "Your name and the name of the room is limited to 3 to 20 characters, please update!";
+		ToLobby ("Bo");
+		Game.Click (330, 185);
+		Assert.True (Refused (length));
+		Type (1, "Bob");
+		Type (3, "Al");
+		Game.Click (330, 185);
+		Assert.True (Refused (length));
+		Type (3, "Beta");
+		Game.Click (330, 125);
+		Assert.True (Refused ("This room does not exist, please create a new room."));
+		foreach (string count in new[] { "1", "11" }) {
+			Type (4, count);
+			Game.Click (330, 185);
+			Assert.True (Refused ("The number of players exceeds the limit allowed, please check back."));
+		}
+
+		using Peer host = Host ();
+		try {
+			Assert.True (Until (() => Shows ("Alpha [1/2]")));
+			Type (3, "Alpha");
+			Game.Click (330, 185);
+			Assert.True (Refused ("Game room has been made available, please refresh the list of rooms."));
+			Modules.codeGame = "Other";
+			JoinAlpha ();
+			Assert.True (Refused ("Asynchronous version of the game, please check the version of the game or create another room."));
+			Modules.codeGame = "MCGLaneBattle";
+			Modules.versionGame = "0.9";
+			JoinAlpha ();
+			Assert.True (Refused ("This room is using version game 1.0, while your game version is 0.9. If your version game is old, please update to the latest version."));
+			Modules.versionGame = "1.0";
+			Assert.True (Until (() => Shows ("Alpha [1/2]")));
+			host.Send ("press START");
+			Assert.True (Until (() => host.Printed ("scene not built here: MapDota")));
+			Game.Click (715, 95);
+			Assert.True (Refused ("This room is in the battle, please check the other rooms or create new rooms."));
+		} finally {
+			Modules.codeGame = "MCGLaneBattle";
+			Modules.versionGame = "1.0";
+			Network.Disconnect ();
+		}
+	}
+}
