@@ -211,7 +211,7 @@ public static class Modules {
 	public static Texture2D bgTVScrollbar;		// Nút kéo thanh cuộn
 	public static List<Font> fontList = new List<Font> ();
 	public static Vector2 sizeMiniListBut = new Vector2 (140, 140);	// Kích thước danh sách nút nhỏ
-	public static int maxTextLenght = 15;		// Độ dài tên tối đa
+	public static int maxTextLenght = 20;		// Độ dài tên tối đa
 	public static int minTextLenght = 3;		// Độ dài tên tối thiểu
 	static Texture2D textureWhite;				// 1x1 trắng để vẽ màu
 
