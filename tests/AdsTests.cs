@@ -104,6 +104,21 @@ public class AdsTests
 		Assert.Equal (200f, Modules.GetDiamondTotal ());
 	}
 
+	[Fact]
+	public void TheLobbyShowsItsInterstitialOnceARun ()
+	{
+		Menu (10);
+		Game.Click (234f, 126f);
+		Game.RunTo ("SettingMap");
+		Press ("Close ad");
+		Assert.True (Modules.checkAds);
+		Input.QueueKey (KeyCode.Escape, '\0');
+		Game.RunTo ("Menu");
+		Game.Click (234f, 126f);
+		Game.RunTo ("SettingMap");
+		Assert.False (Shows ("Interstitial ad"));
+	}
+
 	// The ad button of GetDiamondsPage, its last use saved that many seconds ago.
 	static CooldownButtonAds AdButton (double secondsAgo)
 	{

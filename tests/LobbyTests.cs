@@ -43,8 +43,8 @@ public class LobbyTests
 		public void Dispose () { game.Kill (true); game.WaitForExit (); }
 	}
 
-	// The peer creates the room "Alpha" as Alice (PLAY, her name, the room, CREATE).
-	static Peer Host () { return new Peer ("wait 5", "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE"); }
+	// The peer, a first start, declines the help prompt, then creates the room "Alpha" as Alice (PLAY, her name, the room, CREATE).
+	static Peer Host () { return new Peer ("wait 5", "press Cancel", "wait 1", "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE"); }
 
 	static bool Shows (string text) { return GUI.ScreenLines ().Exists (l => l.StartsWith (text + " @")); }
 
