@@ -1,7 +1,8 @@
 // Builds prefabs from plain data (JSON): each entry names an object, its child objects (bones) and, per
 // component, the values of its fields. A field of type GameObject names another prefab of the same file;
-// a LayerMask lists layer names; an AnimationClip gives a length and becomes a clip named after the field,
-// added to the object's Animation. What the data leaves out gets Unity's inspector defaults (Inspector.Fill).
+// a Texture names its blank; a LayerMask lists layer names; an AnimationClip gives a length and becomes a
+// clip named after the field, added to the object's Animation. What the data leaves out gets Unity's
+// inspector defaults (Inspector.Fill).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -84,6 +85,7 @@ public static class PlainData
 		if (t == typeof (Vector3)) return new Vector3 (N (v, 0), N (v, 1), N (v, 2));
 		if (t == typeof (Vector4)) return new Vector4 (N (v, 0), N (v, 1), N (v, 2), N (v, 3));
 		if (t == typeof (GameObject)) return prefabs [file + ":" + v.GetString ()];
+		if (t == typeof (Texture)) return Inspector.Blank (t, v.GetString ());
 		if (t == typeof (LayerMask)) {
 			List<string> names = new List<string> ();
 			foreach (JsonElement n in v.EnumerateArray ()) names.Add (n.GetString ());

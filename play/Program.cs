@@ -1,6 +1,6 @@
 // The start: does the Unity player's part. It builds the scene that Application.LoadLevel names (Scenes.cs),
 // runs the frame loop paced to real time, and reads scripted input as lines on stdin:
-//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | quit
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | tree NAME | quit
 // GUI coordinates: origin top left, y down, 800 x 480. End of input quits.
 // PLAY_SPEED (default 1) runs that many frames for each frame of wall-clock time; game time is unchanged.
 using System;
@@ -78,6 +78,11 @@ public static class Program
 			foreach (string text in GUI.ScreenLines ()) Console.WriteLine (text);
 			Console.Out.Flush ();
 			break;
+		case "tree":
+			GameObject root = GameObject.Find (rest);
+			Console.WriteLine (root == null ? "-- no object " + rest : "-- tree of " + rest);
+			if (root != null) Tree (root.transform, "");
+			break;
 		case "quit":
 			return false;
 		default:
@@ -85,6 +90,13 @@ public static class Program
 			break;
 		}
 		return true;
+	}
+
+	// A 3D object and what it carries (art is blank, so the names tell what is shown).
+	static void Tree (Transform t, string indent)
+	{
+		Console.WriteLine (indent + t.name);
+		for (int i = 0; i < t.childCount; i++) Tree (t.GetChild (i), indent + "  ");
 	}
 
 	static float F (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }

@@ -135,7 +135,7 @@ public class ChaConstruction : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject current in this.bodyEquip)
+		foreach (GameObject current in new List<GameObject>(this.bodyEquip))
 		{
 			BodyEquip component = current.GetComponent<BodyEquip>();
 			// The test matches the one in UpdateListItemLock, so a piece refunded from the saves
@@ -145,7 +145,7 @@ public class ChaConstruction : MonoBehaviour
 				this.SetInforHideBody(component, current);
 			}
 		}
-		foreach (GameObject current2 in this.itemEquip)
+		foreach (GameObject current2 in new List<GameObject>(this.itemEquip))
 		{
 			ItemEquip component2 = current2.GetComponent<ItemEquip>();
 			if (component2 != null && ((!component2.allowAndroid && this.typeDriver == "Android") || (!component2.allowWP8 && this.typeDriver == "WP8")))
@@ -153,7 +153,7 @@ public class ChaConstruction : MonoBehaviour
 				this.SetInforHideItem(component2, current2);
 			}
 		}
-		foreach (GameObject current3 in this.weaponEquip)
+		foreach (GameObject current3 in new List<GameObject>(this.weaponEquip))
 		{
 			WeaponEquip component3 = current3.GetComponent<WeaponEquip>();
 			if (component3 != null && ((!component3.allowAndroid && this.typeDriver == "Android") || (!component3.allowWP8 && this.typeDriver == "WP8")))
@@ -161,7 +161,7 @@ public class ChaConstruction : MonoBehaviour
 				this.SetInforHideWeapon(component3, current3);
 			}
 		}
-		foreach (GameObject current4 in this.horseEquip)
+		foreach (GameObject current4 in new List<GameObject>(this.horseEquip))
 		{
 			HorseEquip component4 = current4.GetComponent<HorseEquip>();
 			if (component4 != null && ((!component4.allowAndroid && this.typeDriver == "Android") || (!component4.allowWP8 && this.typeDriver == "WP8")))
@@ -169,7 +169,7 @@ public class ChaConstruction : MonoBehaviour
 				this.SetInforHideHorse(component4, current4);
 			}
 		}
-		foreach (GameObject current5 in this.skillEquip)
+		foreach (GameObject current5 in new List<GameObject>(this.skillEquip))
 		{
 			SkillEquip component5 = current5.GetComponent<SkillEquip>();
 			if (component5 != null && ((!component5.allowAndroid && this.typeDriver == "Android") || (!component5.allowWP8 && this.typeDriver == "WP8")))
@@ -459,7 +459,7 @@ public class ChaConstruction : MonoBehaviour
 
 	/// <summary>
 	/// Returns a flat list of strings for one piece, or an empty list when the id is empty, has an
-	/// unknown prefix or matches nothing. For weapons, items, bodies and horses the layout is fixed
+	/// unknown prefix or matches nothing. For every kind the layout is fixed
 	/// at 41 entries. Index 0 is the name, 1 the type number, 2 the type text, 3 the cost, 4 the
 	/// hand count (0 when it does not apply), 5 the description, 6 to 36 the buffs, 37 the attack
 	/// range, 38 the tree flag, 39 auto-pursuit and 40 diamonds. GetInforGoods reads by these
@@ -897,7 +897,6 @@ public class ChaConstruction : MonoBehaviour
 						// A skill's description gets the skill details for expHero appended to it.
 						// Its stat entries are all zeros, so no buff lines are shown for it.
 						list.Add(component5.describe[num] + "\n" + DataSkills.GetInfoSkill(component5.idSkill, expHero));
-						list.Add("0");
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
