@@ -104,19 +104,22 @@ public class AdsTests
 		Assert.Equal (200f, Modules.GetDiamondTotal ());
 	}
 
-	[Fact]
-	public void TheLobbyShowsItsInterstitialOnceARun ()
+	[Theory]
+	[InlineData (126f, "SettingMap")]
+	[InlineData (183f, "HeroConstruction")]
+	public void APageShowsItsInterstitialOnceARun (float entryY, string page)
 	{
 		Menu (10);
-		Game.Click (234f, 126f);
-		Game.RunTo ("SettingMap");
-		Press ("Close ad");
-		Assert.True (Modules.checkAds);
-		Input.QueueKey (KeyCode.Escape, '\0');
-		Game.RunTo ("Menu");
-		Game.Click (234f, 126f);
-		Game.RunTo ("SettingMap");
-		Assert.False (Shows ("Interstitial ad"));
+		for (int visit = 0; visit < 2; visit++) {
+			Game.Click (234f, entryY);
+			Game.RunTo (page);
+			Assert.Equal (visit == 0, Shows ("[button] Close ad"));
+			Press ("Close ad");
+			Assert.True (Modules.checkAds);
+			Input.QueueKey (KeyCode.Escape, '\0');
+			Game.RunTo ("Menu");
+			Assert.Equal ("Menu", Application.loadedLevelName);
+		}
 	}
 
 	// The ad button of GetDiamondsPage, its last use saved that many seconds ago.
