@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin...; the Unity engine is not
 // available here). Nothing is drawn: each Repaint pass records the texts shown (labels, buttons, boxes, text
 // fields) with their screen rects (800x480, origin top left) so the start can list them; buttons answer the
-// scripted mouse (Input.QueueMouse) and GUI.QueuePress, text fields GUI.QueueType. GUILayout is a simple flow
+// scripted mouse (Input.QueueMouse) and GUI.QueuePress, text fields and uGUI InputFields GUI.QueueType. GUILayout is a simple flow
 // layout: a FlexibleSpace or a control of unset width in a row shares the room the group had left last pass.
 using System.Collections.Generic;
 
@@ -52,6 +52,7 @@ namespace UnityEngine
 				if (string.IsNullOrEmpty (s.text)) continue;
 				lines.Add ((s.kind == "label" ? "" : "[" + s.kind + "] ") + s.text.Replace ('\n', ' ') + " @ " + Fmt (s.rect));
 			}
+			foreach (UI.InputField f in InputFields ()) lines.Add ("[field] " + f.text + " @ " + Fmt (RectTransform.ScreenRect (f.transform)));
 			foreach (Object o in Object.FindObjectsOfType (typeof (UI.Text))) {
 				UI.Text t = (UI.Text)o;
 				if (t.enabled && !string.IsNullOrEmpty (t.text)) lines.Add (t.text + " @ " + Fmt (RectTransform.ScreenRect (t.transform)));
@@ -71,8 +72,13 @@ namespace UnityEngine
 		/// Button by the Text in its children) is pressed.</summary>
 		public static void QueuePress (string text) { pressQueued = text; }
 		/// <summary>Next frame, the n-th text field of the last frame (from 1, the order of the [field] lines of
-		/// ScreenLines) returns this text once.</summary>
+		/// ScreenLines) returns this text once; an n past the GUI fields sets that UnityEngine.UI InputField's text.</summary>
 		public static void QueueType (int n, string text) { typeQueuedN = n; typeQueued = text; }
+		// The UnityEngine.UI InputFields on screen, in the scene's order.
+		static List<UI.InputField> InputFields ()
+		{
+			return new List<UI.InputField> (System.Array.ConvertAll (Object.FindObjectsOfType (typeof (UI.InputField)), o => (UI.InputField)o)).FindAll (f => f.enabled && f.interactable);
+		}
 		/// <summary>No press or typing waits for the next frame.</summary>
 		public static bool Idle { get { return pressQueued == null && typeQueued == null; } }
 
@@ -86,7 +92,10 @@ namespace UnityEngine
 			typeQueued = null;
 			List<Shown> fields = last.FindAll (s => s.kind == "field");
 			typeAt = typeText != null && typeQueuedN >= 1 && typeQueuedN <= fields.Count ? fields [typeQueuedN - 1] : null;
-			if (typeText != null && typeAt == null) Host.Log ("type: no text field " + typeQueuedN);
+			// UnityEngine.UI InputFields are numbered after the GUI text fields.
+			List<UI.InputField> inputs = typeText != null && typeAt == null ? InputFields () : null;
+			if (inputs != null && typeQueuedN > fields.Count && typeQueuedN <= fields.Count + inputs.Count) inputs [typeQueuedN - fields.Count - 1].text = typeText;
+			else if (typeText != null && typeAt == null) Host.Log ("type: no text field " + typeQueuedN);
 			pressAt = null;
 			string press = pressQueued;
 			pressQueued = null;
