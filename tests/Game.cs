@@ -15,6 +15,7 @@ public static class Game
 		if (Environment.GetEnvironmentVariable ("GAME_SERVER_URL") == null) Environment.SetEnvironmentVariable ("GAME_SERVER_URL", "http://127.0.0.1:9/");
 		PlayerPrefs.Reload ();
 		Scenes.Start ();
+		Host.Step (Program.FrameTime);   // the splash is loaded at the end of this frame
 	}
 
 	/// <summary>Runs the frames of that many seconds of game time.</summary>
