@@ -37,10 +37,17 @@ public sealed class WebServerProcess : IDisposable
 	public void Dispose () { process.Kill (true); process.WaitForExit (); process.Dispose (); }
 }
 
-public class ServicesTests : IClassFixture<WebServerProcess>
+public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 {
 	readonly WebServerProcess server;
 	public ServicesTests (WebServerProcess server) { this.server = server; }
+
+	public void Dispose ()
+	{
+		Environment.SetEnvironmentVariable ("UNITY_DEVICE_ID", null);
+		Environment.SetEnvironmentVariable ("UNITY_DEVICE_NAME", null);
+		Modules.urlServer = Environment.GetEnvironmentVariable ("GAME_SERVER_URL");
+	}
 
 	public static int FreePort ()
 	{
