@@ -233,6 +233,8 @@ public static partial class Scenes
 		Label (cooldown.messageBonus.transform, "Diamonds for the ad", 0f, 0f, 300f, 30f);
 		cooldown.textNumBonus = Label (cooldown.messageBonus.transform, "", 0f, 30f, 300f, 30f);
 		Btn (cooldown.messageBonus.transform, "Close", 110f, 65f, 80f, 30f, cooldown, "CloseMessageBox");
+		// The house ad in the banner's place: it hides the banner and opens the other games.
+		Btn (c, "More games", 240f, 440f, 320f, 40f, Add<ContentAdsDefault> (host), "NextPageOtherGame");
 		host.SetActive (true);
 		canvas.SetActive (true);
 	}
