@@ -51,7 +51,9 @@ public static partial class Scenes
 	{
 		GameObject cam = MainCamera (Vector3.zero, Vector3.zero);
 		Add<TrademarkPlay> (cam).location = new Rect (0f, 0f, 800f, 480f);
-		Add<LoadDataSetting> (cam);
+		LoadDataSetting sync = Add<LoadDataSetting> (cam);
+		sync.unityHeroSysn = PlainData.Prefab ("Match.json", "UnityHeroSysn");
+		sync.unityBulletSysn = PlainData.Prefab ("Match.json", "UnityBulletSysn");
 		InputDataModules data = Add<InputDataModules> (cam);
 		data.shaderNormal = Shader.Find ("Diffuse");
 		data.shaderInvisible = Shader.Find ("Transparent/Diffuse");

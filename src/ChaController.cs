@@ -237,7 +237,6 @@ public class ChaController : MonoBehaviour
 		if (!houseType)
 			UpdateSpeedRun(inforCharacterUse.buffRunSpeed);
 		UpdateSpeedAttack(inforCharacterUse.buffAttackSpeed);
-		attackRangeCopy = attackRange;
 		if (newInforNow && resetInfoStart)
 		{
 			inforCharacterNow.health = Modules.HandleNumPer(new Vector2(inforCharacterUse.buffHealth.x, inforCharacterUse.buffHealth.y));
@@ -382,7 +381,7 @@ public class ChaController : MonoBehaviour
 									attackBullet = weaponQuip.weaponSetup[i].attackBullet;
 									attackTypeAni = weaponQuip.weaponSetup[i].attackTypeAni;
 									attackPointShoot = weaponQuip.weaponSetup[i].attackPointShoot;
-									attackRange = weaponQuip.weaponSetup[i].attackRange;
+									attackRange = attackRangeCopy = weaponQuip.weaponSetup[i].attackRange;
 									attackPercentAni = weaponQuip.weaponSetup[i].attackPercentAni;
 									attackCollider = weaponQuip.weaponSetup[i].attackCollider;
 									attackCooldown = weaponQuip.weaponSetup[i].attackCooldown;
@@ -517,7 +516,7 @@ public class ChaController : MonoBehaviour
 				else
 				{
 					if (Modules.networkManager != null)
-						Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendAddItemGame", RPCMode.AllBuffered, this.transform.name, newItemsID, itemDestroyName, GetCodeSynInfor());
+						Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendAddItemGame", RPCMode.Others, this.transform.name, newItemsID, itemDestroyName, GetCodeSynInfor());
 				}
 			}
 			else if (Modules.indexMyPlayer == indexPlayer)
@@ -613,7 +612,7 @@ public class ChaController : MonoBehaviour
 		else
 		{
 			if (Modules.networkManager != null)
-				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendRemoveItemGame", RPCMode.AllBuffered, this.transform.name, index, dropItem, itemDropName, this.transform.position, this.transform.rotation, GetCodeSynInfor());
+				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendRemoveItemGame", RPCMode.Others, this.transform.name, index, dropItem, itemDropName, this.transform.position, this.transform.rotation, GetCodeSynInfor());
 		}
 	}
 
@@ -1327,7 +1326,7 @@ public class ChaController : MonoBehaviour
 			Vector3 curr_bcMe_size = this.transform.GetComponent<BoxCollider>().size;
 			Vector3 point_horse_use = animalHor.pointHorseUse;
 			if (Modules.networkManager != null)
-				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendRidingOnHorse", RPCMode.AllBuffered, this.transform.name, onHorse, curr_bcMe_center, curr_bcMe_size, point_horse_use, GetCodeSynInfor());
+				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendRidingOnHorse", RPCMode.Others, this.transform.name, onHorse, curr_bcMe_center, curr_bcMe_size, point_horse_use, GetCodeSynInfor());
 		}
 	}
 
@@ -1906,7 +1905,7 @@ public class ChaController : MonoBehaviour
 		else
 		{
 			if (Modules.networkManager != null)
-				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendDeathData", RPCMode.AllBuffered, this.transform.name, nameAniBodyCurrent, idPlayBody);
+				Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendDeathData", RPCMode.Others, this.transform.name, nameAniBodyCurrent, idPlayBody);
 		}
 	}
 
@@ -1987,9 +1986,9 @@ public class ChaController : MonoBehaviour
 		if (houseType)
 		{
 			if (show)
-				Modules.SetLayer(this.gameObject, "QUARENEX-Character");
+				Modules.SetLayer(this.gameObject, "MCG-Character");
 			else
-				Modules.SetLayer(this.gameObject, "QUARENEX-House");
+				Modules.SetLayer(this.gameObject, "MCG-House");
 		}
 	}
 

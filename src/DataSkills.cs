@@ -865,7 +865,7 @@ public class DataSkills : MonoBehaviour
 			Destroy(objPoint_B);
 
 			GameObject objClone_B = new GameObject();
-			objClone_B.layer = LayerMask.NameToLayer("QUARENEX-Character");
+			objClone_B.layer = LayerMask.NameToLayer("MCG-Character");
 			objClone_B.transform.position = posiStart;
 			objClone_B.transform.rotation = chaCon_RanS.transform.rotation;
 			objClone_B.transform.parent = chaCon_RanS.transform.parent;
@@ -931,7 +931,7 @@ public class DataSkills : MonoBehaviour
 			Destroy(objPoint_B);
 
 			GameObject objClone_B = new GameObject();
-			objClone_B.layer = LayerMask.NameToLayer("QUARENEX-Character");
+			objClone_B.layer = LayerMask.NameToLayer("MCG-Character");
 			objClone_B.transform.position = posiStart;
 			objClone_B.transform.rotation = chaCon_RanS.transform.rotation;
 			objClone_B.transform.parent = chaCon_RanS.transform.parent;

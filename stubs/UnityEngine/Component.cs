@@ -32,11 +32,20 @@ namespace UnityEngine
 		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage (methodName, options); }
 		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage (methodName, value, options); }
 
+		[System.NonSerialized] bool told;
+		// OnDisable and OnDestroy, once; a destroyed object tells all its components before it removes them.
+		internal void TellDestroy ()
+		{
+			if (told || destroyed) return;
+			told = true;
+			if (this is Behaviour b && b.enabled && go.activeInHierarchy) Host.Call (this, "OnDisable");
+			if (Host.WasAwake (this)) Host.Call (this, "OnDestroy");
+		}
+
 		internal override void DestroyNow ()
 		{
 			if (destroyed) return;
-			if (this is Behaviour b && b.enabled && go.activeInHierarchy) Host.Call (this, "OnDisable");
-			if (Host.WasAwake (this)) Host.Call (this, "OnDestroy");
+			TellDestroy ();
 			destroyed = true;
 			Host.Forget (this);
 			if (!(this is Transform)) go.components.Remove (this);

@@ -161,6 +161,7 @@ namespace UnityEngine
 		{
 			if (destroyed) return;
 			foreach (Transform child in tr.children.ToArray ()) child.gameObject.DestroyNow ();
+			foreach (Component c in components.ToArray ()) c.TellDestroy ();
 			foreach (Component c in components.ToArray ()) c.DestroyNow ();
 			destroyed = true;
 			tr.SetParent (null);

@@ -91,9 +91,16 @@ namespace UnityEngine
 			return list;
 		}
 
+		// A script made during this frame gets its Start before its first message, as in Unity.
 		static void Each (string message)
 		{
-			foreach (MonoBehaviour mb in Running ()) if (!mb.destroyed && mb.isActiveAndEnabled) Call (mb, message);
+			foreach (MonoBehaviour mb in Running ()) {
+				if (!mb.started && !mb.destroyed) {
+					mb.started = true;
+					Call (mb, "Start");
+				}
+				if (!mb.destroyed && mb.isActiveAndEnabled) Call (mb, message);
+			}
 		}
 
 		/// <summary>Runs one frame that lasts dt seconds of real time.</summary>
