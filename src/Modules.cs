@@ -524,7 +524,7 @@ public static class Modules {
 	}
 
 	// Runs on every peer once the match ends: records the local player's result and shows it.
-	public static void HandleGameOver(int teamLose, int minutesPlayed, string heroScores, string creepScores, bool withdrawal){
+	public static void HandleGameOver(int teamLose, int minutesPlayed, string heroScores, string creepScores, bool houseDestroyed){
 		trophyShow = false;
 		bool win = teamLose != GetTeamNow ();
 		int scoreHero = GetScorePlayer (heroScores, indexMyPlayer);
@@ -537,8 +537,9 @@ public static class Modules {
 		}
 		SetMoneyTotal (GetMoneyTotal () + goldGain);
 		SetExperienceTotal (GetExperienceTotal () + expGain);
-		// A withdrawal counts as neither; DBConnection takes it as battles - wins - losses.
-		if (!withdrawal) {
+		// Only a destroyed main house (CheckGameOver) decides; a quit counts as neither, which DBConnection
+		// takes as a withdrawal (battles - wins - losses).
+		if (houseDestroyed) {
 			string key = win ? "InGameTotalWin" : "InGameTotalLose";
 			string value = SaveLoadData.LoadData (key, true);
 			SaveLoadData.SaveData (key, (IntParseFast (value) + 1).ToString (), true);
