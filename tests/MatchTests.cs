@@ -4,30 +4,21 @@ using Xunit;
 
 public class MatchTests
 {
-	// A LAN host that starts alone, the way the lobby does it: the NetworkManager creates the room (its
-	// OnServerInitialized fills the slots with AI), the slots from team2From on are moved to team 2 and the
-	// host enters the match through PageSettingMap.
+	// A LAN host that starts alone through the lobby: it creates a room for that many players (the AI fills
+	// the free slots), puts the slots from team2From on into team 2 and starts.
 	static void HostAlone (int players, int team2From)
 	{
 		Network.Disconnect ();
 		Game.Start ();
 		Game.RunTo ("Menu");
-		SaveLoadData.SaveData ("SettingTotalPlayer", players.ToString ());
-		GameObject go = new GameObject ("NetworkManager");
-		go.SetActive (false);
-		NetworkManager manager = Inspector.Fill (go.AddComponent<NetworkManager> ());
-		manager.maxPlayerFixed = 10;
-		manager.itemsAndItemUp = new List<ItemsAndItemUpAI> { new ItemsAndItemUpAI ("W000,,,,B000,,S000,,,", 0), new ItemsAndItemUpAI ("W000,,,,B000,,S000,,,", 1) };
-		GameObject settingMap = new GameObject ("SettingMap");
-		settingMap.AddComponent<PageSettingMap> ().networkManager = go.transform;
-		manager.mainMenuPage = settingMap;
-		manager.nameFunNext = "ClickNext";
-		go.SetActive (true);
+		Game.Click (234, 126);
+		Game.RunTo ("SettingMap");
+		string[] fields = { "Alice", "", "Alpha", players.ToString () };
+		for (int i = 0; i < fields.Length; i++) if (fields [i] != "") { GUI.QueueType (i + 1, fields [i]); Game.Run (0.1f); }
+		GUI.QueuePress ("CREATE");
 		Game.Run (1f);
-		go.SendMessage ("CreateNewRoom");
-		Game.Run (0.5f);
-		for (int i = team2From; i < players; i++) go.SendMessage ("ChangeTeamClick", i);
-		go.SendMessage ("EnterGameClick");
+		for (int i = team2From; i < players; i++) Game.Click (625, 95 + 30 * i);
+		GUI.QueuePress ("START");
 		Game.RunTo ("MapDota");
 	}
 
