@@ -13,7 +13,7 @@ public class MatchTests
 		Game.RunTo ("Menu");
 		Game.Click (234, 126);
 		Game.RunTo ("SettingMap");
-		string[] fields = { "Alice", "", "Alpha", players.ToString () };
+		string[] fields = { "Host", "", "Match", players.ToString () };
 		for (int i = 0; i < fields.Length; i++) if (fields [i] != "") { GUI.QueueType (i + 1, fields [i]); Game.Run (0.1f); }
 		GUI.QueuePress ("CREATE");
 		Game.Run (1f);
