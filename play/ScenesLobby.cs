@@ -33,7 +33,12 @@ public static partial class Scenes
 		net.nameScenesGame = "MapDota";
 		net.nameFunNext = "ClickNext";
 		net.nameFunBack = "ClickBack";
-		for (int i = 0; i < Modules.listStepItemUp.Count; i++) net.itemsAndItemUp.Add (new ItemsAndItemUpAI (Modules.GetStringItemEquip (","), i));
+		// The bots' gear: the default with four skills, build i wearing skills 4i to 4i+3, so the sixteen are all worn.
+		for (int i = 0; i < Modules.listStepItemUp.Count; i++) {
+			string[] gear = Modules.GetStringItemEquip (",").Split (',');
+			for (int k = 0; k < 4; k++) gear [6 + k] = "S" + (4 * i + k).ToString ("000");
+			net.itemsAndItemUp.Add (new ItemsAndItemUpAI (string.Join (",", gear), i));
+		}
 
 		ChatManager chat = Add<ChatManager> (go);
 		chat.enabled = false;

@@ -217,7 +217,7 @@ public class AIAutoAttack : MonoBehaviour {
 						DataSkills.RunSkillTarget(pointTrap, this.aiHero.indexHero, this.aiHero.gameObject.name, chaName, listAtkClone[i]);
 					}
 				}
-				else if(listAtkClone[i] == 10){
+				else if(listAtkClone[i] == 10 || listAtkClone[i] == 13 || listAtkClone[i] == 15){
 					DataSkills.RunSkillActive(listText, this.aiHero.gameObject, this.aiHero.indexHero, true, 0);
 				}
 				else{

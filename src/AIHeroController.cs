@@ -38,7 +38,6 @@ public class AIHeroController : MonoBehaviour {
     int runTimeBuyItem;
     GameObject itemBuy;
     float goldItemBuy;
-    List<int> listIndexReCooldown = new List<int>();
 
     void Start () {
         if (Modules.onlineMode)
@@ -564,17 +563,15 @@ public class AIHeroController : MonoBehaviour {
 
     public void SetCooldownSkill(int indexSkill, int cooldown)
     {
-        // Cooldowns finish in the order they were queued, so skills with different lengths can
-        // re-enable the wrong index early.
-        listIndexReCooldown.Add(indexSkill);
         statusCooldownSkill[indexSkill] = false;
-        Invoke("UpdateCooldownSkill", cooldown);
+        StartCoroutine(UpdateCooldownSkill(indexSkill, cooldown));
     }
 
-    void UpdateCooldownSkill()
+    // Each skill is freed by its own timer.
+    System.Collections.IEnumerator UpdateCooldownSkill(int indexSkill, int cooldown)
     {
-        statusCooldownSkill[listIndexReCooldown[0]] = true;
-        listIndexReCooldown.RemoveAt(0);
+        yield return new WaitForSeconds(cooldown);
+        statusCooldownSkill[indexSkill] = true;
     }
 
     public void SetCooldownHorse(int cooldown)

@@ -338,7 +338,7 @@ public class Bullet : MonoBehaviour
                         // follow the buff layout (x, percent, duration), and here the duration is
                         // 1.
                         float valueSlowAll = DataSkills.GetNumberSkill(codeSkill,
-                        chaConDamage.inforCharacterNow.experience, "SlowAll") * 100f;
+                        chaConShoot.inforCharacterNow.experience, "SlowAll") * 100f;
                         SetSlowRun(chaConDamage, new Vector3(0f, valueSlowAll, 1f));
                         SetSlowAttack(chaConDamage, new Vector3(0f, valueSlowAll, 1f));
                     }
@@ -346,7 +346,7 @@ public class Bullet : MonoBehaviour
                     if (codeSkill == 4)
                     {
                         float timeTun = DataSkills.GetNumberSkill(codeSkill,
-                        chaConDamage.inforCharacterNow.experience, "TimeTun");
+                        chaConShoot.inforCharacterNow.experience, "TimeTun");
                         // A 100 percent slow of both movement and attack for timeTun acts as a
                         // stun.
                         SetSlowRun(chaConDamage, new Vector3(0f, 100f, timeTun));
@@ -490,7 +490,7 @@ public class Bullet : MonoBehaviour
                         if (codeSkill != -1)
                         {
                             damage1 = DataSkills.GetNumberSkill(codeSkill,
-                            chaConDamage.inforCharacterNow.experience, "Damage");
+                            chaConShoot.inforCharacterNow.experience, "Damage");
                         }
 
                         // Dividing by percentReal makes a clone with percentReal 0.5 take double

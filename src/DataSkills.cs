@@ -1064,7 +1064,7 @@ public class DataSkills : MonoBehaviour
 		Transform findHero = Modules.characterContain.Find(nameHeroRun);
     	if (findHero != null) {
 			ChaController chaCon = findHero.GetComponent<ChaController>();
-			if (Modules.indexMyPlayer == indexPlayer) cooldownTime = Mathf.RoundToInt(GetNumberSkill(codeSkill, chaCon.inforCharacterNow.experience, "Cooldown"));
+			cooldownTime = Mathf.RoundToInt(GetNumberSkill(codeSkill, chaCon.inforCharacterNow.experience, "Cooldown"));
 			if (codeSkill == 5) {
 				List<GameObject> listEffect = GetBulletSkill(codeSkill);
 				if (listEffect != null && listEffect.Count > 1 && chaCon.inforCharacterNow.show) {

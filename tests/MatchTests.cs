@@ -5,11 +5,12 @@ using Xunit;
 public class MatchTests
 {
 	// A LAN host that starts alone through the lobby: it creates a room for that many players (the AI fills
-	// the free slots), puts the slots from team2From on into team 2 and starts.
-	static void HostAlone (int players, int team2From)
+	// the free slots), puts the slots from team2From on into team 2 and starts; equip is the host's gear.
+	internal static void HostAlone (int players, int team2From, string equip = null)
 	{
 		Network.Disconnect ();
 		Game.Start ();
+		if (equip != null) SaveLoadData.SaveData ("HeroIdsInEquip", equip);
 		Game.RunTo ("Menu");
 		Game.Click (234, 126);
 		Game.RunTo ("SettingMap");
@@ -22,9 +23,9 @@ public class MatchTests
 		Game.RunTo ("MapDota");
 	}
 
-	static ChaController Hero (int slot) { return Modules.characterContain.Find (Modules.namePlay [slot]).GetComponent<ChaController> (); }
+	internal static ChaController Hero (int slot) { return Modules.characterContain.Find (Modules.namePlay [slot]).GetComponent<ChaController> (); }
 
-	static ChaController Unit (string prefab, int team, Vector3 at)
+	internal static ChaController Unit (string prefab, int team, Vector3 at)
 	{
 		GameObject go = (GameObject)Object.Instantiate (PlainData.Prefab ("Match.json", prefab), at, Quaternion.identity);
 		go.transform.SetParent (Modules.characterContain, true);
