@@ -7,9 +7,9 @@ public class SkillTests
 {
 	// The host's hero (slot 0) at level 4, so the five-tier tables use their second tier and the
 	// three-tier ones (5, 10, 11, 13) their first; it does not attack on its own.
-	static ChaController Caster (string equip = null)
+	static ChaController Caster ()
 	{
-		MatchTests.HostAlone (2, 1, equip);
+		MatchTests.HostAlone (2, 1);
 		ChaController hero = MatchTests.Hero (0);
 		hero.inforCharacterNow.experience = Modules.GetExpFromLevel (4);
 		Game.Click (570f, 35f);	// the Auto button: locked
