@@ -1,10 +1,13 @@
-// The LAN lobby (SettingMap) between this test, a client, and a second game started with play/ as the host
-// (the legacy networking stand-in is one peer a process). Lobby waits step frames of little game time, so
+// The lobby (SettingMap), LAN and online, between this test, a client, and a second game started with play/ as
+// the host (the legacy networking and Photon stand-ins are one peer a process); online, the test starts the
+// stand-in Photon server. Lobby waits step frames of little game time, so
 // that the room list (emptied every 10 s of game time) stays put while the other game answers.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -43,8 +46,40 @@ public class LobbyTests
 		public void Dispose () { game.Kill (true); game.WaitForExit (); }
 	}
 
-	// The peer creates the room "Alpha" as Alice (PLAY, her name, the room, CREATE).
-	static Peer Host () { return new Peer ("wait 5", "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE"); }
+	// The peer creates the room "Alpha" as Alice (online: the first region; PLAY, her name, the room, CREATE).
+	static Peer Host (bool online)
+	{
+		Peer peer = new Peer ("wait 5");
+		if (online) foreach (string line in new[] { "click 400 430", "wait 1", "press OK" }) peer.Send (line);
+		foreach (string line in new[] { "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE" }) peer.Send (line);
+		return peer;
+	}
+
+	// The stand-in Photon server on a free port of this machine, for this process and the peers it starts.
+	static Process PhotonServer (bool online)
+	{
+		if (!online) return null;
+		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
+		free.Start ();
+		string address = free.LocalEndpoint.ToString ();
+		free.Stop ();
+		Environment.SetEnvironmentVariable ("PHOTON_SERVER", address);
+		Process server = Process.Start (new ProcessStartInfo ("dotnet", "\"" + Path.Combine (AppContext.BaseDirectory, "PhotonServer.dll") + "\"") { RedirectStandardOutput = true });
+		server.StandardOutput.ReadLine ();
+		return server;
+	}
+
+	// Ends the lobby (kept across scenes, so across tests too, and it would answer the disconnection), then the
+	// connections and the server.
+	static void Stop (Process server)
+	{
+		UnityEngine.Object.Destroy (Modules.networkManager);
+		Game.Run (0.1f);
+		Network.Disconnect ();
+		PhotonNetwork.Disconnect ();
+		server?.Kill ();
+		server?.WaitForExit ();
+	}
 
 	static bool Shows (string text) { return GUI.ScreenLines ().Exists (l => l.StartsWith (text + " @")); }
 
@@ -59,10 +94,14 @@ public class LobbyTests
 		return true;
 	}
 
-	static void ToLobby (string name)
+	static void ToLobby (string name, bool online)
 	{
 		Game.Start ();
 		Game.RunTo ("Menu");
+		if (online) {
+			Game.Click (400, 430);
+			GUI.QueuePress ("OK");
+		}
 		Game.Click (234, 126);
 		Game.RunTo ("SettingMap");
 		Type (1, name);
@@ -83,12 +122,15 @@ public class LobbyTests
 		return shown;
 	}
 
-	[Fact]
-	public void RoomIsFoundByBroadcastJoinedAndStarted ()
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void RoomIsListedJoinedAndStarted (bool online)
 	{
-		using Peer host = Host ();
+		Process server = PhotonServer (online);
 		try {
-			ToLobby ("Bob");
+			using Peer host = Host (online);
+			ToLobby ("Bob", online);
 			JoinAlpha ();
 			Assert.True (Until (() => Shows ("ALPHA [2/2]") && Shows ("Alice") && Shows ("Bob")));
 			host.Send ("screen");
@@ -96,7 +138,7 @@ public class LobbyTests
 			host.Send ("press START");
 			Assert.True (Until (() => Application.loadedLevelName == "MapDota", Program.FrameTime));
 		} finally {
-			Network.Disconnect ();
+			Stop (server);
 		}
 	}
 
@@ -107,28 +149,36 @@ public class LobbyTests
 		Game.Click (715, 95);
 	}
 
-	[Fact]
-	public void LobbyRefusals ()
+	// Online, the checks the modes share (lengths, player count) are not run again.
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void LobbyRefusals (bool online)
 	{
 		const string length = "Your name and the name of the room is limited to 3 to 20 characters, please update!";
-		ToLobby ("Bo");
-		Game.Click (330, 185);
-		Assert.True (Refused (length));
-		Type (1, "Bob");
-		Type (3, "Al");
-		Game.Click (330, 185);
-		Assert.True (Refused (length));
-		Type (3, "Beta");
-		Game.Click (330, 125);
-		Assert.True (Refused ("This room does not exist, please create a new room."));
-		foreach (string count in new[] { "1", "11" }) {
-			Type (4, count);
-			Game.Click (330, 185);
-			Assert.True (Refused ("The number of players exceeds the limit allowed, please check back."));
-		}
-
-		using Peer host = Host ();
+		Process server = PhotonServer (online);
 		try {
+			ToLobby ("Bob", online);
+			Type (3, "Beta");
+			Game.Click (330, 125);
+			Assert.True (Refused ("This room does not exist, please create a new room."));
+			if (!online) {
+				Type (1, "Bo");
+				Game.Click (330, 185);
+				Assert.True (Refused (length));
+				Type (1, "Bob");
+				Type (3, "Al");
+				Game.Click (330, 185);
+				Assert.True (Refused (length));
+				Type (3, "Beta");
+				foreach (string count in new[] { "1", "11" }) {
+					Type (4, count);
+					Game.Click (330, 185);
+					Assert.True (Refused ("The number of players exceeds the limit allowed, please check back."));
+				}
+			}
+
+			using Peer host = Host (online);
 			Assert.True (Until (() => Shows ("Alpha [1/2]")));
 			Type (3, "Alpha");
 			Game.Click (330, 185);
@@ -149,7 +199,7 @@ public class LobbyTests
 		} finally {
 			Modules.codeGame = "MCGLaneBattle";
 			Modules.versionGame = "1.0";
-			Network.Disconnect ();
+			Stop (server);
 		}
 	}
 }

@@ -21,7 +21,7 @@ public static partial class PhotonNetwork
 	const byte Connected = 1, RoomList = 2, Joined = 3, Failed = 4, PlayerJoined = 5, PlayerLeft = 6, Kicked = 8;
 	const byte RpcEvent = 1, MakeEvent = 2, StateEvent = 3;
 	const int sendRateOnSerialize = 10;
-	static readonly string Server = Environment.GetEnvironmentVariable ("PHOTON_SERVER") is string s && s != "" ? s : IPAddress.Loopback + ":5055";
+	static string Server => Environment.GetEnvironmentVariable ("PHOTON_SERVER") is string s && s != "" ? s : IPAddress.Loopback + ":5055";
 
 	sealed class Link { internal TcpClient tcp = new TcpClient (); }
 
