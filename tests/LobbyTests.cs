@@ -46,10 +46,11 @@ public class LobbyTests
 		public void Dispose () { game.Kill (true); game.WaitForExit (); }
 	}
 
-	// The peer creates the room "Alpha" as Alice (online: the first region; PLAY, her name, the room, CREATE).
+	// The peer, a first start, declines the help prompt, then creates the room "Alpha" as Alice (online: the first
+	// region; PLAY, her name, the room, CREATE).
 	static Peer Host (bool online)
 	{
-		Peer peer = new Peer ("wait 5");
+		Peer peer = new Peer ("wait 5", "press Cancel", "wait 1");
 		if (online) foreach (string line in new[] { "click 400 430", "wait 1", "press OK" }) peer.Send (line);
 		foreach (string line in new[] { "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE" }) peer.Send (line);
 		return peer;
@@ -192,8 +193,8 @@ public class LobbyTests
 			Assert.True (Refused ("This room is using version game 1.0, while your game version is 0.9. If your version game is old, please update to the latest version."));
 			Modules.versionGame = "1.0";
 			Assert.True (Until (() => Shows ("Alpha [1/2]")));
-			host.Send ("press START");
-			Assert.True (Until (() => host.Printed ("scene not built here: MapDota")));
+			foreach (string line in new[] { "press START", "wait 2", "screen" }) host.Send (line);
+			Assert.True (Until (() => host.Printed ("scene MapDota")));
 			Game.Click (715, 95);
 			Assert.True (Refused ("This room is in the battle, please check the other rooms or create new rooms."));
 		} finally {
