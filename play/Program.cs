@@ -1,6 +1,6 @@
 // The start: does the Unity player's part. It builds the scene that Application.LoadLevel names (Scenes.cs),
 // runs the frame loop paced to real time, and reads scripted input as lines on stdin:
-//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | tree NAME | quit
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | tree NAME | units | quit
 // GUI coordinates: origin top left, y down, 800 x 480. End of input quits.
 // PLAY_SPEED (default 1) runs that many frames for each frame of wall-clock time; game time is unchanged.
 using System;
@@ -87,6 +87,22 @@ public static class Program
 			GameObject root = GameObject.Find (rest);
 			Console.WriteLine (root == null ? "-- no object " + rest : "-- tree of " + rest);
 			if (root != null) Tree (root.transform, "");
+			break;
+		case "units":
+			// In a match: each unit (name, team, health, place, where the screen shows it, items bought) and each
+			// player's gold.
+			Console.WriteLine ("-- units at " + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + "s");
+			if (Modules.characterContain != null)
+				foreach (Transform t in Modules.characterContain) {
+					ChaController c = t.GetComponent<ChaController> ();
+					if (c == null) continue;
+					string items = c.itemsGame.Count == 0 ? "" : " items " + string.Join (",", c.itemsGame.ConvertAll (i => i.GetComponent<EquipInGame> ().id));
+					Vector3 sp = Camera.main.WorldToScreenPoint (t.position);
+					string seen = sp.z > 0f && sp.x >= 0f && sp.x <= Screen.width && sp.y >= 0f && sp.y <= Screen.height ? " @ " + (int)sp.x + "," + (int)(Screen.height - sp.y) : "";
+					Console.WriteLine (t.name + " team " + c.inforCharacterNow.team + " health " + N (c.inforCharacterNow.health) + " at " + N (t.position.x) + "," + N (t.position.z) + seen + items);
+				}
+			for (int i = 0; i < Modules.namePlay.Count && i < Modules.moneyPlay.Count; i++) Console.WriteLine ("(gold) " + Modules.namePlay [i] + " " + N (Modules.moneyPlay [i]));
+			Console.Out.Flush ();
 			break;
 		case "quit":
 			return false;

@@ -52,8 +52,8 @@ public static partial class Scenes
 		GameObject cam = MainCamera (Vector3.zero, Vector3.zero);
 		Add<TrademarkPlay> (cam).location = new Rect (0f, 0f, 800f, 480f);
 		LoadDataSetting sync = Add<LoadDataSetting> (cam);
-		sync.unityHeroSysn = PlainData.Prefab ("Match.json", "UnityHeroSysn");
-		sync.unityBulletSysn = PlainData.Prefab ("Match.json", "UnityBulletSysn");
+		sync.unityHeroSysn = UnityPrefab<UpdateStateUnity> ("UnityHeroSysn");
+		sync.unityBulletSysn = UnityPrefab<UpdateBulletUnity> ("UnityBulletSysn");
 		sync.photonHeroSysn = PhotonPrefab<UpdateStatePhoton> ("PhotonHeroSysn");
 		sync.photonBulletSysn = PhotonPrefab<UpdateBulletPhoton> ("PhotonBulletSysn");
 		InputDataModules data = Add<InputDataModules> (cam);

@@ -1,7 +1,7 @@
 // The SettingMap scene (the lobby): PageSettingMap on the main camera with the message box, and the
 // NetworkManager object (kept across scenes) with its ChatManager (closed) and the NetworkView they and
-// SynchronousData send through. Rects are in the 800x480 design space. The Photon sync prefabs the match makes
-// with PhotonNetwork.Instantiate (by name, from Resources).
+// SynchronousData send through. Rects are in the 800x480 design space. The sync prefabs the match makes with
+// PhotonNetwork.Instantiate and Network.Instantiate (by name, from Resources).
 using UnityEngine;
 
 public static partial class Scenes
@@ -58,6 +58,18 @@ public static partial class Scenes
 		go = new GameObject (name);
 		Host.Prefab (go);
 		go.AddComponent<PhotonView> ().observed = Add<T> (go);
+		Resources.Register (name, go);
+		return go;
+	}
+
+	// The same for the LAN: a NetworkView observing T (Network.Instantiate sends the prefab's name).
+	static GameObject UnityPrefab<T> (string name) where T : Component
+	{
+		GameObject go = Resources.Load<GameObject> (name);
+		if (go != null) return go;
+		go = new GameObject (name);
+		Host.Prefab (go);
+		go.AddComponent<NetworkView> ().observed = Add<T> (go);
 		Resources.Register (name, go);
 		return go;
 	}

@@ -743,11 +743,12 @@ public static class Modules {
 				GetAllMaterial (child, nameStop, result);
 	}
 
-	// Animation clip names by sync id (0 = none); a name not listed is added at the end.
+	// Animation clip names by sync id (0 = none), the same on every peer: the clips of BodyEquip and HorseEquip are
+	// named after their fields; a name not listed is added at the end.
 	static List<string> listNameAnimation = new List<string> () {
-		string.Empty, "Run", "Idle", "IdleOnHorse", "Throw", "ThrowOnHorse", "ShortSwordHit", "ShortSwordHitOnHorse",
-		"LongSwordHit", "LongSwordHitOnHorse", "ShortGunHit", "ShortGunHitOnHorse", "LongGunHit", "LongGunHitOnHorse",
-		"BowHit", "BowHitOnHorse", "DieFront", "DieDown", "DieBack", "Skill", "SkillOnHorse", "HorseIdle", "HorseRun"
+		string.Empty, "aniRun", "aniIdle", "aniIdleOnHorse", "aniThrow", "aniThrowOnHorse", "aniShortSwordHit", "aniShortSwordHitOnHorse",
+		"aniLongSwordHit", "aniLongSwordHitOnHorse", "aniShortGunHit", "aniShortGunHitOnHorse", "aniLongGunHit", "aniLongGunHitOnHorse",
+		"aniBowHit", "aniBowHitOnHorse", "aniDieFront", "aniDieDown", "aniDieBack", "aniSkill", "aniSkillOnHorse", "aniHorseIdle", "aniHorseRun"
 	};
 
 	public static int GetIDAnimation(string clipName){

@@ -15,7 +15,7 @@ using Xunit;
 public class LobbyTests
 {
 	// A second game on this machine: play/ reading the lines the test sends and printing what it shows.
-	sealed class Peer : IDisposable
+	internal sealed class Peer : IDisposable
 	{
 		readonly Process game;
 		readonly List<string> output = new List<string> ();
@@ -43,21 +43,22 @@ public class LobbyTests
 
 		public void Send (string line) { game.StandardInput.WriteLine (line); game.StandardInput.Flush (); }
 		public bool Printed (string text) { lock (output) return output.Exists (l => l.Contains (text)); }
+		public string Line (string text) { lock (output) return output.FindLast (l => l.Contains (text)); }
 		public void Dispose () { game.Kill (true); game.WaitForExit (); }
 	}
 
-	// The peer, a first start, declines the help prompt, then creates the room "Alpha" as Alice (online: the first
-	// region; PLAY, her name, the room, CREATE).
-	static Peer Host (bool online)
+	// The peer, a first start, declines the help prompt, then creates the room (by default "Alpha") as Alice
+	// (online: the first region; PLAY, her name, the room, CREATE).
+	internal static Peer Host (bool online, string room = "Alpha")
 	{
 		Peer peer = new Peer ("wait 5", "press Cancel", "wait 1");
 		if (online) foreach (string line in new[] { "click 400 430", "wait 1", "press OK" }) peer.Send (line);
-		foreach (string line in new[] { "click 234 126", "wait 2", "type 1 Alice", "type 3 Alpha", "press CREATE" }) peer.Send (line);
+		foreach (string line in new[] { "click 234 126", "wait 2", "type 1 Alice", "type 3 " + room, "press CREATE" }) peer.Send (line);
 		return peer;
 	}
 
 	// The stand-in Photon server on a free port of this machine, for this process and the peers it starts.
-	static Process PhotonServer (bool online)
+	internal static Process PhotonServer (bool online)
 	{
 		if (!online) return null;
 		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
@@ -72,7 +73,7 @@ public class LobbyTests
 
 	// Ends the lobby (kept across scenes, so across tests too, and it would answer the disconnection), then the
 	// connections and the server.
-	static void Stop (Process server)
+	internal static void Stop (Process server)
 	{
 		UnityEngine.Object.Destroy (Modules.networkManager);
 		Game.Run (0.1f);
@@ -82,9 +83,9 @@ public class LobbyTests
 		server?.WaitForExit ();
 	}
 
-	static bool Shows (string text) { return GUI.ScreenLines ().Exists (l => l.StartsWith (text + " @")); }
+	internal static bool Shows (string text) { return GUI.ScreenLines ().Exists (l => l.StartsWith (text + " @")); }
 
-	static bool Until (Func<bool> done, float dt = 0.002f)
+	internal static bool Until (Func<bool> done, float dt = 0.002f)
 	{
 		Stopwatch clock = Stopwatch.StartNew ();
 		while (!done ()) {
@@ -95,7 +96,7 @@ public class LobbyTests
 		return true;
 	}
 
-	static void ToLobby (string name, bool online)
+	internal static void ToLobby (string name, bool online)
 	{
 		Game.Start ();
 		Game.RunTo ("Menu");
@@ -108,7 +109,7 @@ public class LobbyTests
 		Type (1, name);
 	}
 
-	static void Type (int field, string text)
+	internal static void Type (int field, string text)
 	{
 		GUI.QueueType (field, text);
 		Game.Run (0.1f);

@@ -1,0 +1,44 @@
+// A match between two games, LAN and online: this test is the client (Bob), a second game started with play/ is the
+// host (Alice), as in LobbyTests. The client's command goes to the host, which carries it out by its rules; the
+// result comes back through the hero's sync object.
+using System;
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+public class MatchNetworkTests
+{
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void ClientMovesItsHeroThroughTheHost (bool online)
+	{
+		string room = "M" + Guid.NewGuid ().ToString ("N").Substring (0, 8);	// the LAN advert port is shared
+		System.Diagnostics.Process server = LobbyTests.PhotonServer (online);
+		try {
+			using LobbyTests.Peer host = LobbyTests.Host (online, room);
+			LobbyTests.ToLobby ("Bob", online);
+			LobbyTests.Type (2, room);
+			Assert.True (LobbyTests.Until (() => LobbyTests.Shows (room + " [1/2]")));
+			Game.Click (330, 125);
+			Assert.True (LobbyTests.Until (() => LobbyTests.Shows ("Bob")));
+			host.Send ("press START");
+			// The ready handshake: the host starts when the client's match is loaded, then sends the heroes.
+			Assert.True (LobbyTests.Until (() => Modules.characterContain != null && Modules.characterContain.Find ("Bob") != null, Program.FrameTime));
+			Transform bob = Modules.characterContain.Find ("Bob");
+			Vector3 start = bob.position;
+			Assert.True (Camera.main.GetComponent<PageMapDota> ().gameStart);
+			Game.Run (1f);	// the camera moves to the own hero: it shows it in the middle
+			Game.Click (400, 255);	// select it
+			Game.Click (250, 350);	// and send it there
+			Assert.True (LobbyTests.Until (() => Vector3.Distance (bob.position, start) > 3f, Program.FrameTime));
+			Game.Run (2f);
+			host.Send ("units");
+			Assert.True (LobbyTests.Until (() => host.Printed ("Bob team"), Program.FrameTime));
+			string[] at = host.Line ("Bob team").Split (" at ") [1].Split (' ') [0].Split (',');
+			Assert.True (Vector2.Distance (new Vector2 (bob.position.x, bob.position.z), new Vector2 (float.Parse (at [0], CultureInfo.InvariantCulture), float.Parse (at [1], CultureInfo.InvariantCulture))) < 1f);
+		} finally {
+			LobbyTests.Stop (server);
+		}
+	}
+}
