@@ -1,6 +1,7 @@
 // The start: does the Unity player's part. It builds the scene that Application.LoadLevel names (Scenes.cs),
 // runs the frame loop paced to real time, and reads scripted input as lines on stdin:
-//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | press TEXT | type N TEXT | key NAME | screen | tree NAME | quit
+//   wait SECONDS | click X Y | drag X1 Y1 X2 Y2 | pinch X Y DELTA | press TEXT | type N TEXT | key NAME | screen
+//   | tree NAME | where NAME | quit
 // GUI coordinates: origin top left, y down, 800 x 480. End of input quits.
 // PLAY_SPEED (default 1) runs that many frames for each frame of wall-clock time; game time is unchanged.
 using System;
@@ -29,7 +30,7 @@ public static class Program
 		double gameSeconds = 0;
 		float waitUntil = 0f;
 		while (!Host.QuitRequested) {
-			if (Time.time >= waitUntil && Input.Idle && GUI.Idle) {
+			if (Time.realtimeSinceStartup >= waitUntil && Input.Idle && GUI.Idle) {
 				if (lines.TryTake (out string line, 0)) {
 					if (!Run (line.Trim (), ref waitUntil)) break;
 				} else if (lines.IsCompleted) break;
@@ -51,7 +52,7 @@ public static class Program
 		string rest = line.Substring (line.IndexOf (p [0]) + p [0].Length).Trim ();
 		switch (p [0]) {
 		case "wait":
-			waitUntil = Time.time + F (p [1]);
+			waitUntil = Time.realtimeSinceStartup + F (p [1]);	// unscaled, so a wait ends while the game is paused
 			break;
 		case "click":
 			Input.QueueMouse (true, F (p [1]), F (p [2]));
@@ -62,6 +63,9 @@ public static class Program
 			for (int i = 1; i <= 10; i++)
 				Input.QueueMove (F (p [1]) + (F (p [3]) - F (p [1])) * i / 10f, F (p [2]) + (F (p [4]) - F (p [2])) * i / 10f);
 			Input.QueueMouse (false, F (p [3]), F (p [4]));
+			break;
+		case "pinch":
+			Input.QueuePinch (F (p [1]), F (p [2]), F (p [3]));
 			break;
 		case "press":
 			GUI.QueuePress (rest);
@@ -76,17 +80,28 @@ public static class Program
 		case "screen":
 			Console.WriteLine ("-- screen at " + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + "s, scene " + Application.loadedLevelName);
 			foreach (string text in GUI.ScreenLines ()) Console.WriteLine (text);
-			// What the screen cannot show: the game speed, the looping music and the lights.
+			// What the screen cannot show: the game speed, the looping music, the lights and the fog's filter.
 			Console.WriteLine ("(time scale) " + N (Time.timeScale));
 			foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource> ())
 				if (a.loop && a.isPlaying) Console.WriteLine ("(music) " + a.clip.name + " volume " + N (a.volume));
 			foreach (Light l in UnityEngine.Object.FindObjectsOfType<Light> ()) Console.WriteLine ("(light) " + l.name + " intensity " + N (l.intensity));
+			foreach (FogOfWarController f in UnityEngine.Object.FindObjectsOfType<FogOfWarController> ()) Console.WriteLine ("(fog) " + f.filterMode);
 			Console.Out.Flush ();
 			break;
 		case "tree":
 			GameObject root = GameObject.Find (rest);
 			Console.WriteLine (root == null ? "-- no object " + rest : "-- tree of " + rest);
 			if (root != null) Tree (root.transform, "");
+			break;
+		case "where":
+			// Where the 3D objects whose names start so are on the screen (GUI coordinates) and in the world (x, z).
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ()) {
+				if (!go.activeInHierarchy || !go.name.StartsWith (rest) || Camera.main == null) continue;
+				Vector3 w = go.transform.position, sp = Camera.main.WorldToScreenPoint (w);
+				ChaController cha = go.GetComponent<ChaController> ();
+				Console.WriteLine (go.name + " @ " + Mathf.RoundToInt (sp.x) + "," + Mathf.RoundToInt (Screen.height - sp.y) + " world " + N (w.x) + "," + N (w.z)
+					+ (cha == null ? "" : " team " + cha.inforCharacterNow.team + " health " + N (cha.inforCharacterNow.health) + (cha.inforCharacterNow.show ? "" : " hidden")));
+			}
 			break;
 		case "quit":
 			return false;

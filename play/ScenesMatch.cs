@@ -1,6 +1,6 @@
-// The match scene "MapDota": PageMapDota on the main camera with what it fetches (the ground, the lanes'
-// routes, each team's towers, creep houses, main house and shop, the spawn points, the prefabs of
-// src/Data/Match.json, the containers and the canvas of title bars and messages). Art is blank.
+// The match scene "MapDota": PageMapDota and a joystick on the main camera with what PageMapDota fetches (the
+// ground, the lanes' routes, each team's towers, creep houses, main house and shop, the spawn points, the prefabs
+// of src/Data/Match.json, the containers and the canvas of title bars and messages). Art is blank.
 // The map is 75 x 75 around the origin: team 1 ("Human") at the south-west corner, team 2 ("Death") at the
 // north-east; the mid lane runs along the diagonal, top by the west and north edges, bottom by the south and
 // east edges. Team 2's buildings mirror team 1's through the origin.
@@ -29,6 +29,12 @@ public static partial class Scenes
 		GameObject cam = MainCamera (new Vector3 (-30f, 14f, -40f), new Vector3 (50f, 0f, 0f));
 		AddCatalogue (cam);
 		Add<MessageBox> (cam);
+		// The joystick at the bottom left pans the camera it sits on.
+		JoystickController joystick = Add<JoystickController> (cam);
+		joystick.location = new Rect (20f, 340f, 120f, 120f);
+		joystick.sizeThumb = new Vector2 (50f, 50f);
+		joystick.radius = 45f;
+		joystick.giaSoSpeed = 0.005f;
 		PageMapDota page = cam.AddComponent<PageMapDota> ();
 
 		GameObject ground = new GameObject ("Ground");
@@ -46,7 +52,7 @@ public static partial class Scenes
 		page.canvasContain = MatchCanvas ();
 		page.blackSceneFront = new GameObject ("BlackSceneFront");
 		page.backgroundMusic.Add (AudioClip.Create ("Music", 120 * 8000, 1, 8000, false));
-		page.mapActive = LayerMask.GetMask ("MCG-Character", "MCG-Select", "MCG-House", "MCG-Terrain", "MCG-Item");
+		page.mapActive = LayerMask.GetMask ("MCG-Character", "MCG-House", "MCG-Terrain", "MCG-Item");	// taps pass through MCG-Select
 		page.mapTerrain = page.groundCollider = LayerMask.GetMask ("MCG-Terrain");
 		page.lightSetting = new GameObject ("Light").AddComponent<Light> ();
 
@@ -91,7 +97,8 @@ public static partial class Scenes
 			GameObject main = Building ("MainHouse", side + "MainHouse", team, new Vector3 (-28f, 0f, -28f) * s, units);
 			main.GetComponent<AllowAttackController> ().objParernt.AddRange (houses);
 			page.listMainHouse.Add (main);
-			GameObject shop = Building ("Shop", side + "Shop", team, new Vector3 (-34f, 0f, -27f) * s, null);
+			// Shops are of no team: a tap on one that is not attackable and of another team opens it (CameraController).
+			GameObject shop = Building ("Shop", side + "Shop", 0, new Vector3 (-34f, 0f, -27f) * s, null);
 			page.listShopGame.Add (shop);
 		}
 
@@ -114,11 +121,21 @@ public static partial class Scenes
 		page.effectDestroyHero = PlainData.Prefab (Match, "EffectDestroyHero");
 		page.effectLevelUp = PlainData.Prefab (Match, "EffectLevelUp");
 		page.effectGameOver = PlainData.Prefab (Match, "EffectGameOver");
-		for (int team = 1; team <= 2; team++) page.mapTeamIcon.Add (new TeamIconMiniMap (team, (Texture)Inspector.Blank (typeof (Texture), "iconTeam" + team)));
-		for (int team = 0; team <= 2; team++) page.mapHeroIcon.Add ((Texture2D)Inspector.Blank (typeof (Texture), "iconHeroTeam" + team));
+		// The minimap's icons (MapController paints their opaque pixels): creeps and buildings blue or red, heroes
+		// green or yellow, by team.
+		for (int team = 1; team <= 2; team++) page.mapTeamIcon.Add (new TeamIconMiniMap (team, MapIcon ("iconTeam" + team, team == 1 ? Color.blue : Color.red)));
+		for (int team = 0; team <= 2; team++) page.mapHeroIcon.Add (MapIcon ("iconHeroTeam" + team, team == 1 ? Color.green : Color.yellow));
 		Inspector.Fill (page);
 		locks.SetActive (true);
 		cam.SetActive (true);
+	}
+
+	static Texture2D MapIcon (string name, Color color)
+	{
+		Texture2D icon = new Texture2D (5, 5);
+		icon.name = name;
+		for (int x = 0; x < 5; x++) for (int y = 0; y < 5; y++) icon.SetPixel (x, y, color);
+		return icon;
 	}
 
 	// A route: its children's local positions are the points (the parent stays at the origin).

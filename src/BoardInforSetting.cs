@@ -2069,6 +2069,8 @@ public class BoardInforSetting : MonoBehaviour
             SaveLoadData.DeleteVar("InGameButTracker");
             SaveLoadData.DeleteVar("InGameButInfor");
             SaveLoadData.DeleteVar("InGameButTrophy");
+            SaveLoadData.DeleteVar("InGameButAuto");
+            SaveLoadData.DeleteVar("InGameButChat");
             SaveLoadData.DeleteVar("InGameButSetting");
             SaveLoadData.DeleteVar("InGameButQuit");
             SaveLoadData.DeleteVar("InGameButHorse");

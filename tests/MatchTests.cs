@@ -6,7 +6,7 @@ public class MatchTests
 {
 	// A LAN host that starts alone through the lobby: it creates a room for that many players (the AI fills
 	// the free slots), puts the slots from team2From on into team 2 and starts.
-	static void HostAlone (int players, int team2From)
+	internal static void HostAlone (int players, int team2From)
 	{
 		Network.Disconnect ();
 		Game.Start ();
@@ -22,9 +22,9 @@ public class MatchTests
 		Game.RunTo ("MapDota");
 	}
 
-	static ChaController Hero (int slot) { return Modules.characterContain.Find (Modules.namePlay [slot]).GetComponent<ChaController> (); }
+	internal static ChaController Hero (int slot) { return Modules.characterContain.Find (Modules.namePlay [slot]).GetComponent<ChaController> (); }
 
-	static ChaController Unit (string prefab, int team, Vector3 at)
+	internal static ChaController Unit (string prefab, int team, Vector3 at)
 	{
 		GameObject go = (GameObject)Object.Instantiate (PlainData.Prefab ("Match.json", prefab), at, Quaternion.identity);
 		go.transform.SetParent (Modules.characterContain, true);

@@ -13,7 +13,7 @@ namespace UnityEngine
 	public static class GUI
 	{
 		// One thing shown in a Repaint pass; a text shown on the rect of a button drawn without text is that button's.
-		internal sealed class Shown { public string text, kind; public bool titled; public Rect rect; public MonoBehaviour owner; }
+		internal sealed class Shown { public string text, kind; public bool titled; public Rect rect; public MonoBehaviour owner; public Texture2D painted; }
 
 		static List<Shown> drawing = new List<Shown> (), last = new List<Shown> ();
 		static bool repainted;
@@ -49,6 +49,7 @@ namespace UnityEngine
 		{
 			List<string> lines = new List<string> ();
 			foreach (Shown s in Record ()) {
+				if (s.painted != null) lines.AddRange (Dots (s.painted, s.rect));
 				if (string.IsNullOrEmpty (s.text)) continue;
 				lines.Add ((s.kind == "label" ? "" : "[" + s.kind + "] ") + s.text.Replace ('\n', ' ') + " @ " + Fmt (s.rect));
 			}
@@ -144,8 +145,40 @@ namespace UnityEngine
 		public static void Label (Rect position, string text) { Label (position, text, skin.label); }
 		public static void Label (Rect position, string text, GUIStyle style) { Show ("label", ToScreen (position), text); }
 
-		// A texture is listed by its name (the start names each placeholder after the field it fills).
-		public static void DrawTexture (Rect position, Texture image) { if (image != null) Show ("image", ToScreen (position), image.name); }
+		// A texture is listed by its name (the start names each placeholder after the field it fills); a picture
+		// the game painted itself (no name, more than one pixel, e.g. the minimap's icons) by the dots on it.
+		public static void DrawTexture (Rect position, Texture image)
+		{
+			if (image == null) return;
+			if (string.IsNullOrEmpty (image.name) && image is Texture2D painted && painted.width * painted.height > 1) {
+				if (Event.current.type == EventType.Repaint) drawing.Add (new Shown { kind = "dots", rect = ToScreen (position), text = "", painted = painted, owner = Host.CurrentGUIOwner });
+			} else Show ("image", ToScreen (position), image.name);
+		}
+
+		// "[dot] COLOUR @ x,y,0,0" for each patch of one opaque colour on a painted texture (row 0 at the bottom).
+		static List<string> Dots (Texture2D t, Rect r)
+		{
+			List<string> dots = new List<string> ();
+			bool[] seen = new bool[t.width * t.height];
+			for (int start = 0; start < seen.Length; start++) {
+				Color c = t.GetPixel (start % t.width, start / t.width);
+				if (seen [start] || c.a <= 0f) continue;
+				Stack<int> open = new Stack<int> ();
+				open.Push (start);
+				seen [start] = true;
+				float sx = 0f, sy = 0f;
+				int n = 0;
+				while (open.Count > 0) {
+					int p = open.Pop (), x = p % t.width, y = p / t.width;
+					sx += x; sy += y; n++;
+					foreach (int q in new[] { x > 0 ? p - 1 : -1, x < t.width - 1 ? p + 1 : -1, p - t.width, p + t.width })
+						if (q >= 0 && q < seen.Length && !seen [q] && t.GetPixel (q % t.width, q / t.width) == c) { seen [q] = true; open.Push (q); }
+				}
+				string name = c == Color.red ? "red" : c == Color.green ? "green" : c == Color.blue ? "blue" : c == Color.yellow ? "yellow" : c == Color.white ? "white" : c == Color.black ? "black" : c.r.ToString ("0.##") + "/" + c.g.ToString ("0.##") + "/" + c.b.ToString ("0.##");
+				dots.Add ("[dot] " + name + " @ " + Fmt (new Rect (r.x + (sx / n + 0.5f) * r.width / t.width, r.y + r.height - (sy / n + 0.5f) * r.height / t.height, 0f, 0f)));
+			}
+			return dots;
+		}
 
 		public static bool Button (Rect position, string text) { return Button (position, text, skin.button); }
 		// True on the mouse release inside the rect after a press inside it, or when GUI.QueuePress names it.
