@@ -54,6 +54,8 @@ public static partial class Scenes
 		LoadDataSetting sync = Add<LoadDataSetting> (cam);
 		sync.unityHeroSysn = PlainData.Prefab ("Match.json", "UnityHeroSysn");
 		sync.unityBulletSysn = PlainData.Prefab ("Match.json", "UnityBulletSysn");
+		sync.photonHeroSysn = PhotonPrefab<UpdateStatePhoton> ("PhotonHeroSysn");
+		sync.photonBulletSysn = PhotonPrefab<UpdateBulletPhoton> ("PhotonBulletSysn");
 		InputDataModules data = Add<InputDataModules> (cam);
 		data.shaderNormal = Shader.Find ("Diffuse");
 		data.shaderInvisible = Shader.Find ("Transparent/Diffuse");

@@ -1,6 +1,7 @@
 // The SettingMap scene (the lobby): PageSettingMap on the main camera with the message box, and the
 // NetworkManager object (kept across scenes) with its ChatManager (closed) and the NetworkView they and
-// SynchronousData send through. Rects are in the 800x480 design space.
+// SynchronousData send through. Rects are in the 800x480 design space. The Photon sync prefabs the match makes
+// with PhotonNetwork.Instantiate (by name, from Resources).
 using UnityEngine;
 
 public static partial class Scenes
@@ -33,7 +34,12 @@ public static partial class Scenes
 		net.nameScenesGame = "MapDota";
 		net.nameFunNext = "ClickNext";
 		net.nameFunBack = "ClickBack";
-		for (int i = 0; i < Modules.listStepItemUp.Count; i++) net.itemsAndItemUp.Add (new ItemsAndItemUpAI (Modules.GetStringItemEquip (","), i));
+		// The bots' gear: the default with four skills, build i wearing skills 4i to 4i+3, so the sixteen are all worn.
+		for (int i = 0; i < Modules.listStepItemUp.Count; i++) {
+			string[] gear = Modules.GetStringItemEquip (",").Split (',');
+			for (int k = 0; k < 4; k++) gear [6 + k] = "S" + (4 * i + k).ToString ("000");
+			net.itemsAndItemUp.Add (new ItemsAndItemUpAI (string.Join (",", gear), i));
+		}
 
 		ChatManager chat = Add<ChatManager> (go);
 		chat.enabled = false;
@@ -47,5 +53,17 @@ public static partial class Scenes
 
 		go.SetActive (true);
 		cam.SetActive (true);
+	}
+
+	// A prefab with the sync script T and a PhotonView observing it, in Resources under its name (made once).
+	static GameObject PhotonPrefab<T> (string name) where T : Component
+	{
+		GameObject go = Resources.Load<GameObject> (name);
+		if (go != null) return go;
+		go = new GameObject (name);
+		Host.Prefab (go);
+		go.AddComponent<PhotonView> ().observed = Add<T> (go);
+		Resources.Register (name, go);
+		return go;
 	}
 }

@@ -5,11 +5,12 @@ using Xunit;
 public class MatchTests
 {
 	// A LAN host that starts alone through the lobby: it creates a room for that many players (the AI fills
-	// the free slots), puts the slots from team2From on into team 2 and starts.
-	internal static void HostAlone (int players, int team2From)
+	// the free slots), puts the slots from team2From on into team 2 and starts; equip is the host's gear.
+	internal static void HostAlone (int players, int team2From, string equip = null)
 	{
 		Network.Disconnect ();
 		Game.Start ();
+		if (equip != null) SaveLoadData.SaveData ("HeroIdsInEquip", equip);
 		Game.RunTo ("Menu");
 		Game.Click (234, 126);
 		Game.RunTo ("SettingMap");
