@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag (string t) { return go.tag == t; }
 
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return go.GetComponent (type); }
@@ -30,7 +29,6 @@ namespace UnityEngine
 		public void SendMessage (string methodName, object value) { go.SendMessage (methodName, value); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options) { go.SendMessage (methodName, value, options); }
 		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage (methodName, options); }
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage (methodName, value, options); }
 
 		[System.NonSerialized] bool told;
 		// OnDisable and OnDestroy, once; a destroyed object tells all its components before it removes them.
@@ -72,7 +70,6 @@ namespace UnityEngine
 		internal readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		internal bool started;
 		internal int guiDepth;
-		public bool useGUILayout = true;
 
 		public void Invoke (string methodName, float time) { InvokeRepeating (methodName, time, -1f); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
@@ -81,8 +78,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke () { invokes.Clear (); }
 		public void CancelInvoke (string methodName) { invokes.RemoveAll (t => t.method == methodName); }
-		public bool IsInvoking () { return invokes.Count > 0; }
-		public bool IsInvoking (string methodName) { return invokes.Exists (t => t.method == methodName); }
 
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
@@ -100,12 +95,7 @@ namespace UnityEngine
 			co.methodName = methodName;
 			return co;
 		}
-		public void StopCoroutine (string methodName) { coroutines.RemoveAll (c => { bool stop = c.methodName == methodName; if (stop) c.done = true; return stop; }); }
-		public void StopCoroutine (IEnumerator routine) { coroutines.RemoveAll (c => { bool stop = c.Runs (routine); if (stop) c.done = true; return stop; }); }
-		public void StopCoroutine (Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove (routine); } }
-		public void StopAllCoroutines () { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear (); }
 
-		public static void print (object message) { Host.Log (message + ""); }
 	}
 
 	// What a coroutine waits on.

@@ -37,8 +37,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy { get { return !destroyed && !isAsset && selfActive && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic;
-		public bool CompareTag (string t) { return tag == t; }
 
 		internal void Attach (Component c)
 		{
@@ -132,8 +130,6 @@ namespace UnityEngine
 			}
 			return all.Find (g => g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
-		public static GameObject FindGameObjectWithTag (string tag) { return all.Find (g => g.activeInHierarchy && g.tag == tag); }
 		public static GameObject[] FindGameObjectsWithTag (string tag) { return all.FindAll (g => g.activeInHierarchy && g.tag == tag).ToArray (); }
 
 		public void SendMessage (string methodName) { SendMessage (methodName, null, SendMessageOptions.RequireReceiver); }
@@ -151,10 +147,6 @@ namespace UnityEngine
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Host.Log ("SendMessage " + methodName + " has no receiver on " + name);
-		}
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in tr.SelfAndDescendants ()) t.gameObject.SendMessage (methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		internal override void DestroyNow ()

@@ -13,7 +13,6 @@ namespace UnityEngine
 		readonly int id = nextId++;
 		string objName = string.Empty;
 		internal bool destroyed;
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
 		public int GetInstanceID () { return id; }
@@ -158,5 +157,4 @@ namespace UnityEngine
 		}
 	}
 
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -49,7 +49,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild (string n) { return Find (n); }
 
 		internal IEnumerable<Transform> SelfAndDescendants ()
 		{
@@ -94,24 +93,12 @@ namespace UnityEngine
 			Vector3 s = Quaternion.Inverse (rotation) * (p - position);
 			return new Vector3 (Div (s.x, localScl.x), Div (s.y, localScl.y), Div (s.z, localScl.z));
 		}
-		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
 
 		public void Translate (Vector3 translation) { Translate (translation, Space.Self); }
 		public void Translate (Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.Self ? rotation * translation : translation;
 		}
-		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
-		public void Rotate (Vector3 eulers) { Rotate (eulers, Space.Self); }
-		public void Rotate (Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler (eulers);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-		public void Rotate (Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis (angle, axis); }
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis (angle, axis);
@@ -125,11 +112,5 @@ namespace UnityEngine
 			Vector3 dir = worldPosition - position;
 			if (dir != Vector3.zero) rotation = Quaternion.LookRotation (dir, worldUp);
 		}
-		public bool IsChildOf (Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true;
-			return false;
-		}
-		public void DetachChildren () { foreach (Transform c in children.ToArray ()) c.SetParent (null); }
 	}
 }
