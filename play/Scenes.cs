@@ -52,10 +52,10 @@ public static partial class Scenes
 		GameObject cam = MainCamera (Vector3.zero, Vector3.zero);
 		Add<TrademarkPlay> (cam).location = new Rect (0f, 0f, 800f, 480f);
 		LoadDataSetting sync = Add<LoadDataSetting> (cam);
-		sync.unityHeroSysn = UnityPrefab<UpdateStateUnity> ("UnityHeroSysn");
-		sync.unityBulletSysn = UnityPrefab<UpdateBulletUnity> ("UnityBulletSysn");
-		sync.photonHeroSysn = PhotonPrefab<UpdateStatePhoton> ("PhotonHeroSysn");
-		sync.photonBulletSysn = PhotonPrefab<UpdateBulletPhoton> ("PhotonBulletSysn");
+		sync.unityHeroSysn = SyncPrefab<UpdateStateUnity> ("UnityHeroSysn", false);
+		sync.unityBulletSysn = SyncPrefab<UpdateBulletUnity> ("UnityBulletSysn", false);
+		sync.photonHeroSysn = SyncPrefab<UpdateStatePhoton> ("PhotonHeroSysn", true);
+		sync.photonBulletSysn = SyncPrefab<UpdateBulletPhoton> ("PhotonBulletSysn", true);
 		InputDataModules data = Add<InputDataModules> (cam);
 		data.shaderNormal = Shader.Find ("Diffuse");
 		data.shaderInvisible = Shader.Find ("Transparent/Diffuse");

@@ -55,26 +55,17 @@ public static partial class Scenes
 		cam.SetActive (true);
 	}
 
-	// A prefab with the sync script T and a PhotonView observing it, in Resources under its name (made once).
-	static GameObject PhotonPrefab<T> (string name) where T : Component
+	// A sync prefab: the script T and a view observing it (a PhotonView online, a NetworkView on the LAN, where
+	// Network.Instantiate sends the prefab's name), in Resources under its name (made once).
+	static GameObject SyncPrefab<T> (string name, bool photon) where T : Component
 	{
 		GameObject go = Resources.Load<GameObject> (name);
 		if (go != null) return go;
 		go = new GameObject (name);
 		Host.Prefab (go);
-		go.AddComponent<PhotonView> ().observed = Add<T> (go);
-		Resources.Register (name, go);
-		return go;
-	}
-
-	// The same for the LAN: a NetworkView observing T (Network.Instantiate sends the prefab's name).
-	static GameObject UnityPrefab<T> (string name) where T : Component
-	{
-		GameObject go = Resources.Load<GameObject> (name);
-		if (go != null) return go;
-		go = new GameObject (name);
-		Host.Prefab (go);
-		go.AddComponent<NetworkView> ().observed = Add<T> (go);
+		T script = Add<T> (go);
+		if (photon) go.AddComponent<PhotonView> ().observed = script;
+		else go.AddComponent<NetworkView> ().observed = script;
 		Resources.Register (name, go);
 		return go;
 	}
