@@ -151,14 +151,16 @@ public class AIAutoAttack : MonoBehaviour {
 					}
 				}
 				
-				// A plain attack still follows when no skill fired (-1) or the skill used was 0,
-				// 1, 4 or 11. All other skills replace the attack this tick.
+				// A plain attack still follows when no skill fired (-1) or the skill used rides the
+				// next shot (0, 1, 4, 11, 12, 14). All other skills replace the attack this tick.
 				var listAtk = new List<int>();
 				listAtk.Add(-1);
 				listAtk.Add(0);
 				listAtk.Add(1);
 				listAtk.Add(4);
 				listAtk.Add(11);
+				listAtk.Add(12);
+				listAtk.Add(14);
 				if(listAtk.Contains(skillIndexChoose)){
 					if(this.aiHero != null){
 						if(this.aiHero.usingNow == "AFKMode"){

@@ -219,4 +219,20 @@ public class SkillTests
 		Game.Run (35.1f);
 		Assert.Equal (("", "SkillAI1"), (ai.CheckCanUseSkill (9), ai.CheckCanUseSkill (15)));
 	}
+
+	[Fact]
+	public void ABotWhoseReadySkillRidesTheNextShotStillOpensTheFight ()
+	{
+		MatchTests.HostAlone (2, 1);
+		ChaController me = MatchTests.Hero (0), bot = MatchTests.Hero (1);
+		Modules.moneyPlay [1] = 0f;
+		bot.skills = new List<GameObject> { SkillPiece (12) };
+		Game.Click (570f, 35f);
+		float health = me.inforCharacterNow.health;
+		for (int i = 0; i < 3; i++) {
+			Place (me, bot.transform.position + new Vector3 (1f, 0f, 0f));
+			Game.Run (1f);
+		}
+		Assert.True (me.inforCharacterNow.health < health);
+	}
 }
