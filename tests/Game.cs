@@ -10,6 +10,8 @@ public static class Game
 	/// (no help prompt of a first start, no new players' ads).</summary>
 	public static void Start (bool firstStart = false)
 	{
+		Network.Disconnect ();	// a new start has no connection left from an earlier test
+		PhotonNetwork.Disconnect ();
 		string prefs = Path.Combine (Path.GetTempPath (), "lanebattle-tests", Guid.NewGuid ().ToString ("N"));
 		Directory.CreateDirectory (prefs);
 		Environment.SetEnvironmentVariable ("UNITY_PREFS_DIR", prefs);

@@ -8,7 +8,6 @@ public class MatchTests
 	// the free slots), puts the slots from team2From on into team 2 and starts; equip is the host's gear.
 	internal static void HostAlone (int players, int team2From, string equip = null)
 	{
-		Network.Disconnect ();
 		Game.Start ();
 		if (equip != null) SaveLoadData.SaveData ("HeroIdsInEquip", equip);
 		Game.RunTo ("Menu");

@@ -74,10 +74,12 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 		Live (1.5f);
 	}
 
-	// Runs frames at about the wall clock's pace, so that the web replies arrive meanwhile.
+	// Runs frames at about the wall clock's pace, so that the web replies arrive meanwhile, and on while a request
+	// still waits for its reply (for at most 20 s more).
 	static void Live (float seconds)
 	{
-		for (float t = 0f; t < seconds; t += Program.FrameTime) {
+		Stopwatch clock = Stopwatch.StartNew ();
+		for (float t = 0f; t < seconds || (!WWW.Idle && clock.Elapsed.TotalSeconds < seconds + 20f); t += Program.FrameTime) {
 			Host.Step (Program.FrameTime);
 			System.Threading.Thread.Sleep (20);
 		}

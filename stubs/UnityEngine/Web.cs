@@ -17,12 +17,17 @@ namespace UnityEngine
 	public class WWW : YieldInstruction
 	{
 		static readonly HttpClient client = new HttpClient ();
+		static int inFlight;
 		volatile bool done;
+
+		/// <summary>No request is waiting for its reply (for the start and tests that wait on the web).</summary>
+		public static bool Idle { get { return System.Threading.Volatile.Read (ref inFlight) == 0; } }
 		byte[] body = new byte[0];
 
 		public WWW (string url) : this (url, null) { }
 		public WWW (string url, WWWForm form)
 		{
+			System.Threading.Interlocked.Increment (ref inFlight);
 			Task.Run (async () => {
 				try {
 					HttpResponseMessage response = form == null ? await client.GetAsync (url)
@@ -32,6 +37,7 @@ namespace UnityEngine
 				} catch (Exception) {
 				}
 				done = true;
+				System.Threading.Interlocked.Decrement (ref inFlight);
 			});
 		}
 
