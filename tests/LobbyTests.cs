@@ -135,13 +135,23 @@ public class LobbyTests
 			ToLobby ("Bob", online);
 			JoinAlpha ();
 			Assert.True (Until (() => Shows ("ALPHA [2/2]") && Shows ("Alice") && Shows ("Bob")));
-			host.Send ("screen");
-			Assert.True (Until (() => host.Printed ("Bob @")));
+			Assert.True (HostShows (host, "Bob @"));
 			host.Send ("press START");
 			Assert.True (Until (() => Application.loadedLevelName == "MapDota", Program.FrameTime));
 		} finally {
 			Stop (server);
 		}
+	}
+
+	// Asks the other game for its screen, again each second, until it shows that text.
+	internal static bool HostShows (Peer host, string text)
+	{
+		Stopwatch asked = Stopwatch.StartNew ();
+		host.Send ("screen");
+		return Until (() => {
+			if (asked.Elapsed.TotalSeconds > 1) { host.Send ("screen"); asked.Restart (); }
+			return host.Printed (text);
+		});
 	}
 
 	// Joins the room Alpha from the list once the list shows it.

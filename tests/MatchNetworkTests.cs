@@ -22,14 +22,17 @@ public class MatchNetworkTests
 			Assert.True (LobbyTests.Until (() => LobbyTests.Shows (room + " [1/2]")));
 			Game.Click (330, 125);
 			Assert.True (LobbyTests.Until (() => LobbyTests.Shows ("Bob")));
+			Game.Click (715, 125);	// Bob to team 2, away from Alice, so that a tap on him is not taken by her
+			Assert.True (LobbyTests.HostShows (host, "[button] TEAM 2"));
 			host.Send ("press START");
 			// The ready handshake: the host starts when the client's match is loaded, then sends the heroes.
 			Assert.True (LobbyTests.Until (() => Modules.characterContain != null && Modules.characterContain.Find ("Bob") != null, Program.FrameTime));
 			Transform bob = Modules.characterContain.Find ("Bob");
 			Vector3 start = bob.position;
 			Assert.True (Camera.main.GetComponent<PageMapDota> ().gameStart);
-			Game.Run (1f);	// the camera moves to the own hero: it shows it in the middle
-			Game.Click (400, 255);	// select it
+			Game.Run (1f);	// the camera moves to the own hero
+			Vector3 shown = Camera.main.WorldToScreenPoint (bob.position);
+			Game.Click (shown.x, Screen.height - shown.y);	// select it where the screen shows it
 			Game.Click (250, 350);	// and send it there
 			Assert.True (LobbyTests.Until (() => Vector3.Distance (bob.position, start) > 3f, Program.FrameTime));
 			Game.Run (2f);
