@@ -22,7 +22,11 @@ public class MatchNetworkTests
 			Assert.True (LobbyTests.Until (() => LobbyTests.Shows (room + " [1/2]")));
 			Game.Click (330, 125);
 			Assert.True (LobbyTests.Until (() => LobbyTests.Shows ("Bob")));
-			Game.Click (715, 125);	// Bob to team 2, away from Alice, so that a tap on him is not taken by her
+			// Bob to team 2 with his TEAM button (his row is the last), away from Alice, so that a tap on him is not
+			// taken by her.
+			Assert.True (LobbyTests.Until (() => GUI.ScreenLines ().FindAll (l => l.StartsWith ("[button] TEAM 1 @")).Count == 2));
+			int[] team = Array.ConvertAll (GUI.ScreenLines ().FindLast (l => l.StartsWith ("[button] TEAM 1 @")).Split ('@') [1].Split (','), int.Parse);
+			Game.Click (team [0] + team [2] / 2, team [1] + team [3] / 2);
 			Assert.True (LobbyTests.HostShows (host, "[button] TEAM 2"));
 			host.Send ("press START");
 			// The ready handshake: the host starts when the client's match is loaded, then sends the heroes.

@@ -74,14 +74,16 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 		Live (1.5f);
 	}
 
-	// Runs frames at about the wall clock's pace, so that the web replies arrive meanwhile, and on while a request
-	// still waits for its reply (for at most 20 s more).
+	// Runs frames at about the wall clock's pace, so that the web replies arrive meanwhile, and on until no request
+	// has waited for its reply for half a second (for at most 20 s more).
 	static void Live (float seconds)
 	{
 		Stopwatch clock = Stopwatch.StartNew ();
-		for (float t = 0f; t < seconds || (!WWW.Idle && clock.Elapsed.TotalSeconds < seconds + 20f); t += Program.FrameTime) {
+		float idle = 0f;
+		for (float t = 0f; (t < seconds || idle < 0.5f) && clock.Elapsed.TotalSeconds < seconds + 20f; t += Program.FrameTime) {
 			Host.Step (Program.FrameTime);
 			System.Threading.Thread.Sleep (20);
+			idle = WWW.Idle ? idle + Program.FrameTime : 0f;
 		}
 	}
 
