@@ -179,9 +179,13 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 			while (fake.IsListening) {
 				try {
 					HttpListenerContext c = fake.GetContext ();
-					byte[] body = System.Text.Encoding.UTF8.GetBytes (replies.GetValueOrDefault (c.Request.Url.AbsolutePath, ""));
-					c.Response.OutputStream.Write (body);
-					c.Response.Close ();
+					string path = c.Request.Url.AbsolutePath;
+					// The score upload answers first, so the page's state ends with the replies under test.
+					System.Threading.Tasks.Task.Delay (path == "/ranking/FMUpdateData.php" ? 0 : 300).ContinueWith (_ => {
+						byte[] body = System.Text.Encoding.UTF8.GetBytes (replies.GetValueOrDefault (path, ""));
+						c.Response.OutputStream.Write (body);
+						c.Response.Close ();
+					});
 				} catch (HttpListenerException) { } catch (ObjectDisposedException) { }
 			}
 		});
