@@ -123,7 +123,7 @@ public static partial class PhotonNetwork
 	public static bool JoinLobby ()
 	{
 		if (!connected || inRoom) return false;
-		Send (Frame (JoinLobbyOp));
+		Send (NetworkWire.Frame (JoinLobbyOp));
 		return true;
 	}
 	public static RoomInfo[] GetRoomList () { return (RoomInfo[])roomList.Clone (); }
@@ -133,19 +133,19 @@ public static partial class PhotonNetwork
 	public static bool CreateRoom (string roomName, RoomOptions options, TypedLobby lobby)
 	{
 		if (!connected || inRoom) return false;
-		Send (Frame (CreateOp, w => { w.Write (roomName ?? ""); w.Write (options == null ? (byte)0 : options.maxPlayers); }));
+		Send (NetworkWire.Frame (CreateOp, w => { w.Write (roomName ?? ""); w.Write (options == null ? (byte)0 : options.maxPlayers); }));
 		return true;
 	}
 	public static bool JoinRoom (string roomName)
 	{
 		if (!connected || inRoom) return false;
-		Send (Frame (JoinOp, w => w.Write (roomName ?? "")));
+		Send (NetworkWire.Frame (JoinOp, w => w.Write (roomName ?? "")));
 		return true;
 	}
 	public static bool LeaveRoom ()
 	{
 		if (!inRoom) return false;
-		Send (Frame (LeaveOp));
+		Send (NetworkWire.Frame (LeaveOp));
 		leaving = true;
 		inbox.Enqueue (() => {
 			Left ();
@@ -163,7 +163,7 @@ public static partial class PhotonNetwork
 	public static bool CloseConnection (PhotonPlayer kickPlayer)
 	{
 		if (!isMasterClient || kickPlayer == null || kickPlayer == player) return false;
-		Send (Frame (KickOp, w => w.Write (kickPlayer.ID)));
+		Send (NetworkWire.Frame (KickOp, w => w.Write (kickPlayer.ID)));
 		return true;
 	}
 

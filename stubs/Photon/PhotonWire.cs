@@ -47,19 +47,6 @@ public static partial class PhotonNetwork
 		}
 	}
 
-	static byte[] Frame (byte op, Action<BinaryWriter> body = null)
-	{
-		MemoryStream ms = new MemoryStream ();
-		BinaryWriter w = new BinaryWriter (ms);
-		w.Write (0);
-		w.Write (op);
-		body?.Invoke (w);
-		w.Flush ();
-		byte[] data = ms.ToArray ();
-		BitConverter.GetBytes (data.Length - 4).CopyTo (data, 0);
-		return data;
-	}
-
 	static void Send (byte[] frame)
 	{
 		Link l = link;
@@ -73,7 +60,7 @@ public static partial class PhotonNetwork
 	// Sends an event to the others (or the master client), kept by the server for later players if buffered.
 	static void SendEvent (byte kind, object[] values, bool toMaster, bool buffered)
 	{
-		Send (Frame (EventOp, w => {
+		Send (NetworkWire.Frame (EventOp, w => {
 			w.Write ((byte)(toMaster ? 1 : 0));
 			w.Write (buffered);
 			w.Write (kind);
@@ -90,7 +77,7 @@ public static partial class PhotonNetwork
 				l.tcp.Connect (Server.Substring (0, colon), int.Parse (Server.Substring (colon + 1)));
 				l.tcp.NoDelay = true;
 				BinaryWriter hello = new BinaryWriter (l.tcp.GetStream ());
-				hello.Write (Frame (HelloOp, w => { w.Write (gameVersion ?? ""); w.Write (region); }));
+				hello.Write (NetworkWire.Frame (HelloOp, w => { w.Write (gameVersion ?? ""); w.Write (region); }));
 				BinaryReader r = new BinaryReader (l.tcp.GetStream ());
 				while (true) {
 					byte[] data = r.ReadBytes (r.ReadInt32 ());

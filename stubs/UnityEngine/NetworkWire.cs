@@ -55,13 +55,13 @@ namespace UnityEngine
 
 		// ---- frames
 
-		static byte[] Frame (byte kind, Action<BinaryWriter> body)
+		internal static byte[] Frame (byte kind, Action<BinaryWriter> body = null)
 		{
 			MemoryStream ms = new MemoryStream ();
 			BinaryWriter w = new BinaryWriter (ms);
 			w.Write (0);
 			w.Write (kind);
-			body (w);
+			body?.Invoke (w);
 			w.Flush ();
 			byte[] data = ms.ToArray ();
 			BitConverter.GetBytes (data.Length - 4).CopyTo (data, 0);
