@@ -38,6 +38,34 @@ public class MatchPlayTests
 		Assert.InRange (Vector3.Distance (hero.transform.position, to), 0f, 0.3f);
 	}
 
+	// Where the screen shows a uGUI text, by its rect's centre.
+	static Vector2 ShownAt (string text)
+	{
+		string[] r = GUI.ScreenLines ().First (l => l.StartsWith (text + " @ ")).Split (" @ ") [1].Split (',');
+		return new Vector2 (float.Parse (r [0]) + float.Parse (r [2]) / 2f, float.Parse (r [1]) + float.Parse (r [3]) / 2f);
+	}
+
+	[Fact]
+	public void TheTitleBarFollowsItsHeroAndAHitMessageRisesFromItsUnit ()
+	{
+		ChaController hero = Start ();
+		string name = hero.inforCharacterNow.name;
+		for (int step = 0; step < 2; step++) {
+			Vector3 p = Camera.main.WorldToScreenPoint (hero.transform.position);
+			Vector2 title = ShownAt (name);
+			Assert.InRange (title.x, p.x - 10f, p.x + 10f);
+			Assert.InRange (title.y, Screen.height - p.y - 80f, Screen.height - p.y - 10f);	// above the hero
+			Tap (hero.transform.position + new Vector3 (2f, 0f, 1f));
+			Game.Run (1.5f);
+		}
+		ShowMessageHit.RunMessageHit (hero.transform.position, "Hit", Color.red, 0.9f);
+		Game.Run (0.1f);
+		Vector2 at = ShownAt ("Hit");
+		Assert.InRange (at.x, ShownAt (name).x - 10f, ShownAt (name).x + 10f);
+		Game.Run (0.3f);
+		Assert.True (ShownAt ("Hit").y < at.y);
+	}
+
 	[Fact]
 	public void TapsGoByTheLayerTheyHit ()
 	{

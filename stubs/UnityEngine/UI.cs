@@ -42,19 +42,39 @@ namespace UnityEngine
 	public sealed class RectTransform : Component
 	{
 		public Vector2 anchorMin = new Vector2 (0.5f, 0.5f), anchorMax = new Vector2 (0.5f, 0.5f), pivot = new Vector2 (0.5f, 0.5f);
-		public Vector2 anchoredPosition, sizeDelta = new Vector2 (100f, 100f);
+		public Vector2 sizeDelta = new Vector2 (100f, 100f);
+		// The pivot's place from the anchors; the Transform's localPosition is the same place from the parent's pivot.
+		public Vector2 anchoredPosition {
+			get { return (Vector2)transform.localPosition - AnchorsFromParentPivot (); }
+			set { Vector2 at = value + AnchorsFromParentPivot (); transform.localPosition = new Vector3 (at.x, at.y, transform.localPosition.z); }
+		}
 
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public Vector3 localScale { get { return transform.localScale; } set { transform.localScale = value; } }
+
+		// The parent's rect on the screen, and its pivot.
+		Rect ParentRect (out Vector2 parentPivot)
+		{
+			Transform up = transform.parent;
+			RectTransform p = null;
+			while (up != null && (p = up.GetComponent<RectTransform> ()) == null) up = up.parent;
+			parentPivot = p == null ? new Vector2 (0.5f, 0.5f) : p.pivot;
+			return p == null ? new Rect (0f, 0f, Screen.width, Screen.height) : p.Placed ();
+		}
+
+		Vector2 AnchorsFromParentPivot ()
+		{
+			Vector2 pp;
+			Rect pr = ParentRect (out pp);
+			return new Vector2 ((anchorMin.x + pivot.x * (anchorMax.x - anchorMin.x) - pp.x) * pr.width, (anchorMin.y + pivot.y * (anchorMax.y - anchorMin.y) - pp.y) * pr.height);
+		}
 
 		// The rect on the screen, origin bottom left as Unity's screen.
 		Rect Placed ()
 		{
 			if (GetComponent<Canvas> () != null) return new Rect (0f, 0f, Screen.width, Screen.height);
-			Transform up = transform.parent;
-			RectTransform p = null;
-			while (up != null && (p = up.GetComponent<RectTransform> ()) == null) up = up.parent;
-			Rect pr = p == null ? new Rect (0f, 0f, Screen.width, Screen.height) : p.Placed ();
+			Vector2 pp;
+			Rect pr = ParentRect (out pp);
 			Vector2 lo = new Vector2 (pr.x + anchorMin.x * pr.width, pr.y + anchorMin.y * pr.height);
 			Vector2 hi = new Vector2 (pr.x + anchorMax.x * pr.width, pr.y + anchorMax.y * pr.height);
 			Vector2 size = hi - lo + sizeDelta;
