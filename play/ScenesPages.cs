@@ -223,6 +223,7 @@ public static partial class Scenes
 		page.listMessageBox.AddRange (new[] { card.boxSelectCard, card.boxSubmitCard, card.boxResultCard });
 		// The ad button: its Image fills as the cooldown runs, its Button is off during it.
 		GameObject ads = Btn (c, "Watch an ad for diamonds", 20f, 300f, 250f, 30f, null, "StartCooldown");
+		ads.GetComponent<Button> ().enabled = false;	// until UpdateTime finds the cooldown over
 		CooldownButtonAds cooldown = Add<CooldownButtonAds> (ads);
 		ads.GetComponent<PersistentCall> ().target = cooldown;
 		cooldown.textTotalDiamonds = total;

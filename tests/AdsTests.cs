@@ -60,14 +60,17 @@ public class AdsTests
 		Assert.True (ADSController.ADS.CanceledIntertitial ());
 	}
 
-	[Fact]
-	public void TheFirstStartOffersHelpWhoseBackReturnsToTheMenu ()
+	[Theory]
+	[InlineData ("OK")]
+	[InlineData ("Cancel")]	// then the menu's Help entry, which takes the tap at once
+	public void TheFirstStartOffersHelpOnceWhoseBackReturnsToTheMenu (string answer)
 	{
 		Game.Start (true);
 		Game.RunTo ("Menu");
 		Game.Run (2f);
 		Assert.True (Shows ("READ INSTRUCTIONS"));
-		Press ("OK");
+		Press (answer);
+		if (answer == "Cancel") Game.Click (234f, 297f);
 		Game.RunTo ("HelpPage");
 		Assert.True (Shows ("Help @"));
 		Press ("BACK");
@@ -122,13 +125,35 @@ public class AdsTests
 		}
 	}
 
-	// The ad button of GetDiamondsPage, its last use saved that many seconds ago.
-	static CooldownButtonAds AdButton (double secondsAgo)
+	// The ad button's last use, saved that many seconds ago.
+	static void SaveAdClick (double secondsAgo)
 	{
 		DateTime t = DateTime.Now.AddSeconds (-secondsAgo);
 		int[] parts = { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second };
 		string[] keys = { "Year", "Month", "Day", "Hour", "Minute", "Second" };
 		for (int i = 0; i < 6; i++) PlayerPrefs.SetInt ("GetDiamonds" + keys [i], parts [i]);
+	}
+
+	[Fact]
+	public void ThePagesAdButtonTakesNoPressUntilItsCooldownHasRun ()
+	{
+		Menu (10);
+		SaveAdClick (10);
+		Game.Click (50f, 430f);
+		Game.RunTo ("GetDiamondsPage");
+		CooldownButtonAds ads = UnityEngine.Object.FindObjectOfType<CooldownButtonAds> ();
+		Press ("Watch an ad for diamonds");
+		Assert.False (ads.textLoadAds.gameObject.activeSelf || ads.messageAnalyze.activeSelf);
+		SaveAdClick (301);
+		Game.Run (1.5f);
+		Press ("Watch an ad for diamonds");
+		Assert.True (ads.textLoadAds.gameObject.activeSelf || ads.messageAnalyze.activeSelf);
+	}
+
+	// The ad button of GetDiamondsPage, its last use saved that many seconds ago.
+	static CooldownButtonAds AdButton (double secondsAgo)
+	{
+		SaveAdClick (secondsAgo);
 		GameObject go = new GameObject ("BtnAds");
 		go.SetActive (false);
 		go.AddComponent<Image> ();

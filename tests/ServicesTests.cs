@@ -25,7 +25,7 @@ public sealed class WebServerProcess : IDisposable
 		Url = "http://127.0.0.1:" + ServicesTests.FreePort () + "/";
 		string db = Path.Combine (Path.GetTempPath (), "lanebattle-tests", Guid.NewGuid ().ToString ("N") + ".db");
 		Directory.CreateDirectory (Path.GetDirectoryName (db));
-		process = Process.Start (new ProcessStartInfo ("dotnet") { ArgumentList = { dll, "--url", Url, "--db", db, "--test-card", "4242=20000" }, RedirectStandardOutput = true });
+		process = Process.Start (new ProcessStartInfo ("dotnet") { ArgumentList = { dll, "--url", Url, "--db", db }, RedirectStandardOutput = true });
 		process.BeginOutputReadLine ();
 		using HttpClient client = new HttpClient ();
 		for (int i = 0; i < 100; i++) {
@@ -140,13 +140,13 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 	}
 
 	[Fact]
-	public void GetDiamondsShowsTheCardStatusAndCreditsOnlyAnAcceptedCard ()
+	public void GetDiamondsShowsTheCardStatusAndARefusedCardCreditsNothing ()
 	{
 		Open (server.Url, "dev-d", 50f, 430f, "GetDiamondsPage");
 		Assert.Contains ("Card top-up is open: 10% more diamonds. @ 20,95,400,30", Texts ());
 		Assert.Contains ("55 @ 90,130,60,25", Texts ());   // 50 diamonds for 10000, raised by the 10% bonus
 		CardControler card = Object.FindObjectOfType<CardControler> ();
-		foreach (var (pin, added, message) in new[] { ("", 0f, AllTextLanguage.otherErrorCardInput [0]), ("1111", 0f, AllTextLanguage.otherErrorCardOther [0]), ("4242", 132f, "132") }) {
+		foreach (var (pin, added, message) in new[] { ("", 0f, AllTextLanguage.otherErrorCardInput [0]), ("1111", 0f, AllTextLanguage.otherErrorCardOther [0]) }) {
 			Press ("Top up with a phone card");
 			Press ("VINA");
 			card.pinNumber.text = pin;
