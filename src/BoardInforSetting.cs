@@ -2059,8 +2059,8 @@ public class BoardInforSetting : MonoBehaviour
         }
         else if (bClick == "ClickResetButton")
         {
-            // Deleting these keys drops every saved board, button and logo position. The
-            // components below then move back to their designed places in the current scene.
+            // Deleting these keys drops every saved board, button and logo position. This board and
+            // the components below then move back to their designed places in the current scene.
             SaveLoadData.DeleteVar("MenuBoardSetting");
             SaveLoadData.DeleteVar("InGameBoardInforCharacter");
             SaveLoadData.DeleteVar("InGameBoardInforShop");
@@ -2086,8 +2086,9 @@ public class BoardInforSetting : MonoBehaviour
             SaveLoadData.DeleteVar("MenuButRating");
             SaveLoadData.DeleteVar("MenuButOther");
             SaveLoadData.DeleteVar("MenuButOnOffline");
-            // Only Buttons and MapController components on the main camera are reset live. Other
-            // saved rects take effect the next time they load.
+            ResetLocation();
+            // Besides this board, only Buttons and MapController components on the main camera are
+            // reset live. Other saved rects take effect the next time they load.
             Component[] components = Camera.main.transform.GetComponents(typeof(Component));
             foreach (Component component in components)
             {

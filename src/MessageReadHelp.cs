@@ -57,7 +57,8 @@ public class MessageReadHelp : MonoBehaviour {
 			string textBut = Modules.GetValueMessageBox(transform);
 			if (textBut != string.Empty) {
 				mesClickListBut = false;
-				// Cancel only clears the box; the offer stays off because Start runs only once.
+				// Cancel clears the box and the flag, so the offer stays off for the rest of this run.
+				CountTimeUseGame.firstTimeGame = false;
 				if (AllTextLanguage.menuButOK.Contains(textBut)) {
 					nameClick = "closeMessageBox";
 				}

@@ -101,7 +101,7 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void ResetLayoutPutsAMovedButtonBackAndPageOneHidesPageZeroToggles ()
+	public void ResetLayoutPutsAMovedButtonAndTheBoardBackAndPageOneHidesPageZeroToggles ()
 	{
 		Game.Start ();
 		Game.RunTo ("Menu");
@@ -120,8 +120,12 @@ public class SettingsTests
 		Assert.Equal ("120;270;60;60", SaveLoadData.LoadData ("MenuButGetDiamond"));
 		OpenBoard ();
 		NextPage ();
-		Game.Click (ButX, FogY);
+		Drag (350f, 70f, 250f, 50f);	// the board by its title bar
+		Assert.Equal ("133;37;335;365", SaveLoadData.LoadData ("MenuBoardSetting"));
+		Game.Click (ButX - 100f, FogY - 20f);
 		Assert.Equal (string.Empty, SaveLoadData.LoadData ("MenuButGetDiamond"));
 		Assert.Equal (new Rect (20f, 400f, 60f, 60f), diamond.GetLocationStandard ());
+		CloseBoard ();	// the board is back at its first place, where it closes
+		Assert.Equal ("233;57;335;365", SaveLoadData.LoadData ("MenuBoardSetting"));
 	}
 }
