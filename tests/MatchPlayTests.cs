@@ -104,6 +104,31 @@ public class MatchPlayTests
 	}
 
 	[Fact]
+	public void EachUnitsInfoBoardShowsItsNameAndATapAttacksAForestCreepOrRoshan ()
+	{
+		ChaController hero = Start ();
+		Vector3 at = hero.transform.position + new Vector3 (-3f, 0f, -2f);
+		// Lane creeps and buildings get their layer from their spawner and the scene; the forest creep and Roshan keep their prefab's.
+		foreach (var (prefab, layer, name, health) in new[] { ("CreepDeathA1", "MCG-Character", "Swordsman", 150), ("Tower", "MCG-House", "Tower", 900),
+			("CreepForest1", null, "Forest creep", 300), ("Roshan", null, "Roshan", 2500) }) {
+			ChaController unit = MatchTests.Unit (prefab, layer == null ? 0 : 2, at, layer);
+			Game.Run (0.6f);
+			Game.Click (700f, 35f);
+			Tap (unit.transform.position);
+			Game.Run (1f);
+			Assert.Contains (GUI.ScreenLines (), l => l.StartsWith ("NAME: " + name + " Health point: " + health + "/" + health + " "));
+			Game.Click (522f, 90f);
+			Game.Click (700f, 35f);
+			if (prefab != "Tower") {
+				Tap (unit.transform.position);
+				Assert.Equal (unit.gameObject, hero.dtTruyKich);
+			}
+			Object.DestroyImmediate (unit.gameObject);
+			hero.SetIdleNow ();
+		}
+	}
+
+	[Fact]
 	public void TheShopRefusesWithoutGoldARecipesPartsTheSecondOfAKindAndASeventhItem ()
 	{
 		ChaController hero = Start ();

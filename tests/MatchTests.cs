@@ -24,9 +24,10 @@ public class MatchTests
 
 	internal static ChaController Hero (int slot) { return Modules.characterContain.Find (Modules.namePlay [slot]).GetComponent<ChaController> (); }
 
-	internal static ChaController Unit (string prefab, int team, Vector3 at)
+	internal static ChaController Unit (string prefab, int team, Vector3 at, string layer = null)
 	{
 		GameObject go = (GameObject)Object.Instantiate (PlainData.Prefab ("Match.json", prefab), at, Quaternion.identity);
+		if (layer != null) go.layer = LayerMask.NameToLayer (layer);	// as its spawner or the scene puts it, before its Start
 		go.transform.SetParent (Modules.characterContain, true);
 		ChaController cha = go.GetComponent<ChaController> ();
 		cha.inforCharacterNow.team = team;

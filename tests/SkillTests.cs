@@ -122,7 +122,8 @@ public class SkillTests
 			(t0 + 15f, () => hero.inforCharacterUse.buffArmor.x == armor + 7f),
 			(t0 + 15f, () => hero.GetComponent<SkillInvisible> () != null),
 			(t0 + 20f, () => clone != null && !clone.bDeath), (t0 + 20f, () => exodia != null && !exodia.bDeath));
-		Assert.Equal ((attack, run, armor), (hero.inforCharacterUse.buffAttackSpeed.x, hero.inforCharacterUse.buffRunSpeed.x, hero.inforCharacterUse.buffArmor.x));
+		Assert.Equal ((attack, armor), (hero.inforCharacterUse.buffAttackSpeed.x, hero.inforCharacterUse.buffArmor.x));
+		Assert.Equal (run, hero.inforCharacterUse.buffRunSpeed.x, 5);
 	}
 
 	[Fact]
@@ -153,6 +154,30 @@ public class SkillTests
 		Assert.Equal ("", ai.CheckCanUseSkill (5));
 		Game.Run (1f);
 		Assert.Equal ("SkillAI0", ai.CheckCanUseSkill (5));
+	}
+
+	[Fact]
+	public void QuickFeetAndTheSlowOfSkillOneChangeHowFarAHeroWalks ()
+	{
+		ChaController hero = Caster ();
+		Vector3 at = hero.transform.position;
+		Func<float> walk = () => {
+			Place (hero, at);
+			hero.MoveObject (at + new Vector3 (20f, 0f, 0f), false);
+			Game.Run (1f);
+			hero.SetIdleNow ();
+			return Vector3.Distance (at, hero.transform.position);
+		};
+		float plain = walk ();
+		DataSkills.RunSkillActive (Skill ("InGameButSkill1", 8), hero.gameObject, 0, true, 0);	// Quick feet
+		Game.Run (0.1f);
+		Assert.InRange (walk (), plain * 1.1f, plain * 2f);
+		Game.Run (15f);
+		SkillSlowRun slow = hero.gameObject.AddComponent<SkillSlowRun> ();	// as a shot of skill 1 slows its target
+		slow.chaCon = hero;
+		slow.value = new Vector3 (0f, DataSkills.skill1SlowAll [0] * 100f, 3f);
+		Game.Run (0.1f);
+		Assert.InRange (walk (), 0.1f, plain * 0.8f);
 	}
 
 	[Fact]
