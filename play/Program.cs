@@ -131,7 +131,7 @@ public static class Program
 	// A 3D object and what it carries (art is blank, so the names tell what is shown).
 	static void Tree (Transform t, string indent)
 	{
-		Console.WriteLine (indent + t.name);
+		Console.WriteLine (indent + t.name + (t.gameObject.activeSelf ? "" : " (off)"));
 		for (int i = 0; i < t.childCount; i++) Tree (t.GetChild (i), indent + "  ");
 	}
 

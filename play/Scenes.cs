@@ -99,6 +99,8 @@ public static partial class Scenes
 			GameObject label = Object ("Text", entry.transform.position);
 			label.transform.SetParent (entry.transform);
 			TextMesh text = label.AddComponent<TextMesh> ();
+			text.color = new Color (1f, 1f, 1f, 0.6f);	// a click makes it opaque; RestoreColor fades it back
+			label.AddComponent<RestoreColor> ();
 			label.SetActive (true);
 			entry.SetActive (true);
 			typeof (PageMenu).GetField ("text" + entries [i].Substring (3)).SetValue (menu, text);

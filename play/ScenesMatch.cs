@@ -50,7 +50,8 @@ public static partial class Scenes
 		page.bulletContain = new GameObject ("Bullets").transform;
 		page.itemDropContain = new GameObject ("ItemDrops").transform;
 		page.canvasContain = MatchCanvas ();
-		page.blackSceneFront = new GameObject ("BlackSceneFront");
+		page.blackSceneFront = Box ("BlackSceneFront", page.canvasContain.transform, 0f, 0f, 800f, 480f, true);
+		Add<RunLoadPlayer> (page.blackSceneFront).textShow = Label (page.blackSceneFront.transform, "", 250f, 220f, 300f, 40f);
 		page.backgroundMusic.Add (AudioClip.Create ("Music", 120 * 8000, 1, 8000, false));
 		page.mapActive = LayerMask.GetMask ("MCG-Character", "MCG-House", "MCG-Terrain", "MCG-Item");	// taps pass through MCG-Select
 		page.mapTerrain = page.groundCollider = LayerMask.GetMask ("MCG-Terrain");
@@ -58,6 +59,15 @@ public static partial class Scenes
 
 		page.pointHeroTeam1 = new Vector3 (-33f, 0f, -33f);
 		page.pointHeroTeam2 = new Vector3 (33f, 0f, 33f);
+		// At each home a fountain healing its own team, and a fire light: one of the map's effects that Reduce Effect turns off.
+		ReduceEffectMap mapEffects = page.mapObject.AddComponent<ReduceEffectMap> ();
+		foreach (int team in new[] { 1, 2 }) {
+			Vector3 home = team == 1 ? page.pointHeroTeam1 : page.pointHeroTeam2;
+			((GameObject)UnityEngine.Object.Instantiate (PlainData.Prefab (Match, "Fountain"), home, Quaternion.identity)).GetComponent<SkillRegenAround> ().teamRegen.Add (team);
+			GameObject fire = (GameObject)UnityEngine.Object.Instantiate (PlainData.Prefab (Match, "Fire"), home + Vector3.up * 3f, Quaternion.identity);
+			fire.transform.SetParent (page.mapObject.transform, true);
+			mapEffects.listEffect.Add (fire);
+		}
 		page.routeHumanMid = Route ("RouteHumanMid", 0, false);
 		page.routeHumanTop = Route ("RouteHumanTop", 1, false);
 		page.routeHumanBot = Route ("RouteHumanBot", 2, false);
@@ -157,6 +167,7 @@ public static partial class Scenes
 		GameObject go = (GameObject)UnityEngine.Object.Instantiate (PlainData.Prefab (Match, prefab), at, Quaternion.identity);
 		go.name = name;
 		go.layer = LayerMask.NameToLayer ("MCG-House");
+		if (team != 0) UnityEngine.Object.Instantiate (PlainData.Prefab (Match, "EffectHouse")).transform.SetParent (go.transform, false);	// not on the shop
 		go.GetComponent<ChaController> ().inforCharacterNow.team = team;
 		if (parent != null) go.transform.SetParent (parent, true);
 		return go;

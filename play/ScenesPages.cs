@@ -125,7 +125,7 @@ public static partial class Scenes
 		RankControl rank = Add<RankControl> (db);
 		rank.dbControl = db;
 		rank.WatingPanel = Box ("WaitingPanel", c, 300f, 200f, 200f, 40f, false);
-		Label (rank.WatingPanel.transform, "Loading...", 0f, 0f, 200f, 40f);
+		Add<LoadingText> (rank.WatingPanel).loadingText = Label (rank.WatingPanel.transform, "", 0f, 0f, 200f, 40f);
 		rank.NoNetwork = Box ("NoNetwork", c, 250f, 180f, 300f, 80f, false);
 		Label (rank.NoNetwork.transform, "No network connection", 0f, 0f, 300f, 40f);
 		Btn (rank.NoNetwork.transform, "Try again", 100f, 45f, 100f, 30f, rank, "ReLoadData");
@@ -172,7 +172,7 @@ public static partial class Scenes
 		});
 		list.listObject.SetActive (false); // ListAppControls shows it once the list arrives
 		list.loadingPanel = Box ("LoadingPanel", c, 300f, 200f, 200f, 40f, false);
-		Label (list.loadingPanel.transform, "Loading...", 0f, 0f, 200f, 40f);
+		Add<LoadingText> (list.loadingPanel).loadingText = Label (list.loadingPanel.transform, "", 0f, 0f, 200f, 40f);
 		list.noNetworkPanel = Box ("NoNetwork", c, 250f, 180f, 300f, 40f, false);
 		Label (list.noNetworkPanel.transform, "No network connection", 0f, 0f, 300f, 40f);
 		Btn (c, "Reload", 690f, 10f, 100f, 30f, list, "OnButtonClick", "ReLoad");

@@ -29,6 +29,8 @@ public class MatchNetworkTests
 			Game.Click (team [0] + team [2] / 2, team [1] + team [3] / 2);
 			Assert.True (LobbyTests.HostShows (host, "[button] TEAM 2"));
 			host.Send ("press START");
+			// Until the host has the client's ready report, the client's cover waits for the other players.
+			Assert.True (LobbyTests.Until (() => GUI.ScreenLines ().Exists (l => l.StartsWith (AllTextLanguage.gameMessageLoadingPlayer [0])), Program.FrameTime));
 			// The ready handshake: the host starts when the client's match is loaded, then sends the heroes.
 			Assert.True (LobbyTests.Until (() => Modules.characterContain != null && Modules.characterContain.Find ("Bob") != null, Program.FrameTime));
 			Transform bob = Modules.characterContain.Find ("Bob");

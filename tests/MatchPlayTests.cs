@@ -1,5 +1,6 @@
 // Playing a match by hand: taps through CameraController, the shop board and the in-match settings board, as
 // PageMapDota joins them on the match scene's camera.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -156,6 +157,23 @@ public class MatchPlayTests
 		buy (0);
 		Assert.True (Shows (AllTextLanguage.boardNotEnoughSlot [0]));
 		Assert.Equal (6, hero.itemsGame.Count);
+	}
+
+	[Fact]
+	public void ReduceEffectTurnsTheHouseEffectsAndTheMapsFiresOffAndBackOn ()
+	{
+		Start ();
+		GameObject effect = Camera.main.GetComponent<PageMapDota> ().listMainHouse [0].GetComponentInChildren<ShowEffectHouse> ().transform.GetChild (0).gameObject;
+		List<GameObject> fires = Object.FindObjectOfType<ReduceEffectMap> ().listEffect;
+		System.Action reduceEffect = () => { Game.Click (440f, 35f); Game.Click (496f, 298f); Game.Click (522f, 90f); Game.Run (1f); };
+		Assert.True (effect.activeSelf);
+		Assert.Equal (2, fires.Count (f => f.activeSelf && f.GetComponent<LightOfFire> () != null));
+		reduceEffect ();
+		Assert.False (effect.activeSelf);
+		Assert.DoesNotContain (fires, f => f.activeSelf);
+		reduceEffect ();
+		Assert.True (effect.activeSelf);
+		Assert.All (fires, f => Assert.True (f.activeSelf));
 	}
 
 	[Fact]

@@ -127,6 +127,23 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TheHomeFountainHealsItsOwnTeamOnly ()
+	{
+		HostAlone (2, 1);
+		Game.Click (570, 35);	// the Auto button: locked, the hero stays at home
+		ChaController hero = Hero (0);
+		ChaController foe = Unit ("CreepDeathA1", 2, hero.transform.position + new Vector3 (1f, 0f, 1f));
+		Object.Destroy (foe.GetComponent<AIAutoAttack> ());
+		hero.inforCharacterNow.health = 100f;
+		hero.inforCharacterNow.mana = 10f;
+		foe.inforCharacterNow.health = 50f;
+		Game.Run (2.1f);
+		Assert.InRange (hero.inforCharacterNow.health, 150f, 200f);	// 5 % of the maximum a second
+		Assert.InRange (hero.inforCharacterNow.mana, 25f, 50f);
+		Assert.Equal (50f, foe.inforCharacterNow.health);
+	}
+
+	[Fact]
 	public void AWaveSpawnsOnTheMidLaneOnlyAndGrowsWhenHousesFall ()
 	{
 		HostAlone (2, 1);

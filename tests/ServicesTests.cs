@@ -159,6 +159,33 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 	}
 
 	[Fact]
+	public void WhileTheRepliesAreOnTheWayThePagesShowTheRunningLoadingTextInTheLanguageSet ()
+	{
+		TcpListener silent = new TcpListener (IPAddress.Loopback, 0);	// takes each request and never answers
+		silent.Start ();
+		try {
+			Game.Start ();
+			Modules.urlServer = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+			Game.RunTo ("Menu");
+			Modules.language = 1;
+			foreach (var (x, scene) in new[] { (330f, "OtherGamePage"), (120f, "RankingPage") }) {
+				Game.Click (x, 430f);
+				Game.RunTo (scene);
+				HashSet<string> shown = new HashSet<string> ();
+				for (int i = 0; i < 30; i++) {
+					Game.Run (0.05f);
+					shown.UnionWith (AllTextLanguage.otherListLoading [1].Where (t => Texts ().Contains (t + " @ 300,200,200,40")));
+				}
+				Assert.Equal (4, shown.Count);
+				GUI.QueuePress ("Back");
+				Game.RunTo ("Menu");
+			}
+		} finally {
+			silent.Stop ();
+		}
+	}
+
+	[Fact]
 	public void TheStoreLinkIsFetchedAtStartAndKept ()
 	{
 		Open (server.Url, "dev-s", 0f, 0f, null);

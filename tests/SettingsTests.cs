@@ -83,6 +83,23 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void TheOptionEntryLightsUpOnItsClickAndFadesBack ()
+	{
+		Game.Start ();
+		Game.RunTo ("Menu");
+		TextMesh option = Object.FindObjectOfType<PageMenu> ().textOption;
+		float rest = option.color.a;
+		Assert.True (rest < 1f);
+		Input.QueueMouse (true, 234f, 240f);
+		Input.QueueMouse (false, 234f, 240f);
+		bool lit = false;
+		for (int i = 0; i < 10 && !lit; i++) { Host.Step (Program.FrameTime); lit = option.color.a > rest; }
+		Assert.True (lit);
+		Game.Run (0.5f);
+		Assert.Equal (rest, option.color.a);
+	}
+
+	[Fact]
 	public void SlidersStopAtTheirEnds ()
 	{
 		Game.Start ();

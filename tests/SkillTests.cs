@@ -229,6 +229,7 @@ public class SkillTests
 		AIHeroController ai = bot.GetComponent<AIHeroController> ();
 		Modules.moneyPlay [1] = 0f;	// no shopping
 		bot.skills = new List<GameObject> { SkillPiece (9), SkillPiece (15) };
+		Place (bot, new Vector3 (0f, 0f, -20f));	// away from its home's fountain
 		Game.Click (570f, 35f);
 		// Next to a hero under half health, each AI tick casts the first ready skill: the trap, then Rampant.
 		me.inforCharacterNow.health = 0.4f * Modules.HandleNumPer (me.inforCharacterUse.buffHealth);
