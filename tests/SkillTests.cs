@@ -46,6 +46,7 @@ public class SkillTests
 	{
 		MatchTests.HostAlone (2, 1, "W000;;;;B000;;S003;S002;S005;S000");
 		ChaController hero = MatchTests.Hero (0);
+		foreach (UnityEngine.Object f in UnityEngine.Object.FindObjectsOfType (typeof (SkillRegenAround))) UnityEngine.Object.Destroy (f);	// no home fountain's refill
 		float mana = hero.inforCharacterNow.mana;
 		hero.inforCharacterNow.health -= 100f;
 		float hp = hero.inforCharacterNow.health;
