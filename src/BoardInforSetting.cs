@@ -539,7 +539,7 @@ public class BoardInforSetting : MonoBehaviour
             {
                 if (locationOld != newLocation)
                 {
-                    UpdateBoard(locationOld, activeZoom, activeMove);
+                    UpdateBoard(locationOld, true, true);
                 }
                 return;
             }
@@ -711,12 +711,12 @@ public class BoardInforSetting : MonoBehaviour
                     }
                     else if (typeBoard == "inforCharacter")
                     {
-                        if (GetLocationButDrop().Contains(mouseDown) && allowActive && allowSell)
+                        if (GetLocationButDrop().Contains(mouseDown) && allowActive)
                         {
                             bgButShortTemp1 = bgButShort1.textOne;
                             bgButShort1.textOne = bgButShort1.textTwo;
                         }
-                        else if (GetLocationButSell().Contains(mouseDown) && allowActive)
+                        else if (GetLocationButSell().Contains(mouseDown) && allowActive && allowSell)
                         {
                             bgButShortTemp2 = bgButShort2.textOne;
                             bgButShort2.textOne = bgButShort2.textTwo;

@@ -332,7 +332,7 @@ public class Bullet : MonoBehaviour
                         }
                     }
 
-                    if (codeSkill == 1)
+                    if (codeSkill == 1 && chaConShoot != null)
                     {
                         // The skill value is scaled by 100 into a percent; the vector appears to
                         // follow the buff layout (x, percent, duration), and here the duration is
@@ -343,7 +343,7 @@ public class Bullet : MonoBehaviour
                         SetSlowAttack(chaConDamage, new Vector3(0f, valueSlowAll, 1f));
                     }
 
-                    if (codeSkill == 4)
+                    if (codeSkill == 4 && chaConShoot != null)
                     {
                         float timeTun = DataSkills.GetNumberSkill(codeSkill,
                         chaConShoot.inforCharacterNow.experience, "TimeTun");
@@ -353,7 +353,7 @@ public class Bullet : MonoBehaviour
                         SetSlowAttack(chaConDamage, new Vector3(0f, 100f, timeTun));
                     }
 
-                    if (codeSkill == 12)
+                    if (codeSkill == 12 && chaConShoot != null)
                     {
                         if (!chaConDamage.houseType)
                         {
@@ -370,7 +370,7 @@ public class Bullet : MonoBehaviour
                         }
                     }
 
-                    if (codeSkill == 14)
+                    if (codeSkill == 14 && chaConShoot != null)
                     {
                         codeSlowDamage = codeSkill;
 
@@ -486,8 +486,9 @@ public class Bullet : MonoBehaviour
                         }
 
                         // Skill bullets replace the computed value, including the minimum floor,
-                        // with the skill's table damage.
-                        if (codeSkill != -1)
+                        // with the skill's table damage at the shooter's tier; with the shooter
+                        // gone, the computed value stays.
+                        if (codeSkill != -1 && chaConShoot != null)
                         {
                             damage1 = DataSkills.GetNumberSkill(codeSkill,
                             chaConShoot.inforCharacterNow.experience, "Damage");
@@ -731,8 +732,9 @@ public class Bullet : MonoBehaviour
 
         if (canMove)
         {
-            // The range is used up after soBuocDi steps, and the bullet vanishes with no hit.
-            if (dSoBuocDi >= soBuocDi)
+            // The range is used up after soBuocDi steps, and the bullet vanishes with no hit, unless
+            // a hit found on the last step is still to be resolved.
+            if (dSoBuocDi >= soBuocDi && !bDestroy)
             {
                 DestroyBullet("NULL", "NULL", 0, false, Vector3.zero, 0f, false, 0, 0, -1, -1);
             }

@@ -270,7 +270,7 @@ public class Buttons : MonoBehaviour {
 			// and locationOld is not moved, so the rejected position is dropped.
 			if (!Modules.CheckListRect(Modules.GetListPointDeath(transform))) {
 				if(locationOld != newLocation)
-					UpdateButton(locationOld, activeZoom, activeMove);
+					UpdateButton(locationOld, true, true);
 				return;
 			} else
 				locationOld = newLocation;
@@ -361,8 +361,11 @@ public class Buttons : MonoBehaviour {
         if (Input.GetMouseButtonUp(0) || autoClickUp){
 			// Return rather than skip, so the release work below never runs for a press that
 			// started elsewhere.
-			if(activeClick == false)
+			if(activeClick == false) {
+				// An automatic release goes with its press, even a refused one.
+				autoClickUp = false;
 				return;
+			}
 			activeClick = false;
             Vector2 mouseUp = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
             if (autoClickUp)

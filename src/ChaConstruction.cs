@@ -563,9 +563,10 @@ public class ChaConstruction : MonoBehaviour
 						list.Add(component.weaponSetup[0].buffSlowRun.y.ToString());
 						list.Add(component.weaponSetup[0].buffSlowRun.z.ToString());
 						list.Add(component.weaponSetup[0].attackRange.ToString());
-						// "0" is written when the attack collider includes both tree layers, and
-						// "1" otherwise. GetInforGoods shows the penetrate-tree line for "1".
-						if (Modules.CheckLayerMask("MCG-Tree", component.weaponSetup[0].attackCollider) && Modules.CheckLayerMask("MCG-TreeLight", component.weaponSetup[0].attackCollider))
+						// "1" is written when the attack collider includes neither tree layer, as the
+						// hero description tests, and "0" otherwise. GetInforGoods shows the
+						// penetrate-tree line for "1".
+						if (Modules.CheckLayerMask("MCG-Tree", component.weaponSetup[0].attackCollider) || Modules.CheckLayerMask("MCG-TreeLight", component.weaponSetup[0].attackCollider))
 						{
 							list.Add("0");
 						}

@@ -16,7 +16,6 @@ public class DBConnection : MonoBehaviour
 	[Header ("GET TOP")]
 	private string urlGetTop = Modules.urlServer + "ranking/FMSelectTop.php";
 	public int limitOrder = 10;
-	private static string sql;
 	//Get Rank
 	[Header ("Get Rank")]
 	private string urlGetRank = Modules.urlServer + "ranking/FMSelectRank.php";
@@ -54,7 +53,6 @@ public class DBConnection : MonoBehaviour
 
 	public void SelectTop ()
 	{
-		sql = "SELECT * FROM " + table + " ORDER BY Exp DESC LIMIT " + limitOrder;
 		CreateValue ();
 		StartCoroutine (GetTop ());
 	}
@@ -108,7 +106,9 @@ public class DBConnection : MonoBehaviour
 	{
 		isOK = "Wait";
 		WWWForm form = new WWWForm ();
-		form.AddField ("sql", sql);
+		// The server builds the query from the table and the limit
+		form.AddField ("table", table);
+		form.AddField ("Limit", limitOrder.ToString ());
 		WWW _resuilt = new WWW (urlGetTop, form);
 		while (!_resuilt.isDone) {
 			yield return new WaitForSeconds (0.01f);

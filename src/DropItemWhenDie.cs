@@ -19,7 +19,8 @@ public class DropItemWhenDie : MonoBehaviour {
 		
 		ChaController cScript = transform.GetComponent<ChaController>();
 		
-		if(cScript != null)
+		// Only a death drops; a character removed with its scene or at quit drops nothing.
+		if(cScript != null && cScript.bDeath)
 		{
 			// One drop per entry in itemsGame; an empty list drops nothing.
 			for(int i=0; i<cScript.itemsGame.Count; i++)

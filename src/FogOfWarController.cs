@@ -117,7 +117,7 @@ public class FogOfWarController : MonoBehaviour
         // Setup
         if (originX - rangeOfTexture <= 0) rangeLMinus = -Mathf.RoundToInt(originX);
         // Clamps columns so the circle does not wrap into the next row of the flat pixel array.
-        if (originX + rangeLPlus >= textureSizeWidth) rangeLPlus = textureSizeWidth - Mathf.RoundToInt(originX);
+        if (originX + rangeLPlus >= textureSizeWidth) rangeLPlus = textureSizeWidth - 1 - Mathf.RoundToInt(originX);
 
         for (int i = rangeTPlus; i <= rangeTMinus; i++)
         {
@@ -162,9 +162,10 @@ public class FogOfWarController : MonoBehaviour
         // Setup for old object
         foreach (Collider obj in objectAround)
         {
-            // Foliage lit in the last pass goes back to its normal layer before being lit again
-            // below.
-            Modules.SetLayer(obj.gameObject, "MCG-Tree", true);
+            // Foliage lit in the last pass, unless destroyed since, goes back to its normal layer
+            // before being lit again below.
+            if (obj != null)
+                Modules.SetLayer(obj.gameObject, "MCG-Tree", true);
         }
 
         objectAround = new List<Collider>();

@@ -62,6 +62,13 @@ public class ItemsControls : MonoBehaviour
 				}
 				yield break;
 			}
+			// A failed download leaves the loading image still, and is fetched again the next time
+			// this index is shown.
+			ListAppControls.Instance.listAPP[index].stateIcon="";
+			if(index==currentIndex)
+			{
+				SetIcon(loadingImage);
+			}
 			break;
 		case "loading":
 			if(index==currentIndex)
@@ -71,14 +78,14 @@ public class ItemsControls : MonoBehaviour
 			}
 
 			// Stops waiting once this entry shows another index, so a stale icon never lands on
-			// it.
-			while(ListAppControls.Instance.listAPP[index].stateIcon!="loaded" && index==currentIndex)
+			// it, or once the download ends, loaded or failed (then it is tried again).
+			while(ListAppControls.Instance.listAPP[index].stateIcon=="loading" && index==currentIndex)
 			{
 				yield return new WaitForSeconds(0.01f);
 			}
 			if(index==currentIndex)
 			{
-				SetIcon(ListAppControls.Instance.listAPP[index].imageIcon);
+				StartCoroutine(LoadImage(index));
 			}
 			yield break;
 		case "loaded":

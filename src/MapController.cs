@@ -110,7 +110,9 @@ public class MapController : MonoBehaviour {
 		pixelsPerUnit.x = sizeContentMap.x / location.width;
 		pixelsPerUnit.y = sizeContentMap.y / location.height;
 		
-		// Init new texture
+		// Init new texture, in place of the one made by an earlier call
+		if(texture != null)
+			Destroy(texture);
 		texture = new Texture2D((int)sizeContentMap.x, (int)sizeContentMap.y, TextureFormat.ARGB32, false);
 		texture.wrapMode = TextureWrapMode.Clamp;
 		texture.filterMode = filterMode;
@@ -129,10 +131,11 @@ public class MapController : MonoBehaviour {
 		limitMiniMap = newLimit;
 		if(limitMiniMap == new Rect(0, 0, 0, 0))
 		{
-			// The default limit uses the content size as both the minimum and the maximum size.
+			// The default limit uses the content size as the maximum size, and as the minimum less
+			// the icon margin, so the map at its content size is not taken for its icon form.
 			limitMiniMap = new Rect(
-				sizeContentMap.x, 
-				sizeContentMap.y, 
+				sizeContentMap.x - soGiaMinMap.x, 
+				sizeContentMap.y - soGiaMinMap.y, 
 				sizeContentMap.x, 
 				sizeContentMap.y);
 		}
@@ -275,7 +278,7 @@ public class MapController : MonoBehaviour {
 				// Quay tro lai cu
 				if(locationOld != newLocation)
 				{
-					UpdateMiniMap(locationOld, activeZoom, activeMove);
+					UpdateMiniMap(locationOld, true, true);
 				}
 				return;
 			}

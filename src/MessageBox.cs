@@ -220,8 +220,10 @@ public class MessageBox : MonoBehaviour {
 
         locaTile = Modules.SetPercentageRect(locaTile);
 
-        // Every per-content list is recreated with one entry per content rect. This discards typed
-        // text and scroll offsets, so it must run before txtContent and bolTextField are assigned.
+        // Every per-content list is recreated with one entry per content rect. This discards scroll
+        // offsets, and typed text unless the box stays shown (a slide step or the closing replay), so
+        // it must run before txtContent and bolTextField are assigned.
+        List<string> typed = show ? txtTextField : new List<string>();
         bgContent = new List<Texture>();
         txtContent = new List<string>();
         bolTextField = new List<bool>();
@@ -233,7 +235,7 @@ public class MessageBox : MonoBehaviour {
             bgContent.Add(null);
             txtContent.Add(string.Empty);
             bolTextField.Add(false);
-            txtTextField.Add(string.Empty);
+            txtTextField.Add(i < typed.Count ? typed[i] : string.Empty);
             scrollPos.Add(Vector2.zero);
         }
 
@@ -744,17 +746,16 @@ public class MessageBox : MonoBehaviour {
             if (openEffect)
                 runPoint = new Vector2(Modules.GetKTCScenes().x, comeRect.y);
 
-            // Sliding in from the right starts at the screen width, but the step covers only
-            // comeRect.x. The final jump is therefore clamped to the target when the `<=` check
-            // fires.
-            stepEffect = comeRect.x / duraEffect;
+            // Sliding in from the right starts at the screen width, so the step covers the distance
+            // from the right edge to comeRect.x.
+            stepEffect = (Modules.GetKTCScenes().x - comeRect.x) / duraEffect;
         }
         else if (typeEffect == 4)
         {
             if (openEffect)
                 runPoint = new Vector2(comeRect.x, Modules.GetKTCScenes().y);
 
-            stepEffect = comeRect.y / duraEffect;
+            stepEffect = (Modules.GetKTCScenes().y - comeRect.y) / duraEffect;
         }
 
         if (usingList)
@@ -791,10 +792,9 @@ public class MessageBox : MonoBehaviour {
         }
         else
         {
-            location = new Rect((Modules.GetKTCScenes().x - sizeBoxDefault.x) / 2f, (Modules.GetKTCScenes().y - sizeBoxDefault.y) / 2f, sizeBoxDefault.x, sizeBoxDefault.y);
-            // sizeBoxDefault is updated only after the centred rect is built from its previous
-            // value.
+            // The centred rect and the layout below both take the inspector size.
             sizeBoxDefault = sizeBoxDefaultInput;
+            location = new Rect((Modules.GetKTCScenes().x - sizeBoxDefault.x) / 2f, (Modules.GetKTCScenes().y - sizeBoxDefault.y) / 2f, sizeBoxDefault.x, sizeBoxDefault.y);
         }
 
         border = new Rect(weightBorderDefault, weightBorderDefault, weightBorderDefault, weightBorderDefault);
@@ -886,8 +886,8 @@ public class MessageBox : MonoBehaviour {
         }
         else
         {
-            location = new Rect((Modules.GetKTCScenes().x - sizeBoxDefault.x) / 2f, (Modules.GetKTCScenes().y - sizeBoxDefault.y) / 2f, sizeBoxDefault.x, sizeBoxDefault.y);
             sizeBoxDefault = sizeBoxDefaultInput;
+            location = new Rect((Modules.GetKTCScenes().x - sizeBoxDefault.x) / 2f, (Modules.GetKTCScenes().y - sizeBoxDefault.y) / 2f, sizeBoxDefault.x, sizeBoxDefault.y);
         }
 
         border = new Rect(weightBorderDefault, weightBorderDefault, weightBorderDefault, weightBorderDefault);
@@ -974,21 +974,19 @@ public class MessageBox : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0))
         {
-            // The first click anywhere dismisses a quick note. A floating list closes only when
-            // the click falls outside it, and then without the click sound. Clicks inside reach
-            // the buttons through OnGUI.
+            // The first click anywhere dismisses a quick note. A floating list still shown closes
+            // only when the click falls outside it, and then without the click sound. Clicks
+            // inside reach the buttons through OnGUI.
             if (showQuickInfor)
                 showQuickInfor = false;
-            else if (showListBut)
+            else if (show && showListBut)
             {
                 // Input.mousePosition counts y from the bottom, while IMGUI rects count from the
                 // top, so y is flipped before testing against location.
                 Vector2 mousePoint = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
                 if (!location.Contains(mousePoint))
                 {
-                    // showListBut is cleared before Close, so the replay in ClickButton uses the
-                    // message-box path instead of the list path.
-                    showListBut = false;
+                    // showListBut stays set, so the replay in ClickButton slides the list out.
                     Close(false);
                 }
             }

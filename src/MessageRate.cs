@@ -102,6 +102,7 @@ public class MessageRate : MonoBehaviour {
 				List<string> listBut = new List<string>();
 				listBut.Add(AllTextLanguage.menuButOK[Modules.language]);
 				listBut.Add(AllTextLanguage.menuButLater[Modules.language]);
+				listBut.Add(AllTextLanguage.menuButNever[Modules.language]);
 				mesClickListBut = true;
 				Modules.ShowMessageBox(transform, AllTextLanguage.menuTitleRateGame[Modules.language],
 					AllTextLanguage.menuContentRateGame[Modules.language], listBut);

@@ -2162,7 +2162,11 @@ public class NetworkManager : MonoBehaviour
 					{
 						if (Application.loadedLevelName == "SettingMap")
 						{
+							// The lists close up over the removed slot; so do the flags.
 							RemoveListPlayerP(Modules.addressPlay[i]);
+							checkoutPlay.RemoveAt(i);
+							checkoutPlay.Add(false);
+							i--;
 						}
 						else
 						{
@@ -2174,7 +2178,8 @@ public class NetworkManager : MonoBehaviour
 		}
 		else
 		{
-			if (runTimeSend >= Network.connections.Length)
+			// The server's own reply counts too.
+			if (runTimeSend >= Network.connections.Length + 1)
 			{
 				for (int i = 0; i < checkoutPlay.Count; i++)
 				{
@@ -2183,6 +2188,9 @@ public class NetworkManager : MonoBehaviour
 						if (Application.loadedLevelName == "SettingMap")
 						{
 							RemoveListPlayer(Modules.addressPlay[i]);
+							checkoutPlay.RemoveAt(i);
+							checkoutPlay.Add(false);
+							i--;
 						}
 						else
 						{

@@ -52,7 +52,7 @@ public class PanelRealSize : MonoBehaviour
 			}
 			if (scaleVertical)
 			{
-				realSize.y = Screen.height;
+				realSize.y = Screen.height - realSize.y;
 			}
 			
 			// For example, a screen 800 wide with a width of 320 gives x = 240.
@@ -133,7 +133,7 @@ public class PanelRealSize : MonoBehaviour
 			}
 			if (scaleVertical)
 			{
-				realSize.y = Screen.height;
+				realSize.y = Screen.height - realSize.y;
 			}
 			
 			temPos = new Vector2((Screen.width - realSize.x)/2, Screen.height - realSize.y);

@@ -52,8 +52,8 @@ public class ShowGuiModel : MonoBehaviour  {
 		cameraShow.transform.position = pointHandle;
 		Camera cameraComponent = cameraShow.AddComponent<Camera>();
 		cameraComponent.clearFlags = camFlags;
-		// OR-ing keeps the layers the camera already renders and adds the named one.
-		cameraComponent.cullingMask = (cameraComponent.cullingMask | (1 << LayerMask.NameToLayer(layerShow)));
+		// The camera renders the named layer alone.
+		cameraComponent.cullingMask = 1 << LayerMask.NameToLayer(layerShow);
 		cameraComponent.orthographic = true;
 		cameraComponent.orthographicSize = sizeCamera;
 		cameraComponent.nearClipPlane = nearFarCamera.x;
@@ -124,16 +124,18 @@ public class ShowGuiModel : MonoBehaviour  {
 		if(cameraShow != null){
 			Camera cameraComponent = cameraShow.gameObject.GetComponent<Camera>();
 			if(cameraComponent != null){
+				// locationShow keeps the layout rect; the viewport rect is worked out from it.
 				locationShow = newLocation;
+				Rect viewport = newLocation;
 				// Turns the layout rect into the camera's normalised viewport rect. For example, a
 				// width of 200 against a divisor of 800 gives 0.25.
-				locationShow.width = locationShow.width / Modules.GetKTCScenes().x;
-				locationShow.height = locationShow.height / Modules.GetKTCScenes().y;
-				locationShow.x = locationShow.x / Modules.GetKTCScenes().x;
+				viewport.width = viewport.width / Modules.GetKTCScenes().x;
+				viewport.height = viewport.height / Modules.GetKTCScenes().y;
+				viewport.x = viewport.x / Modules.GetKTCScenes().x;
 				// Viewport y grows upward, so the top-down y is flipped. y 100, height 200 and
 				// divisor 800 give 1 - 0.125 - 0.25 = 0.625.
-				locationShow.y = 1f - locationShow.y / Modules.GetKTCScenes().y - locationShow.height;
-				cameraComponent.rect = locationShow;
+				viewport.y = 1f - viewport.y / Modules.GetKTCScenes().y - viewport.height;
+				cameraComponent.rect = viewport;
 			}
 		}
 	}

@@ -72,13 +72,15 @@ public class ShowGuiText : MonoBehaviour  {
 		if(objText != null){
 			GUIText textComponent = objText.gameObject.GetComponent<GUIText>();
 			if(textComponent != null){
+				// pointShow keeps the layout point; the pixel offset is worked out from it.
 				pointShow = newPoint;
+				Vector2 pixelOffset = newPoint;
 				Vector2 basePercent = Modules.GetPercentageScenes();
-				pointShow.x = pointShow.x * basePercent.x;
+				pixelOffset.x = pixelOffset.x * basePercent.x;
 				// pixelOffset counts up from the bottom edge. Subtracting the font size puts the
 				// text below the top-down point rather than above it.
-				pointShow.y = Screen.height - (pointShow.y * basePercent.y) - textComponent.fontSize;
-				textComponent.pixelOffset = pointShow;
+				pixelOffset.y = Screen.height - (pixelOffset.y * basePercent.y) - textComponent.fontSize;
+				textComponent.pixelOffset = pixelOffset;
 			}
 		}
 	}

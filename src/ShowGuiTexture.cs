@@ -89,17 +89,19 @@ public class ShowGuiTexture : MonoBehaviour  {
 		if(objTexture != null){
 			GUITexture textureComponent = objTexture.transform.GetComponent<GUITexture>();
 			if(textureComponent != null){
+				// locationShow keeps the layout rect; the pixel inset is worked out from it.
 				locationShow = newLocation;
+				Rect pixelInset = newLocation;
 				Vector2 basePercent = Modules.GetPercentageScenes();
 				// A new object's unit scale makes the texture screen-sized, and the negative inset
 				// shrinks it. Width 200, divisor 800 and screen 1600 give (1 - 0.25) * -1600 =
 				// -1200, leaving 400 pixels.
-				locationShow.width = (1f - locationShow.width / Modules.GetKTCScenes().x) * -Screen.width;
-				locationShow.height = (1f - locationShow.height / Modules.GetKTCScenes().y) * -Screen.height;
-				locationShow.x = Screen.width / 2f + (locationShow.x * basePercent.x);
+				pixelInset.width = (1f - pixelInset.width / Modules.GetKTCScenes().x) * -Screen.width;
+				pixelInset.height = (1f - pixelInset.height / Modules.GetKTCScenes().y) * -Screen.height;
+				pixelInset.x = Screen.width / 2f + (pixelInset.x * basePercent.x);
 				// Flips the top-down y. Subtracting the negative height adds the box height.
-				locationShow.y = Screen.height - (Screen.height / 2f) - (locationShow.y * basePercent.y) - locationShow.height;
-				textureComponent.pixelInset = locationShow;
+				pixelInset.y = Screen.height - (Screen.height / 2f) - (pixelInset.y * basePercent.y) - pixelInset.height;
+				textureComponent.pixelInset = pixelInset;
 			}
 		}
 	}

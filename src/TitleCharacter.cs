@@ -348,5 +348,7 @@ public class TitleCharacter : MonoBehaviour
     void OnDestroy()
     {
         CancelInvoke();
+        // The bar lives under the canvas, so it goes with its character.
+        RemoveTitle();
     }
 }

@@ -79,17 +79,19 @@ public class AdsTests
 		Assert.False (Shows ("READ INSTRUCTIONS"));
 	}
 
+	// answer: the button pressed on the prompt, or null where it is not offered.
 	[Theory]
-	[InlineData (4, true, true)]
-	[InlineData (3, true, false)]
-	[InlineData (4, false, false)]
-	public void RatingIsOfferedAfterFiveStartsWhenTheProbeAnswers (int usesBefore, bool probeUp, bool offered)
+	[InlineData (4, true, "OK")]
+	[InlineData (4, true, "Never")]
+	[InlineData (3, true, null)]
+	[InlineData (4, false, null)]
+	public void RatingIsOfferedAfterFiveStartsWhenTheProbeAnswers (int usesBefore, bool probeUp, string answer)
 	{
 		using HttpListener probe = Probe (probeUp);
 		Menu (usesBefore, "MenuLinkGame", "https://store.example/app");
-		Assert.Equal (offered, Offered ("RATING GAME"));
-		if (!offered) return;
-		Press ("OK");
+		Assert.Equal (answer != null, Offered ("RATING GAME"));
+		if (answer == null) return;
+		Press (answer);
 		Assert.Equal (1, PlayerPrefs.GetInt ("MenuRemindRate"));
 	}
 

@@ -92,6 +92,7 @@ public class HeroConstructionTests
 		Assert.Equal ("B000", Cha.listIDEquip [4]);
 		Depot (1, "Sell it");		// Phoenix, 1200 and 10 diamonds: 30% back
 		Assert.Contains (GUI.ScreenLines (), l => l.Contains ("COST: 360$, DIAMOND: 3"));
+		Assert.Contains ("[image] backgroundFull @ 247,137,306,206", GUI.ScreenLines ());	// centred at its own size, not the list's
 		Press ("OK");
 		Assert.Equal (360f, Modules.GetMoneyTotal ());
 		Assert.Equal (3f, Modules.GetDiamondTotal ());

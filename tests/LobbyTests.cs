@@ -161,6 +161,28 @@ public class LobbyTests
 		Game.Click (715, 95);
 	}
 
+	// A client of a LAN room of three leaves: the host asks the others whether they are still there, counts its own
+	// answer with theirs, and takes off only the one gone.
+	[Fact]
+	public void OnlyTheClientThatLeftIsTakenOffTheRoom ()
+	{
+		string room = "L" + Guid.NewGuid ().ToString ("N").Substring (0, 8);
+		try {
+			using Peer host = new Peer ("wait 5", "press Cancel", "wait 1", "click 234 126", "wait 2", "type 1 Alice", "type 3 " + room, "type 4 3", "press CREATE");
+			ToLobby ("Bob", false);
+			Type (2, room);
+			Assert.True (Until (() => Shows (room + " [1/3]")));
+			Game.Click (330, 125);
+			using (Peer carol = new Peer ("wait 5", "press Cancel", "wait 1", "click 234 126", "wait 2", "type 1 Carol", "type 2 " + room, "wait 5", "click 330 125"))
+				Assert.True (Until (() => Shows ("Carol") && Shows ("Bob")));
+			Assert.True (Until (() => !Shows ("Carol")));
+			Game.Run (1f);
+			Assert.True (Shows ("Bob") && Shows ("Alice"));
+		} finally {
+			Stop (null);
+		}
+	}
+
 	// Online, the checks the modes share (lengths, player count) are not run again.
 	[Theory]
 	[InlineData (false)]

@@ -65,6 +65,9 @@ public class MatchPlayTests
 		Assert.InRange (at.x, ShownAt (name).x - 10f, ShownAt (name).x + 10f);
 		Game.Run (0.3f);
 		Assert.True (ShownAt ("Hit").y < at.y);
+		Object.Destroy (hero.gameObject);	// its bar goes with it
+		Game.Run (0.1f);
+		Assert.False (Shows (name));
 	}
 
 	[Fact]

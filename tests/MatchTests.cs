@@ -36,7 +36,7 @@ public class MatchTests
 	}
 
 	// A shot of the shooter at the target from next to it: Bullet.Shoot hits at once within its minRange.
-	static void Shoot (ChaController shooter, ChaController target, Vector2 damage)
+	static void Shoot (ChaController shooter, ChaController target, Vector2 damage, int codeSkill = -1)
 	{
 		GameObject aim = new GameObject ("DiemNgam");
 		aim.transform.SetParent (target.transform, false);
@@ -45,6 +45,7 @@ public class MatchTests
 		bullet.dtTruyKich = target.gameObject;
 		bullet.dtDiemNgam = aim;
 		bullet.damage = damage;
+		bullet.codeSkill = codeSkill;
 		bullet.Shoot ();
 	}
 
@@ -86,6 +87,19 @@ public class MatchTests
 		target.inforCharacterUse.buffMiss = 100f;
 		Shoot (shooter, target, new Vector2 (20f, 20f));
 		Assert.Equal (hp - 97f - Modules.minDameAttack, target.inforCharacterNow.health);
+	}
+
+	[Fact]
+	public void ASkillShotWhoseShooterIsGoneDealsItsPlainDamage ()
+	{
+		HostAlone (2, 1);
+		ChaController shooter = Unit ("CreepHumanA1", 1, new Vector3 (0f, 0f, 0f));
+		ChaController target = Unit ("CreepDeathA1", 2, new Vector3 (1f, 0f, 0f));
+		float hp = target.inforCharacterNow.health;
+		Object.DestroyImmediate (shooter.gameObject);
+		foreach (int skill in new[] { 1, 4, 12, 14 }) Shoot (shooter, target, new Vector2 (20f, 20f), skill);
+		Assert.Equal (hp - 4 * 19f, target.inforCharacterNow.health);
+		Assert.Null (target.GetComponent<SkillSlowDamage> ());
 	}
 
 	[Fact]

@@ -111,6 +111,10 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 		Press ("OK");
 		Assert.Equal ("Lan Anh", RankControl.getTop.listItemTop [0].namePlay);
 		Assert.Contains ("Lan Anh @ 65,50,150,30", Texts ());
+		// The top list's query is the server's own, from the table and the limit: a statement in the form is not run.
+		using HttpClient client = new HttpClient ();
+		FormUrlEncodedContent form = new FormUrlEncodedContent (new Dictionary<string, string> { ["sql"] = "SELECT * FROM userfunnymercenary ORDER BY Exp DESC LIMIT 10" });
+		Assert.Equal ("null", client.PostAsync (server.Url + "ranking/FMSelectTop.php", form).Result.Content.ReadAsStringAsync ().Result);
 	}
 
 	[Fact]
@@ -132,6 +136,20 @@ public class ServicesTests : IClassFixture<WebServerProcess>, IDisposable
 		ItemsControls row = Object.FindObjectsOfType<ItemsControls> () [0];
 		Assert.Equal (new[] { 1f, 1f, 1f, 1f, 0.5f }, row.starControl.GetComponent<StarControl> ()._lstStar.Select (s => s.enabled ? s.fillAmount : 0f));
 		Assert.Equal (ListAppControls.Instance.listAPP [0].imageIcon, row.iconAPP.sprite);   // the downloaded icon
+		// A failed download stops the spinner and is tried again the next time the entry shows.
+		Item app = ListAppControls.Instance.listAPP [0];
+		string icon = app.urlIcon;
+		app.urlIcon = server.Url + "othergames/IconAPP/Missing.png";
+		app.stateIcon = "";
+		row.UpdateItem (0);
+		Live (1f);
+		Assert.Equal ("", app.stateIcon);
+		Assert.False (row.loadingRotate.enabled);
+		app.urlIcon = icon;
+		row.UpdateItem (0);
+		Live (1f);
+		Assert.Equal ("loaded", app.stateIcon);
+		Assert.Equal (app.imageIcon, row.iconAPP.sprite);
 		StringWriter output = new StringWriter ();
 		TextWriter was = Console.Out;
 		Console.SetOut (output);

@@ -18,7 +18,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient ();
 		static int inFlight;
-		volatile bool done;
+		volatile bool done, failed;
 
 		/// <summary>No request is waiting for its reply (for the start and tests that wait on the web).</summary>
 		public static bool Idle { get { return System.Threading.Volatile.Read (ref inFlight) == 0; } }
@@ -34,7 +34,9 @@ namespace UnityEngine
 						: await client.PostAsync (url, new FormUrlEncodedContent (form.fields));
 					byte[] data = await response.Content.ReadAsByteArrayAsync ();
 					if (response.IsSuccessStatusCode) body = data;
+					else failed = true;
 				} catch (Exception) {
+					failed = true;
 				}
 				done = true;
 				System.Threading.Interlocked.Decrement (ref inFlight);
@@ -44,9 +46,11 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 		// Empty when the request failed.
 		public string text { get { return done ? System.Text.Encoding.UTF8.GetString (body) : string.Empty; } }
-		// A blank texture the size of the downloaded PNG (8x8 when the data is not one); pixels are not decoded.
+		// A blank texture the size of the downloaded PNG (8x8 when the data is not one, null when the request
+		// failed); pixels are not decoded.
 		public Texture2D texture {
 			get {
+				if (done && failed) return null;
 				byte[] b = done ? body : new byte[0];
 				bool png = b.Length > 24 && b [1] == 'P' && b [2] == 'N' && b [3] == 'G';
 				return png ? new Texture2D (BigEndian (b, 16), BigEndian (b, 20)) : new Texture2D (8, 8);
