@@ -87,15 +87,8 @@ public class MatchTests
 		target.inforCharacterUse.buffMiss = 100f;
 		Shoot (shooter, target, new Vector2 (20f, 20f));
 		Assert.Equal (hp - 97f - Modules.minDameAttack, target.inforCharacterNow.health);
-	}
-
-	[Fact]
-	public void ASkillShotWhoseShooterIsGoneDealsItsPlainDamage ()
-	{
-		HostAlone (2, 1);
-		ChaController shooter = Unit ("CreepHumanA1", 1, new Vector3 (0f, 0f, 0f));
-		ChaController target = Unit ("CreepDeathA1", 2, new Vector3 (1f, 0f, 0f));
-		float hp = target.inforCharacterNow.health;
+		// Skill shots, which no evasion stops, whose shooter is gone: the plain damage and no lasting effect.
+		hp = target.inforCharacterNow.health;
 		Object.DestroyImmediate (shooter.gameObject);
 		foreach (int skill in new[] { 1, 4, 12, 14 }) Shoot (shooter, target, new Vector2 (20f, 20f), skill);
 		Assert.Equal (hp - 4 * 19f, target.inforCharacterNow.health);
