@@ -43,22 +43,22 @@ public class AICreateCreepLan : MonoBehaviour {
 			return;
 		}
 		
-		int valueC = 0;
+		int tier = 0;
 		
 		// Takes the highest index i whose houses in listHouse[i] are all destroyed, or that is
 		// empty, as the creep tier. If none qualifies, tier 0 is used. creepObject and codeCreep
 		// must have an entry for that index.
 		for (int i = this.listHouse.Count - 1; i >= 0; i--) {
-			bool createHouse = true;
+			bool allDestroyed = true;
 			foreach (GameObject objCheck in this.listHouse[i]) {
 				if(objCheck != null){
-					createHouse = false;
+					allDestroyed = false;
 					break;
 				}
 			}
 			
-			if(createHouse){
-				valueC = i;
+			if(allDestroyed){
+				tier = i;
 				break;
 			}
 		}
@@ -79,7 +79,7 @@ public class AICreateCreepLan : MonoBehaviour {
 				}
 			}
 			
-			GameObject objRes = Instantiate(this.creepObject[valueC], endPosition, Quaternion.identity) as GameObject;
+			GameObject objRes = Instantiate(this.creepObject[tier], endPosition, Quaternion.identity) as GameObject;
 			objRes.tag = Modules.tagCreep;
 			
 			// Instance ids are unique, so each creep name is unique and clients can find the creep
@@ -96,18 +96,18 @@ public class AICreateCreepLan : MonoBehaviour {
 			objRes.layer = LayerMask.NameToLayer(layerName);
 			
 			objRes.transform.parent = this.tranParent;
-			AICreepMove temP = objRes.AddComponent<AICreepMove>();
-			temP.routePoint = this.pointRoute;
-			temP.timeBegin = this.timeBeginMove;
+			AICreepMove creepMove = objRes.AddComponent<AICreepMove>();
+			creepMove.routePoint = this.pointRoute;
+			creepMove.timeBegin = this.timeBeginMove;
 			// The creep checks its route every second, starting after timeBeginMove seconds.
-			temP.timeRepeat = 1;
+			creepMove.timeRepeat = 1;
 			
 			if(Modules.onlineMode){
 				if(Modules.networkManager != null){
 			        Modules.networkManager.transform.GetComponent<PhotonView>().RPC("SendCreateCreepP", PhotonTargets.Others, 
 			                                                                        objRes.transform.position, 
 			                                                                        objRes.transform.rotation, 
-			                                                                        this.codeCreep[valueC], 
+			                                                                        this.codeCreep[tier], 
 			                                                                        nameObj);
 				}
 			}
@@ -116,7 +116,7 @@ public class AICreateCreepLan : MonoBehaviour {
 			        Modules.networkManager.transform.GetComponent<NetworkView>().RPC("SendCreateCreep", RPCMode.Others, 
 			                                                                         objRes.transform.position, 
 			                                                                         objRes.transform.rotation, 
-			                                                                         this.codeCreep[valueC],
+			                                                                         this.codeCreep[tier],
 			                                                                         nameObj);
 				}
 			}
