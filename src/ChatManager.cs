@@ -327,7 +327,7 @@ public class ChatManager : MonoBehaviour
 		int sendTeam = -1;
 		if (GUI.Button(locaButtonSendTeam, AllTextLanguage.settingChatButSendTeam[Modules.language], myButtonStyle))
 		{
-			sendTeam = (int)Modules.teamPlay[Modules.indexMyPlayer];
+			sendTeam = Modules.teamPlay[Modules.indexMyPlayer];
 			
 		} else if (GUI.Button(locaButtonSendAll, AllTextLanguage.settingChatButSendAll[Modules.language], myButtonStyle))
 		{
@@ -370,8 +370,8 @@ public class ChatManager : MonoBehaviour
 		// is flipped.
 		if (Input.GetMouseButtonDown(0))
 		{
-			Vector2 tempVector = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-			if (!location.Contains(tempVector))
+			Vector2 mousePoint = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+			if (!location.Contains(mousePoint))
 			{
 				OnOffChatBox(false, gameObject);
 			}
@@ -430,7 +430,7 @@ public class ChatManager : MonoBehaviour
 	{
 		// Team 0 reaches everyone. Any other value reaches only players on that team, and
 		// receiving a message opens the box.
-		if (teamGet == 0 || teamGet == (int)Modules.teamPlay[Modules.indexMyPlayer])
+		if (teamGet == 0 || teamGet == Modules.teamPlay[Modules.indexMyPlayer])
 		{
 			AddMessage(text);
 			OnOffChatBox(true, gameObject);
@@ -452,7 +452,7 @@ public class ChatManager : MonoBehaviour
 				
 				// The message is prefixed with the sender's name and a host tag, for example
 				// "[Name(host)] hi". AllBuffered also delivers it to players who join later.
-				chatInput = "[" + Modules.namePlay[(int)Modules.indexMyPlayer] + nameHost + "]" + " " + chatInput;
+				chatInput = "[" + Modules.namePlay[Modules.indexMyPlayer] + nameHost + "]" + " " + chatInput;
 				GetComponent<PhotonView>().RPC("SendChatMessageP", target, chatInput, teamSendChat);
 				chatInput = string.Empty;
 			}
@@ -480,7 +480,7 @@ public class ChatManager : MonoBehaviour
 					nameHost = "(" + AllTextLanguage.settingChatHost[Modules.language] + ")";
 				}
 				
-				chatInput = "[" + Modules.namePlay[(int)Modules.indexMyPlayer] + nameHost + "]" + " " + chatInput;
+				chatInput = "[" + Modules.namePlay[Modules.indexMyPlayer] + nameHost + "]" + " " + chatInput;
 
 				GetComponent<NetworkView>().RPC("SendChatMessage", target, chatInput, teamSendChat);
 				chatInput = string.Empty;
