@@ -249,22 +249,22 @@ public class DBConnection : MonoBehaviour
 		int money = Mathf.RoundToInt (Modules.GetMoneyTotal ());
 		int diamond = Mathf.RoundToInt (Modules.GetDiamondTotal ());
 		//-----
-		string _win = SaveLoadData.LoadData ("InGameTotalBattle", true);
+		string _battle = SaveLoadData.LoadData ("InGameTotalBattle", true);
+		if (_battle == System.String.Empty) {
+			_battle = "0";
+		}
+		string _win = SaveLoadData.LoadData ("InGameTotalWin", true);
 		if (_win == System.String.Empty) {
 			_win = "0";
 		}
-		string _lose = SaveLoadData.LoadData ("InGameTotalWin", true);
+		string _lose = SaveLoadData.LoadData ("InGameTotalLose", true);
 		if (_lose == System.String.Empty) {
 			_lose = "0";
 		}
-		string _drawal = SaveLoadData.LoadData ("InGameTotalLose", true);
-		if (_drawal == System.String.Empty) {
-			_drawal = "0";
-		}
+		int battle = Modules.IntParseFast (_battle);
 		int win = Modules.IntParseFast (_win);
 		int lose = Modules.IntParseFast (_lose);
-		int drawal = Modules.IntParseFast (_drawal);
-		int _win2 = win - lose - drawal;
-		UpdateHighest (codeItem, exp, money, diamond, lose, drawal, _win2);
+		int drawal = battle - win - lose;
+		UpdateHighest (codeItem, exp, money, diamond, win, lose, drawal);
 	}
 }
