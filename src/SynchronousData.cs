@@ -143,11 +143,11 @@ public class SynchronousData : MonoBehaviour
         forChaCon.inforCharacterNow.iconMap = mapHeroIcon;
         forChaCon.effectDestroy = effectDestroyHero;
 
-        string forValue =  "MCG-Select";
+        string forLayer =  "MCG-Select";
         if(Modules.checkInfor || forChaCon.inforCharacterNow.team != Modules.GetTeamNow()) {
-            forValue = "MCG-Character";
+            forLayer = "MCG-Character";
         }
-        heroInput.layer = LayerMask.NameToLayer(forValue);
+        heroInput.layer = LayerMask.NameToLayer(forLayer);
 
         TitleCharacter forTitle = heroInput.gameObject.AddComponent<TitleCharacter>();
         forTitle.radiusActive = 5.0f;
@@ -192,11 +192,11 @@ public class SynchronousData : MonoBehaviour
         creepInput.tag = Modules.tagCreep;
         creepInput.name = nameCreep;
 
-        string forValue = "MCG-Select";
+        string forLayer = "MCG-Select";
 		if(Modules.checkInfor || creepInput.GetComponent<ChaController>().inforCharacterNow.team != Modules.GetTeamNow()) {
-			forValue = "MCG-Character";
+			forLayer = "MCG-Character";
 		}
-		creepInput.layer = LayerMask.NameToLayer(forValue);
+		creepInput.layer = LayerMask.NameToLayer(forLayer);
         creepInput.transform.parent = Modules.characterContain;
 	}
 
@@ -224,13 +224,13 @@ public class SynchronousData : MonoBehaviour
         bulletInput.transform.parent = Modules.bulletContain;
         Transform forBegin = Modules.characterContain.Find(nameShootBegin);
         Transform forEnd = Modules.characterContain.Find(nameShootEnd);
-        bool forDisble = false;
+        bool forShow = false;
         if(forBegin != null && forEnd != null) {
             if(forBegin.GetComponent<ChaController>().inforCharacterNow.show || forEnd.GetComponent<ChaController>().inforCharacterNow.show) {
-                forDisble = true;
+                forShow = true;
             }
         }
-        if(!forDisble) {
+        if(!forShow) {
             Modules.DisbleActiveChild(bulletInput.transform, false, true);
         } else {
             Modules.PlayAudioClipRange(bulletInput.GetComponent<Bullet>().audioShoot, bulletInput.transform.position);
@@ -241,13 +241,13 @@ public class SynchronousData : MonoBehaviour
             Modules.codeSkillUsing[indexPlayerAtk] = -1;
             Buttons[] forButs = Camera.main.GetComponents<Buttons>();
             foreach (Buttons itemBtn in forButs) {
-                bool forValue = itemBtn.btnName == nameButSkill;
-                if(!forValue) {
+                bool forMatch = itemBtn.btnName == nameButSkill;
+                if(!forMatch) {
                     if(nameButSkill.Substring(0, 8) == "ClientAI") {
-                        forValue = itemBtn.btnName == ("InGameButSkill" + (int.Parse(nameButSkill.Replace("ClientAI", string.Empty)) + 1).ToString());
+                        forMatch = itemBtn.btnName == ("InGameButSkill" + (int.Parse(nameButSkill.Replace("ClientAI", string.Empty)) + 1).ToString());
                     }
                 }
-                if(forValue) {
+                if(forMatch) {
                     itemBtn.ResetButton(false);
                     itemBtn.SetButtonCooldown(cooldownSkill);
                     break;
@@ -323,11 +323,11 @@ public class SynchronousData : MonoBehaviour
         Transform forCharacter = Modules.characterContain.Find(nameCharacter);
         if(forCharacter != null) {
             Transform forItem = Modules.itemDropContain.Find(nameItemDrop);
-            GameObject forValue = null;
+            GameObject forItemDrop = null;
             if(forItem != null) {
-                forValue = forItem.gameObject;
+                forItemDrop = forItem.gameObject;
             }
-            forCharacter.transform.GetComponent<ChaController>().MoveObject(point, false, forValue, GetItemGame(idItemPickUp));
+            forCharacter.transform.GetComponent<ChaController>().MoveObject(point, false, forItemDrop, GetItemGame(idItemPickUp));
         }
     }
 
@@ -360,11 +360,11 @@ public class SynchronousData : MonoBehaviour
         Transform forCharacter = Modules.characterContain.Find(nameCharacter);
         if(forCharacter != null) {
             Transform forItem = Modules.itemDropContain.Find(nameItemDestroy);
-            GameObject forValue = null;
+            GameObject forItemDestroy = null;
             if(forItem != null) {
-                forValue = forItem.gameObject;
+                forItemDestroy = forItem.gameObject;
             }
-            forCharacter.transform.GetComponent<ChaController>().AddItemsGame(GetItemGame(idItem), forValue, costItem, indexPlay, false);
+            forCharacter.transform.GetComponent<ChaController>().AddItemsGame(GetItemGame(idItem), forItemDestroy, costItem, indexPlay, false);
         }
     }
 
