@@ -1002,19 +1002,19 @@ public class NetworkManager : MonoBehaviour
 			}
 		}
 		
-		bool check1 = false;
+		bool isHost = false;
 		if (Modules.onlineMode)
 		{
 			if (PhotonNetwork.isMasterClient)
 			{
-				check1 = true;
+				isHost = true;
 			}
 		}
 		else if (Network.isServer)
 		{
-			check1 = true;
+			isHost = true;
 		}
-		if (check1)
+		if (isHost)
 		{
 			if (outlineButton > 0)
 			{
@@ -1944,7 +1944,7 @@ public class NetworkManager : MonoBehaviour
 		string[] arrName = name.Split(';');
 		string[] arrAddress = address.Split(';');
 		string[] arrIdEquip = equip.Split(';');
-		int des = Mathf.Min(Mathf.Min(arrTeam.Length, arrName.Length), Mathf.Min(arrAddress.Length, arrIdEquip.Length));
+		int count = Mathf.Min(Mathf.Min(arrTeam.Length, arrName.Length), Mathf.Min(arrAddress.Length, arrIdEquip.Length));
 		
 		Modules.teamPlay = new List<int>();
 		Modules.namePlay = new List<string>();
@@ -1954,7 +1954,7 @@ public class NetworkManager : MonoBehaviour
 		Modules.idEquipPlay = new List<string>();
 		Modules.autoHandle = new List<string>();
 		
-		for (int i = 0; i < des; i++)
+		for (int i = 0; i < count; i++)
 		{
 			Modules.teamPlay.Add(Modules.IntParseFast(arrTeam[i]));
 			Modules.namePlay.Add(arrName[i]);
@@ -2564,10 +2564,10 @@ public class NetworkManager : MonoBehaviour
 		{
 			bool check = true;
 			ServerInfor newServer = new ServerInfor(data);
-			foreach (ServerInfor newServer1 in localServers)
+			foreach (ServerInfor knownServer in localServers)
 			{
-				if (((newServer1.ipHost == newServer.ipHost) && (newServer1.portHost == newServer.portHost)) ||
-				    (newServer1.hostName == newServer.hostName))
+				if (((knownServer.ipHost == newServer.ipHost) && (knownServer.portHost == newServer.portHost)) ||
+				    (knownServer.hostName == newServer.hostName))
 				{
 					check = false;
 					break;
