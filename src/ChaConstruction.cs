@@ -50,19 +50,19 @@ public class ChaConstruction : MonoBehaviour
 
 	private void SetInforHideBody(BodyEquip be, GameObject go)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideBody.point, Quaternion.identity) as GameObject;
-		gameObject.transform.eulerAngles = this.tranHideBody.rotate;
-		gameObject.transform.localScale = this.tranHideBody.scale;
-		Modules.CopyComponent<BodyEquip>(be, gameObject);
-		gameObject.GetComponent<BodyEquip>().nameMe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<BodyEquip>().describe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<BodyEquip>().icon = this.iconHide;
+		GameObject hidden = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideBody.point, Quaternion.identity) as GameObject;
+		hidden.transform.eulerAngles = this.tranHideBody.rotate;
+		hidden.transform.localScale = this.tranHideBody.scale;
+		Modules.CopyComponent<BodyEquip>(be, hidden);
+		hidden.GetComponent<BodyEquip>().nameMe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<BodyEquip>().describe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<BodyEquip>().icon = this.iconHide;
 		// A negative cost keeps the cost line out of GetInforGoods, which shows cost only when it
 		// is above zero.
-		gameObject.GetComponent<BodyEquip>().costMe = -1f;
+		hidden.GetComponent<BodyEquip>().costMe = -1f;
 		// The new object takes the original's slot, so index order and the id lookups stay the
 		// same. IndexOf relies on go still being in the list.
-		this.bodyEquip[this.bodyEquip.IndexOf(go)] = gameObject;
+		this.bodyEquip[this.bodyEquip.IndexOf(go)] = hidden;
 	}
 
 	/// <summary>
@@ -70,15 +70,15 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	private void SetInforHideItem(ItemEquip ie, GameObject go)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideItem.point, Quaternion.identity) as GameObject;
-		gameObject.transform.eulerAngles = this.tranHideItem.rotate;
-		gameObject.transform.localScale = this.tranHideItem.scale;
-		Modules.CopyComponent<ItemEquip>(ie, gameObject);
-		gameObject.GetComponent<ItemEquip>().nameMe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<ItemEquip>().describe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<ItemEquip>().icon = this.iconHide;
-		gameObject.GetComponent<ItemEquip>().costMe = -1f;
-		this.itemEquip[this.itemEquip.IndexOf(go)] = gameObject;
+		GameObject hidden = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideItem.point, Quaternion.identity) as GameObject;
+		hidden.transform.eulerAngles = this.tranHideItem.rotate;
+		hidden.transform.localScale = this.tranHideItem.scale;
+		Modules.CopyComponent<ItemEquip>(ie, hidden);
+		hidden.GetComponent<ItemEquip>().nameMe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<ItemEquip>().describe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<ItemEquip>().icon = this.iconHide;
+		hidden.GetComponent<ItemEquip>().costMe = -1f;
+		this.itemEquip[this.itemEquip.IndexOf(go)] = hidden;
 	}
 
 	/// <summary>
@@ -86,15 +86,15 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	private void SetInforHideWeapon(WeaponEquip we, GameObject go)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideItem.point, Quaternion.identity) as GameObject;
-		gameObject.transform.eulerAngles = this.tranHideItem.rotate;
-		gameObject.transform.localScale = this.tranHideItem.scale;
-		Modules.CopyComponent<WeaponEquip>(we, gameObject);
-		gameObject.GetComponent<WeaponEquip>().nameMe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<WeaponEquip>().describe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<WeaponEquip>().icon = this.iconHide;
-		gameObject.GetComponent<WeaponEquip>().costMe = -1f;
-		this.weaponEquip[this.weaponEquip.IndexOf(go)] = gameObject;
+		GameObject hidden = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideItem.point, Quaternion.identity) as GameObject;
+		hidden.transform.eulerAngles = this.tranHideItem.rotate;
+		hidden.transform.localScale = this.tranHideItem.scale;
+		Modules.CopyComponent<WeaponEquip>(we, hidden);
+		hidden.GetComponent<WeaponEquip>().nameMe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<WeaponEquip>().describe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<WeaponEquip>().icon = this.iconHide;
+		hidden.GetComponent<WeaponEquip>().costMe = -1f;
+		this.weaponEquip[this.weaponEquip.IndexOf(go)] = hidden;
 	}
 
 	/// <summary>
@@ -102,15 +102,15 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	private void SetInforHideHorse(HorseEquip he, GameObject go)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideHorse.point, Quaternion.identity) as GameObject;
-		gameObject.transform.eulerAngles = this.tranHideHorse.rotate;
-		gameObject.transform.localScale = this.tranHideHorse.scale;
-		Modules.CopyComponent<HorseEquip>(he, gameObject);
-		gameObject.GetComponent<HorseEquip>().nameMe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<HorseEquip>().describe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<HorseEquip>().icon = this.iconHide;
-		gameObject.GetComponent<HorseEquip>().costMe = -1f;
-		this.horseEquip[this.horseEquip.IndexOf(go)] = gameObject;
+		GameObject hidden = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideHorse.point, Quaternion.identity) as GameObject;
+		hidden.transform.eulerAngles = this.tranHideHorse.rotate;
+		hidden.transform.localScale = this.tranHideHorse.scale;
+		Modules.CopyComponent<HorseEquip>(he, hidden);
+		hidden.GetComponent<HorseEquip>().nameMe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<HorseEquip>().describe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<HorseEquip>().icon = this.iconHide;
+		hidden.GetComponent<HorseEquip>().costMe = -1f;
+		this.horseEquip[this.horseEquip.IndexOf(go)] = hidden;
 	}
 
 	/// <summary>
@@ -118,15 +118,15 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	private void SetInforHideSkill(SkillEquip se, GameObject go)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideSkill.point, Quaternion.identity) as GameObject;
-		gameObject.transform.eulerAngles = this.tranHideSkill.rotate;
-		gameObject.transform.localScale = this.tranHideSkill.scale;
-		Modules.CopyComponent<SkillEquip>(se, gameObject);
-		gameObject.GetComponent<SkillEquip>().nameMe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<SkillEquip>().describe = AllTextLanguage.heroNameHide;
-		gameObject.GetComponent<SkillEquip>().icon = this.iconHide;
-		gameObject.GetComponent<SkillEquip>().costMe = -1f;
-		this.skillEquip[this.skillEquip.IndexOf(go)] = gameObject;
+		GameObject hidden = UnityEngine.Object.Instantiate(this.avatarHide, this.tranHideSkill.point, Quaternion.identity) as GameObject;
+		hidden.transform.eulerAngles = this.tranHideSkill.rotate;
+		hidden.transform.localScale = this.tranHideSkill.scale;
+		Modules.CopyComponent<SkillEquip>(se, hidden);
+		hidden.GetComponent<SkillEquip>().nameMe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<SkillEquip>().describe = AllTextLanguage.heroNameHide;
+		hidden.GetComponent<SkillEquip>().icon = this.iconHide;
+		hidden.GetComponent<SkillEquip>().costMe = -1f;
+		this.skillEquip[this.skillEquip.IndexOf(go)] = hidden;
 	}
 
 	private void CheckInforHide()
@@ -135,46 +135,46 @@ public class ChaConstruction : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject current in new List<GameObject>(this.bodyEquip))
+		foreach (GameObject go in new List<GameObject>(this.bodyEquip))
 		{
-			BodyEquip component = current.GetComponent<BodyEquip>();
+			BodyEquip be = go.GetComponent<BodyEquip>();
 			// The test matches the one in UpdateListItemLock, so a piece refunded from the saves
 			// is also hidden in the catalogue.
-			if (component != null && ((!component.allowAndroid && this.typeDriver == "Android") || (!component.allowWP8 && this.typeDriver == "WP8")))
+			if (be != null && ((!be.allowAndroid && this.typeDriver == "Android") || (!be.allowWP8 && this.typeDriver == "WP8")))
 			{
-				this.SetInforHideBody(component, current);
+				this.SetInforHideBody(be, go);
 			}
 		}
-		foreach (GameObject current2 in new List<GameObject>(this.itemEquip))
+		foreach (GameObject go in new List<GameObject>(this.itemEquip))
 		{
-			ItemEquip component2 = current2.GetComponent<ItemEquip>();
-			if (component2 != null && ((!component2.allowAndroid && this.typeDriver == "Android") || (!component2.allowWP8 && this.typeDriver == "WP8")))
+			ItemEquip ie = go.GetComponent<ItemEquip>();
+			if (ie != null && ((!ie.allowAndroid && this.typeDriver == "Android") || (!ie.allowWP8 && this.typeDriver == "WP8")))
 			{
-				this.SetInforHideItem(component2, current2);
+				this.SetInforHideItem(ie, go);
 			}
 		}
-		foreach (GameObject current3 in new List<GameObject>(this.weaponEquip))
+		foreach (GameObject go in new List<GameObject>(this.weaponEquip))
 		{
-			WeaponEquip component3 = current3.GetComponent<WeaponEquip>();
-			if (component3 != null && ((!component3.allowAndroid && this.typeDriver == "Android") || (!component3.allowWP8 && this.typeDriver == "WP8")))
+			WeaponEquip we = go.GetComponent<WeaponEquip>();
+			if (we != null && ((!we.allowAndroid && this.typeDriver == "Android") || (!we.allowWP8 && this.typeDriver == "WP8")))
 			{
-				this.SetInforHideWeapon(component3, current3);
+				this.SetInforHideWeapon(we, go);
 			}
 		}
-		foreach (GameObject current4 in new List<GameObject>(this.horseEquip))
+		foreach (GameObject go in new List<GameObject>(this.horseEquip))
 		{
-			HorseEquip component4 = current4.GetComponent<HorseEquip>();
-			if (component4 != null && ((!component4.allowAndroid && this.typeDriver == "Android") || (!component4.allowWP8 && this.typeDriver == "WP8")))
+			HorseEquip he = go.GetComponent<HorseEquip>();
+			if (he != null && ((!he.allowAndroid && this.typeDriver == "Android") || (!he.allowWP8 && this.typeDriver == "WP8")))
 			{
-				this.SetInforHideHorse(component4, current4);
+				this.SetInforHideHorse(he, go);
 			}
 		}
-		foreach (GameObject current5 in new List<GameObject>(this.skillEquip))
+		foreach (GameObject go in new List<GameObject>(this.skillEquip))
 		{
-			SkillEquip component5 = current5.GetComponent<SkillEquip>();
-			if (component5 != null && ((!component5.allowAndroid && this.typeDriver == "Android") || (!component5.allowWP8 && this.typeDriver == "WP8")))
+			SkillEquip se = go.GetComponent<SkillEquip>();
+			if (se != null && ((!se.allowAndroid && this.typeDriver == "Android") || (!se.allowWP8 && this.typeDriver == "WP8")))
 			{
-				this.SetInforHideSkill(component5, current5);
+				this.SetInforHideSkill(se, go);
 			}
 		}
 	}
@@ -199,46 +199,46 @@ public class ChaConstruction : MonoBehaviour
 		{
 			equip = this.listIDEquip;
 		}
-		GameObject gameObject = null;
-		GameObject gameObject2 = null;
-		GameObject gameObject3 = null;
-		GameObject gameObject4 = null;
-		GameObject gameObject5 = null;
-		GameObject gameObject6 = null;
-		GameObject gameObject7 = null;
-		GameObject gameObject8 = null;
-		GameObject gameObject9 = null;
-		GameObject gameObject10 = null;
-		foreach (GameObject current in this.bodyEquip)
+		GameObject body = null;
+		GameObject shield = null;
+		GameObject head = null;
+		GameObject wing = null;
+		GameObject weapon = null;
+		GameObject horse = null;
+		GameObject skill1 = null;
+		GameObject skill2 = null;
+		GameObject skill3 = null;
+		GameObject skill4 = null;
+		foreach (GameObject go in this.bodyEquip)
 		{
-			BodyEquip component = current.GetComponent<BodyEquip>();
+			BodyEquip be = go.GetComponent<BodyEquip>();
 			// The equip list is positional, in the order LoadListIDsInEquip writes its defaults: 0
 			// weapon, 1 to 3 the shield, head and wing items, 4 body, 5 horse, 6 to 9 the four
 			// skills. Any list passed in must follow this layout.
-			if (component != null && component.id == equip[4])
+			if (be != null && be.id == equip[4])
 			{
-				gameObject = current;
+				body = go;
 				break;
 			}
 		}
-		foreach (GameObject current2 in this.itemEquip)
+		foreach (GameObject go in this.itemEquip)
 		{
-			ItemEquip component2 = current2.GetComponent<ItemEquip>();
+			ItemEquip ie = go.GetComponent<ItemEquip>();
 			// No break here, so all three item slots are tested against every catalogue entry. If
 			// two catalogue entries share an id, the later one wins.
-			if (component2 != null)
+			if (ie != null)
 			{
-				if (component2.id == equip[1])
+				if (ie.id == equip[1])
 				{
-					gameObject2 = current2;
+					shield = go;
 				}
-				if (component2.id == equip[2])
+				if (ie.id == equip[2])
 				{
-					gameObject3 = current2;
+					head = go;
 				}
-				if (component2.id == equip[3])
+				if (ie.id == equip[3])
 				{
-					gameObject4 = current2;
+					wing = go;
 				}
 			}
 		}
@@ -246,11 +246,11 @@ public class ChaConstruction : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				GameObject current3 = enumerator.Current;
-				WeaponEquip component3 = current3.GetComponent<WeaponEquip>();
-				if (component3 != null && component3.id == equip[0])
+				GameObject go = enumerator.Current;
+				WeaponEquip we = go.GetComponent<WeaponEquip>();
+				if (we != null && we.id == equip[0])
 				{
-					gameObject5 = current3;
+					weapon = go;
 					break;
 				}
 			}
@@ -259,11 +259,11 @@ public class ChaConstruction : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				GameObject current4 = enumerator.Current;
-				HorseEquip component4 = current4.GetComponent<HorseEquip>();
-				if (component4 != null && component4.id == equip[5])
+				GameObject go = enumerator.Current;
+				HorseEquip he = go.GetComponent<HorseEquip>();
+				if (he != null && he.id == equip[5])
 				{
-					gameObject6 = current4;
+					horse = go;
 					break;
 				}
 			}
@@ -272,76 +272,76 @@ public class ChaConstruction : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				GameObject current5 = enumerator.Current;
-				SkillEquip component5 = current5.GetComponent<SkillEquip>();
+				GameObject go = enumerator.Current;
+				SkillEquip se = go.GetComponent<SkillEquip>();
 				// Like the items, each catalogue skill is tested against all four skill slots
 				// without stopping. The same skill id in two slots adds that skill twice.
-				if (component5 != null)
+				if (se != null)
 				{
-					if (component5.id == equip[6])
+					if (se.id == equip[6])
 					{
-						gameObject7 = current5;
+						skill1 = go;
 					}
-					if (component5.id == equip[7])
+					if (se.id == equip[7])
 					{
-						gameObject8 = current5;
+						skill2 = go;
 					}
-					if (component5.id == equip[8])
+					if (se.id == equip[8])
 					{
-						gameObject9 = current5;
+						skill3 = go;
 					}
-					if (component5.id == equip[9])
+					if (se.id == equip[9])
 					{
-						gameObject10 = current5;
+						skill4 = go;
 					}
 				}
 			}
 		}
-		GameObject gameObject11 = new GameObject();
+		GameObject character = new GameObject();
 		// The shared prefix goes in front of the given name for every character built here.
-		gameObject11.name = Modules.firstMarkName + name;
-		gameObject11.transform.position = point;
-		ChaController chaController = gameObject11.gameObject.AddComponent<ChaController>();
+		character.name = Modules.firstMarkName + name;
+		character.transform.position = point;
+		ChaController chaController = character.gameObject.AddComponent<ChaController>();
 		chaController.onlyShow = onlyShow;
-		if (gameObject != null)
+		if (body != null)
 		{
-			chaController.body = gameObject;
+			chaController.body = body;
 		}
-		if (gameObject2 != null)
+		if (shield != null)
 		{
-			chaController.items.Add(gameObject2);
+			chaController.items.Add(shield);
 		}
-		if (gameObject3 != null)
+		if (head != null)
 		{
-			chaController.items.Add(gameObject3);
+			chaController.items.Add(head);
 		}
-		if (gameObject4 != null)
+		if (wing != null)
 		{
-			chaController.items.Add(gameObject4);
+			chaController.items.Add(wing);
 		}
-		if (gameObject5 != null)
+		if (weapon != null)
 		{
-			chaController.weapon = gameObject5;
+			chaController.weapon = weapon;
 		}
-		if (gameObject6 != null)
+		if (horse != null)
 		{
-			chaController.horse = gameObject6;
+			chaController.horse = horse;
 		}
-		if (gameObject7 != null)
+		if (skill1 != null)
 		{
-			chaController.skills.Add(gameObject7);
+			chaController.skills.Add(skill1);
 		}
-		if (gameObject8 != null)
+		if (skill2 != null)
 		{
-			chaController.skills.Add(gameObject8);
+			chaController.skills.Add(skill2);
 		}
-		if (gameObject9 != null)
+		if (skill3 != null)
 		{
-			chaController.skills.Add(gameObject9);
+			chaController.skills.Add(skill3);
 		}
-		if (gameObject10 != null)
+		if (skill4 != null)
 		{
-			chaController.skills.Add(gameObject10);
+			chaController.skills.Add(skill4);
 		}
 		chaController.attackBullet = this.bulletDefault;
 		chaController.attackCollider = this.colliderAttack;
@@ -352,12 +352,12 @@ public class ChaConstruction : MonoBehaviour
 		// their own.
 		if (onlyShow)
 		{
-			return gameObject11;
+			return character;
 		}
-		AIAutoAttack aIAutoAttack = gameObject11.gameObject.AddComponent<AIAutoAttack>();
+		AIAutoAttack autoAttack = character.gameObject.AddComponent<AIAutoAttack>();
 		// The request interval is one second for every playable character built here.
-		aIAutoAttack.timeRequest = 1f;
-		return gameObject11;
+		autoAttack.timeRequest = 1f;
+		return character;
 	}
 
 	public Texture GetTextureGoods(string idGoods)
@@ -375,11 +375,11 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current = enumerator.Current;
-					WeaponEquip component = current.GetComponent<WeaponEquip>();
-					if (component != null && component.id == idGoods)
+					GameObject go = enumerator.Current;
+					WeaponEquip we = go.GetComponent<WeaponEquip>();
+					if (we != null && we.id == idGoods)
 					{
-						result = component.icon;
+						result = we.icon;
 						return result;
 					}
 				}
@@ -392,11 +392,11 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current2 = enumerator.Current;
-					ItemEquip component2 = current2.GetComponent<ItemEquip>();
-					if (component2 != null && component2.id == idGoods)
+					GameObject go = enumerator.Current;
+					ItemEquip ie = go.GetComponent<ItemEquip>();
+					if (ie != null && ie.id == idGoods)
 					{
-						result = component2.icon;
+						result = ie.icon;
 						return result;
 					}
 				}
@@ -409,11 +409,11 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current3 = enumerator.Current;
-					BodyEquip component3 = current3.GetComponent<BodyEquip>();
-					if (component3 != null && component3.id == idGoods)
+					GameObject go = enumerator.Current;
+					BodyEquip be = go.GetComponent<BodyEquip>();
+					if (be != null && be.id == idGoods)
 					{
-						result = component3.icon;
+						result = be.icon;
 						return result;
 					}
 				}
@@ -426,11 +426,11 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current4 = enumerator.Current;
-					HorseEquip component4 = current4.GetComponent<HorseEquip>();
-					if (component4 != null && component4.id == idGoods)
+					GameObject go = enumerator.Current;
+					HorseEquip he = go.GetComponent<HorseEquip>();
+					if (he != null && he.id == idGoods)
 					{
-						result = component4.icon;
+						result = he.icon;
 						return result;
 					}
 				}
@@ -443,11 +443,11 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current5 = enumerator.Current;
-					SkillEquip component5 = current5.GetComponent<SkillEquip>();
-					if (component5 != null && component5.id == idGoods)
+					GameObject go = enumerator.Current;
+					SkillEquip se = go.GetComponent<SkillEquip>();
+					if (se != null && se.id == idGoods)
 					{
-						result = component5.icon;
+						result = se.icon;
 						return result;
 					}
 				}
@@ -474,99 +474,99 @@ public class ChaConstruction : MonoBehaviour
 		}
 		// The language index picks one entry from each localized text array, and must be within
 		// their range.
-		int num = Modules.language;
+		int idLang = Modules.language;
 		if (idGoods.Substring(0, 1).ToUpper() == "W")
 		{
 			using (List<GameObject>.Enumerator enumerator = this.weaponEquip.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current = enumerator.Current;
-					WeaponEquip component = current.GetComponent<WeaponEquip>();
-					if (component != null && component.id == idGoods)
+					GameObject go = enumerator.Current;
+					WeaponEquip we = go.GetComponent<WeaponEquip>();
+					if (we != null && we.id == idGoods)
 					{
-						list.Add(component.nameMe[num]);
-						list.Add(component.type.ToString());
-						string value = string.Empty;
+						list.Add(we.nameMe[idLang]);
+						list.Add(we.type.ToString());
+						string typeText = string.Empty;
 						// Type numbers 1 to 6 choose the text. Any other value, including 0, gets
 						// the skill text.
-						if (component.type == 1)
+						if (we.type == 1)
 						{
-							value = AllTextLanguage.heroNameWeaponText[num];
+							typeText = AllTextLanguage.heroNameWeaponText[idLang];
 						}
-						else if (component.type == 2)
+						else if (we.type == 2)
 						{
-							value = AllTextLanguage.heroNameShieldText[num];
+							typeText = AllTextLanguage.heroNameShieldText[idLang];
 						}
-						else if (component.type == 3)
+						else if (we.type == 3)
 						{
-							value = AllTextLanguage.heroNameHeadText[num];
+							typeText = AllTextLanguage.heroNameHeadText[idLang];
 						}
-						else if (component.type == 4)
+						else if (we.type == 4)
 						{
-							value = AllTextLanguage.heroNameWingText[num];
+							typeText = AllTextLanguage.heroNameWingText[idLang];
 						}
-						else if (component.type == 5)
+						else if (we.type == 5)
 						{
-							value = AllTextLanguage.heroNameBodyText[num];
+							typeText = AllTextLanguage.heroNameBodyText[idLang];
 						}
-						else if (component.type == 6)
+						else if (we.type == 6)
 						{
-							value = AllTextLanguage.heroNameHorseText[num];
+							typeText = AllTextLanguage.heroNameHorseText[idLang];
 						}
 						else
 						{
-							value = AllTextLanguage.heroNameSkillText[num];
+							typeText = AllTextLanguage.heroNameSkillText[idLang];
 						}
-						list.Add(value);
-						list.Add(component.costMe.ToString());
+						list.Add(typeText);
+						list.Add(we.costMe.ToString());
 						// "2" means two-handed and "1" one-handed. Non-weapons write "0", which
 						// GetInforGoods treats as no hand line.
-						string value2 = "2";
-						if (component.oneHand)
+						string hands = "2";
+						if (we.oneHand)
 						{
-							value2 = "1";
+							hands = "1";
 						}
-						list.Add(value2);
-						list.Add(component.describe[num]);
+						list.Add(hands);
+						list.Add(we.describe[idLang]);
 						// Only the first setup entry is described, so weaponSetup must hold at
 						// least one element.
-						list.Add(component.weaponSetup[0].buffHealth.x.ToString());
-						list.Add(component.weaponSetup[0].buffHealth.y.ToString());
-						list.Add(component.weaponSetup[0].buffMana.x.ToString());
-						list.Add(component.weaponSetup[0].buffMana.y.ToString());
-						list.Add(component.weaponSetup[0].buffDame.x.ToString());
-						list.Add(component.weaponSetup[0].buffDame.y.ToString());
-						list.Add(component.weaponSetup[0].buffDame.z.ToString());
-						list.Add(component.weaponSetup[0].buffDame.w.ToString());
-						list.Add(component.weaponSetup[0].buffArmor.x.ToString());
-						list.Add(component.weaponSetup[0].buffArmor.y.ToString());
-						list.Add(component.weaponSetup[0].buffRunSpeed.x.ToString());
-						list.Add(component.weaponSetup[0].buffRunSpeed.y.ToString());
-						list.Add(component.weaponSetup[0].buffAttackSpeed.x.ToString());
-						list.Add(component.weaponSetup[0].buffAttackSpeed.y.ToString());
-						list.Add(component.weaponSetup[0].buffMiss.ToString());
-						list.Add(component.weaponSetup[0].buffRegenHealth.x.ToString());
-						list.Add(component.weaponSetup[0].buffRegenHealth.y.ToString());
-						list.Add(component.weaponSetup[0].buffRegenMana.x.ToString());
-						list.Add(component.weaponSetup[0].buffRegenMana.y.ToString());
-						list.Add(component.weaponSetup[0].buffRegenHealthHit.x.ToString());
-						list.Add(component.weaponSetup[0].buffRegenHealthHit.y.ToString());
-						list.Add(component.weaponSetup[0].buffRegenManaHit.x.ToString());
-						list.Add(component.weaponSetup[0].buffRegenManaHit.y.ToString());
-						list.Add(component.weaponSetup[0].buffXdame.x.ToString());
-						list.Add(component.weaponSetup[0].buffXdame.y.ToString());
-						list.Add(component.weaponSetup[0].buffSlowAttack.x.ToString());
-						list.Add(component.weaponSetup[0].buffSlowAttack.y.ToString());
-						list.Add(component.weaponSetup[0].buffSlowAttack.z.ToString());
-						list.Add(component.weaponSetup[0].buffSlowRun.x.ToString());
-						list.Add(component.weaponSetup[0].buffSlowRun.y.ToString());
-						list.Add(component.weaponSetup[0].buffSlowRun.z.ToString());
-						list.Add(component.weaponSetup[0].attackRange.ToString());
+						list.Add(we.weaponSetup[0].buffHealth.x.ToString());
+						list.Add(we.weaponSetup[0].buffHealth.y.ToString());
+						list.Add(we.weaponSetup[0].buffMana.x.ToString());
+						list.Add(we.weaponSetup[0].buffMana.y.ToString());
+						list.Add(we.weaponSetup[0].buffDame.x.ToString());
+						list.Add(we.weaponSetup[0].buffDame.y.ToString());
+						list.Add(we.weaponSetup[0].buffDame.z.ToString());
+						list.Add(we.weaponSetup[0].buffDame.w.ToString());
+						list.Add(we.weaponSetup[0].buffArmor.x.ToString());
+						list.Add(we.weaponSetup[0].buffArmor.y.ToString());
+						list.Add(we.weaponSetup[0].buffRunSpeed.x.ToString());
+						list.Add(we.weaponSetup[0].buffRunSpeed.y.ToString());
+						list.Add(we.weaponSetup[0].buffAttackSpeed.x.ToString());
+						list.Add(we.weaponSetup[0].buffAttackSpeed.y.ToString());
+						list.Add(we.weaponSetup[0].buffMiss.ToString());
+						list.Add(we.weaponSetup[0].buffRegenHealth.x.ToString());
+						list.Add(we.weaponSetup[0].buffRegenHealth.y.ToString());
+						list.Add(we.weaponSetup[0].buffRegenMana.x.ToString());
+						list.Add(we.weaponSetup[0].buffRegenMana.y.ToString());
+						list.Add(we.weaponSetup[0].buffRegenHealthHit.x.ToString());
+						list.Add(we.weaponSetup[0].buffRegenHealthHit.y.ToString());
+						list.Add(we.weaponSetup[0].buffRegenManaHit.x.ToString());
+						list.Add(we.weaponSetup[0].buffRegenManaHit.y.ToString());
+						list.Add(we.weaponSetup[0].buffXdame.x.ToString());
+						list.Add(we.weaponSetup[0].buffXdame.y.ToString());
+						list.Add(we.weaponSetup[0].buffSlowAttack.x.ToString());
+						list.Add(we.weaponSetup[0].buffSlowAttack.y.ToString());
+						list.Add(we.weaponSetup[0].buffSlowAttack.z.ToString());
+						list.Add(we.weaponSetup[0].buffSlowRun.x.ToString());
+						list.Add(we.weaponSetup[0].buffSlowRun.y.ToString());
+						list.Add(we.weaponSetup[0].buffSlowRun.z.ToString());
+						list.Add(we.weaponSetup[0].attackRange.ToString());
 						// "1" is written when the attack collider includes neither tree layer, as the
 						// hero description tests, and "0" otherwise. GetInforGoods shows the
 						// penetrate-tree line for "1".
-						if (Modules.CheckLayerMask("MCG-Tree", component.weaponSetup[0].attackCollider) || Modules.CheckLayerMask("MCG-TreeLight", component.weaponSetup[0].attackCollider))
+						if (Modules.CheckLayerMask("MCG-Tree", we.weaponSetup[0].attackCollider) || Modules.CheckLayerMask("MCG-TreeLight", we.weaponSetup[0].attackCollider))
 						{
 							list.Add("0");
 						}
@@ -574,7 +574,7 @@ public class ChaConstruction : MonoBehaviour
 						{
 							list.Add("1");
 						}
-						if (component.weaponSetup[0].autoPursuit)
+						if (we.weaponSetup[0].autoPursuit)
 						{
 							list.Add("1");
 						}
@@ -582,7 +582,7 @@ public class ChaConstruction : MonoBehaviour
 						{
 							list.Add("0");
 						}
-						list.Add(component.diamondMe.ToString());
+						list.Add(we.diamondMe.ToString());
 						return list;
 					}
 				}
@@ -595,82 +595,82 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current2 = enumerator.Current;
-					ItemEquip component2 = current2.GetComponent<ItemEquip>();
-					if (component2 != null && component2.id == idGoods)
+					GameObject go = enumerator.Current;
+					ItemEquip ie = go.GetComponent<ItemEquip>();
+					if (ie != null && ie.id == idGoods)
 					{
-						list.Add(component2.nameMe[num]);
-						list.Add(component2.type.ToString());
-						string value3 = string.Empty;
-						if (component2.type == 1)
+						list.Add(ie.nameMe[idLang]);
+						list.Add(ie.type.ToString());
+						string typeText = string.Empty;
+						if (ie.type == 1)
 						{
-							value3 = AllTextLanguage.heroNameWeaponText[num];
+							typeText = AllTextLanguage.heroNameWeaponText[idLang];
 						}
-						else if (component2.type == 2)
+						else if (ie.type == 2)
 						{
-							value3 = AllTextLanguage.heroNameShieldText[num];
+							typeText = AllTextLanguage.heroNameShieldText[idLang];
 						}
-						else if (component2.type == 3)
+						else if (ie.type == 3)
 						{
-							value3 = AllTextLanguage.heroNameHeadText[num];
+							typeText = AllTextLanguage.heroNameHeadText[idLang];
 						}
-						else if (component2.type == 4)
+						else if (ie.type == 4)
 						{
-							value3 = AllTextLanguage.heroNameWingText[num];
+							typeText = AllTextLanguage.heroNameWingText[idLang];
 						}
-						else if (component2.type == 5)
+						else if (ie.type == 5)
 						{
-							value3 = AllTextLanguage.heroNameBodyText[num];
+							typeText = AllTextLanguage.heroNameBodyText[idLang];
 						}
-						else if (component2.type == 6)
+						else if (ie.type == 6)
 						{
-							value3 = AllTextLanguage.heroNameHorseText[num];
+							typeText = AllTextLanguage.heroNameHorseText[idLang];
 						}
 						else
 						{
-							value3 = AllTextLanguage.heroNameSkillText[num];
+							typeText = AllTextLanguage.heroNameSkillText[idLang];
 						}
-						list.Add(value3);
-						list.Add(component2.costMe.ToString());
+						list.Add(typeText);
+						list.Add(ie.costMe.ToString());
 						list.Add("0");
-						list.Add(component2.describe[num]);
-						list.Add(component2.itemSetup[0].buffHealth.x.ToString());
-						list.Add(component2.itemSetup[0].buffHealth.y.ToString());
-						list.Add(component2.itemSetup[0].buffMana.x.ToString());
-						list.Add(component2.itemSetup[0].buffMana.y.ToString());
-						list.Add(component2.itemSetup[0].buffDame.x.ToString());
-						list.Add(component2.itemSetup[0].buffDame.y.ToString());
-						list.Add(component2.itemSetup[0].buffDame.z.ToString());
-						list.Add(component2.itemSetup[0].buffDame.w.ToString());
-						list.Add(component2.itemSetup[0].buffArmor.x.ToString());
-						list.Add(component2.itemSetup[0].buffArmor.y.ToString());
-						list.Add(component2.itemSetup[0].buffRunSpeed.x.ToString());
-						list.Add(component2.itemSetup[0].buffRunSpeed.y.ToString());
-						list.Add(component2.itemSetup[0].buffAttackSpeed.x.ToString());
-						list.Add(component2.itemSetup[0].buffAttackSpeed.y.ToString());
-						list.Add(component2.itemSetup[0].buffMiss.ToString());
-						list.Add(component2.itemSetup[0].buffRegenHealth.x.ToString());
-						list.Add(component2.itemSetup[0].buffRegenHealth.y.ToString());
-						list.Add(component2.itemSetup[0].buffRegenMana.x.ToString());
-						list.Add(component2.itemSetup[0].buffRegenMana.y.ToString());
-						list.Add(component2.itemSetup[0].buffRegenHealthHit.x.ToString());
-						list.Add(component2.itemSetup[0].buffRegenHealthHit.y.ToString());
-						list.Add(component2.itemSetup[0].buffRegenManaHit.x.ToString());
-						list.Add(component2.itemSetup[0].buffRegenManaHit.y.ToString());
-						list.Add(component2.itemSetup[0].buffXdame.x.ToString());
-						list.Add(component2.itemSetup[0].buffXdame.y.ToString());
-						list.Add(component2.itemSetup[0].buffSlowAttack.x.ToString());
-						list.Add(component2.itemSetup[0].buffSlowAttack.y.ToString());
-						list.Add(component2.itemSetup[0].buffSlowAttack.z.ToString());
-						list.Add(component2.itemSetup[0].buffSlowRun.x.ToString());
-						list.Add(component2.itemSetup[0].buffSlowRun.y.ToString());
-						list.Add(component2.itemSetup[0].buffSlowRun.z.ToString());
+						list.Add(ie.describe[idLang]);
+						list.Add(ie.itemSetup[0].buffHealth.x.ToString());
+						list.Add(ie.itemSetup[0].buffHealth.y.ToString());
+						list.Add(ie.itemSetup[0].buffMana.x.ToString());
+						list.Add(ie.itemSetup[0].buffMana.y.ToString());
+						list.Add(ie.itemSetup[0].buffDame.x.ToString());
+						list.Add(ie.itemSetup[0].buffDame.y.ToString());
+						list.Add(ie.itemSetup[0].buffDame.z.ToString());
+						list.Add(ie.itemSetup[0].buffDame.w.ToString());
+						list.Add(ie.itemSetup[0].buffArmor.x.ToString());
+						list.Add(ie.itemSetup[0].buffArmor.y.ToString());
+						list.Add(ie.itemSetup[0].buffRunSpeed.x.ToString());
+						list.Add(ie.itemSetup[0].buffRunSpeed.y.ToString());
+						list.Add(ie.itemSetup[0].buffAttackSpeed.x.ToString());
+						list.Add(ie.itemSetup[0].buffAttackSpeed.y.ToString());
+						list.Add(ie.itemSetup[0].buffMiss.ToString());
+						list.Add(ie.itemSetup[0].buffRegenHealth.x.ToString());
+						list.Add(ie.itemSetup[0].buffRegenHealth.y.ToString());
+						list.Add(ie.itemSetup[0].buffRegenMana.x.ToString());
+						list.Add(ie.itemSetup[0].buffRegenMana.y.ToString());
+						list.Add(ie.itemSetup[0].buffRegenHealthHit.x.ToString());
+						list.Add(ie.itemSetup[0].buffRegenHealthHit.y.ToString());
+						list.Add(ie.itemSetup[0].buffRegenManaHit.x.ToString());
+						list.Add(ie.itemSetup[0].buffRegenManaHit.y.ToString());
+						list.Add(ie.itemSetup[0].buffXdame.x.ToString());
+						list.Add(ie.itemSetup[0].buffXdame.y.ToString());
+						list.Add(ie.itemSetup[0].buffSlowAttack.x.ToString());
+						list.Add(ie.itemSetup[0].buffSlowAttack.y.ToString());
+						list.Add(ie.itemSetup[0].buffSlowAttack.z.ToString());
+						list.Add(ie.itemSetup[0].buffSlowRun.x.ToString());
+						list.Add(ie.itemSetup[0].buffSlowRun.y.ToString());
+						list.Add(ie.itemSetup[0].buffSlowRun.z.ToString());
 						// Items carry no range, tree flag or pursuit, so zeros keep the diamond
 						// value at index 40.
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
-						list.Add(component2.diamondMe.ToString());
+						list.Add(ie.diamondMe.ToString());
 						return list;
 					}
 				}
@@ -683,80 +683,80 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current3 = enumerator.Current;
-					BodyEquip component3 = current3.GetComponent<BodyEquip>();
-					if (component3 != null && component3.id == idGoods)
+					GameObject go = enumerator.Current;
+					BodyEquip be = go.GetComponent<BodyEquip>();
+					if (be != null && be.id == idGoods)
 					{
-						list.Add(component3.nameMe[num]);
-						list.Add(component3.type.ToString());
-						string value4 = string.Empty;
-						if (component3.type == 1)
+						list.Add(be.nameMe[idLang]);
+						list.Add(be.type.ToString());
+						string typeText = string.Empty;
+						if (be.type == 1)
 						{
-							value4 = AllTextLanguage.heroNameWeaponText[num];
+							typeText = AllTextLanguage.heroNameWeaponText[idLang];
 						}
-						else if (component3.type == 2)
+						else if (be.type == 2)
 						{
-							value4 = AllTextLanguage.heroNameShieldText[num];
+							typeText = AllTextLanguage.heroNameShieldText[idLang];
 						}
-						else if (component3.type == 3)
+						else if (be.type == 3)
 						{
-							value4 = AllTextLanguage.heroNameHeadText[num];
+							typeText = AllTextLanguage.heroNameHeadText[idLang];
 						}
-						else if (component3.type == 4)
+						else if (be.type == 4)
 						{
-							value4 = AllTextLanguage.heroNameWingText[num];
+							typeText = AllTextLanguage.heroNameWingText[idLang];
 						}
-						else if (component3.type == 5)
+						else if (be.type == 5)
 						{
-							value4 = AllTextLanguage.heroNameBodyText[num];
+							typeText = AllTextLanguage.heroNameBodyText[idLang];
 						}
-						else if (component3.type == 6)
+						else if (be.type == 6)
 						{
-							value4 = AllTextLanguage.heroNameHorseText[num];
+							typeText = AllTextLanguage.heroNameHorseText[idLang];
 						}
 						else
 						{
-							value4 = AllTextLanguage.heroNameSkillText[num];
+							typeText = AllTextLanguage.heroNameSkillText[idLang];
 						}
-						list.Add(value4);
-						list.Add(component3.costMe.ToString());
+						list.Add(typeText);
+						list.Add(be.costMe.ToString());
 						list.Add("0");
-						list.Add(component3.describe[num]);
-						list.Add(component3.bodySetup.buffHealth.x.ToString());
-						list.Add(component3.bodySetup.buffHealth.y.ToString());
-						list.Add(component3.bodySetup.buffMana.x.ToString());
-						list.Add(component3.bodySetup.buffMana.y.ToString());
-						list.Add(component3.bodySetup.buffDame.x.ToString());
-						list.Add(component3.bodySetup.buffDame.y.ToString());
-						list.Add(component3.bodySetup.buffDame.z.ToString());
-						list.Add(component3.bodySetup.buffDame.w.ToString());
-						list.Add(component3.bodySetup.buffArmor.x.ToString());
-						list.Add(component3.bodySetup.buffArmor.y.ToString());
-						list.Add(component3.bodySetup.buffRunSpeed.x.ToString());
-						list.Add(component3.bodySetup.buffRunSpeed.y.ToString());
-						list.Add(component3.bodySetup.buffAttackSpeed.x.ToString());
-						list.Add(component3.bodySetup.buffAttackSpeed.y.ToString());
-						list.Add(component3.bodySetup.buffMiss.ToString());
-						list.Add(component3.bodySetup.buffRegenHealth.x.ToString());
-						list.Add(component3.bodySetup.buffRegenHealth.y.ToString());
-						list.Add(component3.bodySetup.buffRegenMana.x.ToString());
-						list.Add(component3.bodySetup.buffRegenMana.y.ToString());
-						list.Add(component3.bodySetup.buffRegenHealthHit.x.ToString());
-						list.Add(component3.bodySetup.buffRegenHealthHit.y.ToString());
-						list.Add(component3.bodySetup.buffRegenManaHit.x.ToString());
-						list.Add(component3.bodySetup.buffRegenManaHit.y.ToString());
-						list.Add(component3.bodySetup.buffXdame.x.ToString());
-						list.Add(component3.bodySetup.buffXdame.y.ToString());
-						list.Add(component3.bodySetup.buffSlowAttack.x.ToString());
-						list.Add(component3.bodySetup.buffSlowAttack.y.ToString());
-						list.Add(component3.bodySetup.buffSlowAttack.z.ToString());
-						list.Add(component3.bodySetup.buffSlowRun.x.ToString());
-						list.Add(component3.bodySetup.buffSlowRun.y.ToString());
-						list.Add(component3.bodySetup.buffSlowRun.z.ToString());
+						list.Add(be.describe[idLang]);
+						list.Add(be.bodySetup.buffHealth.x.ToString());
+						list.Add(be.bodySetup.buffHealth.y.ToString());
+						list.Add(be.bodySetup.buffMana.x.ToString());
+						list.Add(be.bodySetup.buffMana.y.ToString());
+						list.Add(be.bodySetup.buffDame.x.ToString());
+						list.Add(be.bodySetup.buffDame.y.ToString());
+						list.Add(be.bodySetup.buffDame.z.ToString());
+						list.Add(be.bodySetup.buffDame.w.ToString());
+						list.Add(be.bodySetup.buffArmor.x.ToString());
+						list.Add(be.bodySetup.buffArmor.y.ToString());
+						list.Add(be.bodySetup.buffRunSpeed.x.ToString());
+						list.Add(be.bodySetup.buffRunSpeed.y.ToString());
+						list.Add(be.bodySetup.buffAttackSpeed.x.ToString());
+						list.Add(be.bodySetup.buffAttackSpeed.y.ToString());
+						list.Add(be.bodySetup.buffMiss.ToString());
+						list.Add(be.bodySetup.buffRegenHealth.x.ToString());
+						list.Add(be.bodySetup.buffRegenHealth.y.ToString());
+						list.Add(be.bodySetup.buffRegenMana.x.ToString());
+						list.Add(be.bodySetup.buffRegenMana.y.ToString());
+						list.Add(be.bodySetup.buffRegenHealthHit.x.ToString());
+						list.Add(be.bodySetup.buffRegenHealthHit.y.ToString());
+						list.Add(be.bodySetup.buffRegenManaHit.x.ToString());
+						list.Add(be.bodySetup.buffRegenManaHit.y.ToString());
+						list.Add(be.bodySetup.buffXdame.x.ToString());
+						list.Add(be.bodySetup.buffXdame.y.ToString());
+						list.Add(be.bodySetup.buffSlowAttack.x.ToString());
+						list.Add(be.bodySetup.buffSlowAttack.y.ToString());
+						list.Add(be.bodySetup.buffSlowAttack.z.ToString());
+						list.Add(be.bodySetup.buffSlowRun.x.ToString());
+						list.Add(be.bodySetup.buffSlowRun.y.ToString());
+						list.Add(be.bodySetup.buffSlowRun.z.ToString());
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
-						list.Add(component3.diamondMe.ToString());
+						list.Add(be.diamondMe.ToString());
 						return list;
 					}
 				}
@@ -769,82 +769,82 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current4 = enumerator.Current;
-					HorseEquip component4 = current4.GetComponent<HorseEquip>();
-					if (component4 != null && component4.id == idGoods)
+					GameObject go = enumerator.Current;
+					HorseEquip he = go.GetComponent<HorseEquip>();
+					if (he != null && he.id == idGoods)
 					{
-						list.Add(component4.nameMe[num]);
-						list.Add(component4.type.ToString());
-						string value5 = string.Empty;
-						if (component4.type == 1)
+						list.Add(he.nameMe[idLang]);
+						list.Add(he.type.ToString());
+						string typeText = string.Empty;
+						if (he.type == 1)
 						{
-							value5 = AllTextLanguage.heroNameWeaponText[num];
+							typeText = AllTextLanguage.heroNameWeaponText[idLang];
 						}
-						else if (component4.type == 2)
+						else if (he.type == 2)
 						{
-							value5 = AllTextLanguage.heroNameShieldText[num];
+							typeText = AllTextLanguage.heroNameShieldText[idLang];
 						}
-						else if (component4.type == 3)
+						else if (he.type == 3)
 						{
-							value5 = AllTextLanguage.heroNameHeadText[num];
+							typeText = AllTextLanguage.heroNameHeadText[idLang];
 						}
-						else if (component4.type == 4)
+						else if (he.type == 4)
 						{
-							value5 = AllTextLanguage.heroNameWingText[num];
+							typeText = AllTextLanguage.heroNameWingText[idLang];
 						}
-						else if (component4.type == 5)
+						else if (he.type == 5)
 						{
-							value5 = AllTextLanguage.heroNameBodyText[num];
+							typeText = AllTextLanguage.heroNameBodyText[idLang];
 						}
-						else if (component4.type == 6)
+						else if (he.type == 6)
 						{
-							value5 = AllTextLanguage.heroNameHorseText[num];
+							typeText = AllTextLanguage.heroNameHorseText[idLang];
 						}
 						else
 						{
-							value5 = AllTextLanguage.heroNameSkillText[num];
+							typeText = AllTextLanguage.heroNameSkillText[idLang];
 						}
-						list.Add(value5);
-						list.Add(component4.costMe.ToString());
+						list.Add(typeText);
+						list.Add(he.costMe.ToString());
 						list.Add("0");
 						// The horse cooldown is added to the description text rather than given an
 						// index of its own.
-						list.Add(component4.describe[num] + "\n" + AllTextLanguage.heroCooldownText[num] + " " + component4.cooldown.ToString() + " " + AllTextLanguage.heroSecondsText[num] + ".");
-						list.Add(component4.horseSetup.buffHealth.x.ToString());
-						list.Add(component4.horseSetup.buffHealth.y.ToString());
-						list.Add(component4.horseSetup.buffMana.x.ToString());
-						list.Add(component4.horseSetup.buffMana.y.ToString());
-						list.Add(component4.horseSetup.buffDame.x.ToString());
-						list.Add(component4.horseSetup.buffDame.y.ToString());
-						list.Add(component4.horseSetup.buffDame.z.ToString());
-						list.Add(component4.horseSetup.buffDame.w.ToString());
-						list.Add(component4.horseSetup.buffArmor.x.ToString());
-						list.Add(component4.horseSetup.buffArmor.y.ToString());
-						list.Add(component4.horseSetup.buffRunSpeed.x.ToString());
-						list.Add(component4.horseSetup.buffRunSpeed.y.ToString());
-						list.Add(component4.horseSetup.buffAttackSpeed.x.ToString());
-						list.Add(component4.horseSetup.buffAttackSpeed.y.ToString());
-						list.Add(component4.horseSetup.buffMiss.ToString());
-						list.Add(component4.horseSetup.buffRegenHealth.x.ToString());
-						list.Add(component4.horseSetup.buffRegenHealth.y.ToString());
-						list.Add(component4.horseSetup.buffRegenMana.x.ToString());
-						list.Add(component4.horseSetup.buffRegenMana.y.ToString());
-						list.Add(component4.horseSetup.buffRegenHealthHit.x.ToString());
-						list.Add(component4.horseSetup.buffRegenHealthHit.y.ToString());
-						list.Add(component4.horseSetup.buffRegenManaHit.x.ToString());
-						list.Add(component4.horseSetup.buffRegenManaHit.y.ToString());
-						list.Add(component4.horseSetup.buffXdame.x.ToString());
-						list.Add(component4.horseSetup.buffXdame.y.ToString());
-						list.Add(component4.horseSetup.buffSlowAttack.x.ToString());
-						list.Add(component4.horseSetup.buffSlowAttack.y.ToString());
-						list.Add(component4.horseSetup.buffSlowAttack.z.ToString());
-						list.Add(component4.horseSetup.buffSlowRun.x.ToString());
-						list.Add(component4.horseSetup.buffSlowRun.y.ToString());
-						list.Add(component4.horseSetup.buffSlowRun.z.ToString());
+						list.Add(he.describe[idLang] + "\n" + AllTextLanguage.heroCooldownText[idLang] + " " + he.cooldown.ToString() + " " + AllTextLanguage.heroSecondsText[idLang] + ".");
+						list.Add(he.horseSetup.buffHealth.x.ToString());
+						list.Add(he.horseSetup.buffHealth.y.ToString());
+						list.Add(he.horseSetup.buffMana.x.ToString());
+						list.Add(he.horseSetup.buffMana.y.ToString());
+						list.Add(he.horseSetup.buffDame.x.ToString());
+						list.Add(he.horseSetup.buffDame.y.ToString());
+						list.Add(he.horseSetup.buffDame.z.ToString());
+						list.Add(he.horseSetup.buffDame.w.ToString());
+						list.Add(he.horseSetup.buffArmor.x.ToString());
+						list.Add(he.horseSetup.buffArmor.y.ToString());
+						list.Add(he.horseSetup.buffRunSpeed.x.ToString());
+						list.Add(he.horseSetup.buffRunSpeed.y.ToString());
+						list.Add(he.horseSetup.buffAttackSpeed.x.ToString());
+						list.Add(he.horseSetup.buffAttackSpeed.y.ToString());
+						list.Add(he.horseSetup.buffMiss.ToString());
+						list.Add(he.horseSetup.buffRegenHealth.x.ToString());
+						list.Add(he.horseSetup.buffRegenHealth.y.ToString());
+						list.Add(he.horseSetup.buffRegenMana.x.ToString());
+						list.Add(he.horseSetup.buffRegenMana.y.ToString());
+						list.Add(he.horseSetup.buffRegenHealthHit.x.ToString());
+						list.Add(he.horseSetup.buffRegenHealthHit.y.ToString());
+						list.Add(he.horseSetup.buffRegenManaHit.x.ToString());
+						list.Add(he.horseSetup.buffRegenManaHit.y.ToString());
+						list.Add(he.horseSetup.buffXdame.x.ToString());
+						list.Add(he.horseSetup.buffXdame.y.ToString());
+						list.Add(he.horseSetup.buffSlowAttack.x.ToString());
+						list.Add(he.horseSetup.buffSlowAttack.y.ToString());
+						list.Add(he.horseSetup.buffSlowAttack.z.ToString());
+						list.Add(he.horseSetup.buffSlowRun.x.ToString());
+						list.Add(he.horseSetup.buffSlowRun.y.ToString());
+						list.Add(he.horseSetup.buffSlowRun.z.ToString());
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
-						list.Add(component4.diamondMe.ToString());
+						list.Add(he.diamondMe.ToString());
 						return list;
 					}
 				}
@@ -857,47 +857,47 @@ public class ChaConstruction : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject current5 = enumerator.Current;
-					SkillEquip component5 = current5.GetComponent<SkillEquip>();
-					if (component5 != null && component5.id == idGoods)
+					GameObject go = enumerator.Current;
+					SkillEquip se = go.GetComponent<SkillEquip>();
+					if (se != null && se.id == idGoods)
 					{
-						list.Add(component5.nameMe[num]);
-						list.Add(component5.type.ToString());
-						string value6 = string.Empty;
-						if (component5.type == 1)
+						list.Add(se.nameMe[idLang]);
+						list.Add(se.type.ToString());
+						string typeText = string.Empty;
+						if (se.type == 1)
 						{
-							value6 = AllTextLanguage.heroNameWeaponText[num];
+							typeText = AllTextLanguage.heroNameWeaponText[idLang];
 						}
-						else if (component5.type == 2)
+						else if (se.type == 2)
 						{
-							value6 = AllTextLanguage.heroNameShieldText[num];
+							typeText = AllTextLanguage.heroNameShieldText[idLang];
 						}
-						else if (component5.type == 3)
+						else if (se.type == 3)
 						{
-							value6 = AllTextLanguage.heroNameHeadText[num];
+							typeText = AllTextLanguage.heroNameHeadText[idLang];
 						}
-						else if (component5.type == 4)
+						else if (se.type == 4)
 						{
-							value6 = AllTextLanguage.heroNameWingText[num];
+							typeText = AllTextLanguage.heroNameWingText[idLang];
 						}
-						else if (component5.type == 5)
+						else if (se.type == 5)
 						{
-							value6 = AllTextLanguage.heroNameBodyText[num];
+							typeText = AllTextLanguage.heroNameBodyText[idLang];
 						}
-						else if (component5.type == 6)
+						else if (se.type == 6)
 						{
-							value6 = AllTextLanguage.heroNameHorseText[num];
+							typeText = AllTextLanguage.heroNameHorseText[idLang];
 						}
 						else
 						{
-							value6 = AllTextLanguage.heroNameSkillText[num];
+							typeText = AllTextLanguage.heroNameSkillText[idLang];
 						}
-						list.Add(value6);
-						list.Add(component5.costMe.ToString());
+						list.Add(typeText);
+						list.Add(se.costMe.ToString());
 						list.Add("0");
 						// A skill's description gets the skill details for expHero appended to it.
 						// Its stat entries are all zeros, so no buff lines are shown for it.
-						list.Add(component5.describe[num] + "\n" + DataSkills.GetInfoSkill(component5.idSkill, expHero));
+						list.Add(se.describe[idLang] + "\n" + DataSkills.GetInfoSkill(se.idSkill, expHero));
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
@@ -932,7 +932,7 @@ public class ChaConstruction : MonoBehaviour
 						list.Add("0");
 						list.Add("0");
 						list.Add("0");
-						list.Add(component5.diamondMe.ToString());
+						list.Add(se.diamondMe.ToString());
 						return list;
 					}
 				}
@@ -957,7 +957,7 @@ public class ChaConstruction : MonoBehaviour
 		int idLang = Modules.language;
 		// Regen values are stored per regen tick and shown per second. With timeRegen at 0.5 the
 		// factor is 2, so a stored 3 displays as 6 per second.
-		float num = 1f / Modules.timeRegen;
+		float perSecond = 1f / Modules.timeRegen;
 		text = AllTextLanguage.heroTitleNameText[idLang] + " " + arrayInforGoods[0];
 		// A negative expHero marks catalogue viewing. Only then are the type, cost, diamond and
 		// hand lines shown.
@@ -1208,7 +1208,7 @@ public class ChaConstruction : MonoBehaviour
 				AllTextLanguage.heroRegenHealthPointText[idLang],
 				" ",
 				(float.Parse(arrayInforGoods[21]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[21]) * num,
+				float.Parse(arrayInforGoods[21]) * perSecond,
 				" ",
 				AllTextLanguage.heroPerSecond[idLang]
 			});
@@ -1223,7 +1223,7 @@ public class ChaConstruction : MonoBehaviour
 				AllTextLanguage.heroRegenHealthPercentText[idLang],
 				" ",
 				(float.Parse(arrayInforGoods[22]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[22]) * num,
+				float.Parse(arrayInforGoods[22]) * perSecond,
 				"% ",
 				AllTextLanguage.heroPerSecond[idLang]
 			});
@@ -1238,7 +1238,7 @@ public class ChaConstruction : MonoBehaviour
 				AllTextLanguage.heroRegenManaPointText[idLang],
 				" ",
 				(float.Parse(arrayInforGoods[23]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[23]) * num,
+				float.Parse(arrayInforGoods[23]) * perSecond,
 				" ",
 				AllTextLanguage.heroPerSecond[idLang]
 			});
@@ -1253,7 +1253,7 @@ public class ChaConstruction : MonoBehaviour
 				AllTextLanguage.heroRegenManaPercentText[idLang],
 				" ",
 				(float.Parse(arrayInforGoods[24]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[24]) * num,
+				float.Parse(arrayInforGoods[24]) * perSecond,
 				"% ",
 				AllTextLanguage.heroPerSecond[idLang]
 			});
@@ -1437,24 +1437,24 @@ public class ChaConstruction : MonoBehaviour
 	public string GetInforHero(GameObject hero, int idLang, bool inGame)
 	{
 		string text = string.Empty;
-		ChaController component = hero.GetComponent<ChaController>();
-		if (component == null)
+		ChaController chaController = hero.GetComponent<ChaController>();
+		if (chaController == null)
 		{
 			return text;
 		}
-		int num = idLang;
+		int lang = idLang;
 		// -1 means the current game language.
-		if (num == -1)
+		if (lang == -1)
 		{
-			num = Modules.language;
+			lang = Modules.language;
 		}
-		float num2 = 1f / Modules.timeRegen;
-		string text2 = AllTextLanguage.heroTitleNameText[num] + " " + AllTextLanguage.heroNoNameInfor[num];
+		float perSecond = 1f / Modules.timeRegen;
+		string text2 = AllTextLanguage.heroTitleNameText[lang] + " " + AllTextLanguage.heroNoNameInfor[lang];
 		// With a body set, the name is taken from its BodyEquip, so that component must be
 		// present.
-		if (component.body != null)
+		if (chaController.body != null)
 		{
-			text2 = AllTextLanguage.heroTitleNameText[num] + " " + component.body.GetComponent<BodyEquip>().nameMe[num];
+			text2 = AllTextLanguage.heroTitleNameText[lang] + " " + chaController.body.GetComponent<BodyEquip>().nameMe[lang];
 		}
 		text = text2;
 		// In game, health and mana are shown as current over maximum, with a negative current
@@ -1466,147 +1466,147 @@ public class ChaConstruction : MonoBehaviour
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroHealthPointText[num],
+				AllTextLanguage.heroHealthPointText[lang],
 				" ",
-				(component.inforCharacterNow.health >= 0f) ? System.Math.Round((double)component.inforCharacterNow.health).ToString() : "0",
+				(chaController.inforCharacterNow.health >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.health).ToString() : "0",
 				"/",
-				System.Math.Round((double)Modules.HandleNumPer(new Vector2(component.inforCharacterUse.buffHealth.x, component.inforCharacterUse.buffHealth.y))).ToString()
+				System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffHealth.x, chaController.inforCharacterUse.buffHealth.y))).ToString()
 			});
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroManaPointText[num],
+				AllTextLanguage.heroManaPointText[lang],
 				" ",
-				(component.inforCharacterNow.mana >= 0f) ? System.Math.Round((double)component.inforCharacterNow.mana).ToString() : "0",
+				(chaController.inforCharacterNow.mana >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.mana).ToString() : "0",
 				"/",
-				System.Math.Round((double)Modules.HandleNumPer(new Vector2(component.inforCharacterUse.buffMana.x, component.inforCharacterUse.buffMana.y))).ToString()
+				System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffMana.x, chaController.inforCharacterUse.buffMana.y))).ToString()
 			});
 		}
 		else
 		{
-			if (component.inforCharacterUse.buffHealth.x.ToString() != "0")
+			if (chaController.inforCharacterUse.buffHealth.x.ToString() != "0")
 			{
 				text2 = text;
 				text = string.Concat(new string[]
 				{
 					text2,
 					"\n",
-					AllTextLanguage.heroHealthPointText[num],
+					AllTextLanguage.heroHealthPointText[lang],
 					" ",
-					(component.inforCharacterUse.buffHealth.x > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)component.inforCharacterUse.buffHealth.x).ToString()
+					(chaController.inforCharacterUse.buffHealth.x > 0f) ? "+" : string.Empty,
+					System.Math.Round((double)chaController.inforCharacterUse.buffHealth.x).ToString()
 				});
 			}
-			if (component.inforCharacterUse.buffHealth.y.ToString() != "0")
+			if (chaController.inforCharacterUse.buffHealth.y.ToString() != "0")
 			{
 				text2 = text;
 				text = string.Concat(new string[]
 				{
 					text2,
 					"\n",
-					AllTextLanguage.heroHealthPercentText[num],
+					AllTextLanguage.heroHealthPercentText[lang],
 					" ",
-					(component.inforCharacterUse.buffHealth.y > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)component.inforCharacterUse.buffHealth.y).ToString(),
+					(chaController.inforCharacterUse.buffHealth.y > 0f) ? "+" : string.Empty,
+					System.Math.Round((double)chaController.inforCharacterUse.buffHealth.y).ToString(),
 					"%"
 				});
 			}
-			if (component.inforCharacterUse.buffMana.x.ToString() != "0")
+			if (chaController.inforCharacterUse.buffMana.x.ToString() != "0")
 			{
 				text2 = text;
 				text = string.Concat(new string[]
 				{
 					text2,
 					"\n",
-					AllTextLanguage.heroManaPointText[num],
+					AllTextLanguage.heroManaPointText[lang],
 					" ",
-					(component.inforCharacterUse.buffMana.x > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)component.inforCharacterUse.buffMana.x).ToString()
+					(chaController.inforCharacterUse.buffMana.x > 0f) ? "+" : string.Empty,
+					System.Math.Round((double)chaController.inforCharacterUse.buffMana.x).ToString()
 				});
 			}
-			if (component.inforCharacterUse.buffMana.y.ToString() != "0")
+			if (chaController.inforCharacterUse.buffMana.y.ToString() != "0")
 			{
 				text2 = text;
 				text = string.Concat(new string[]
 				{
 					text2,
 					"\n",
-					AllTextLanguage.heroManaPercentText[num],
+					AllTextLanguage.heroManaPercentText[lang],
 					" ",
-					(component.inforCharacterUse.buffMana.y > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)component.inforCharacterUse.buffMana.y).ToString(),
+					(chaController.inforCharacterUse.buffMana.y > 0f) ? "+" : string.Empty,
+					System.Math.Round((double)chaController.inforCharacterUse.buffMana.y).ToString(),
 					"%"
 				});
 			}
 		}
 		// The damage range is shown only when both ends are non-zero, as in GetInforGoods.
-		if (component.inforCharacterUse.buffDame.x.ToString() != "0" && component.inforCharacterUse.buffDame.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffDame.x.ToString() != "0" && chaController.inforCharacterUse.buffDame.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroDamePointText[num],
+				AllTextLanguage.heroDamePointText[lang],
 				" ",
-				(component.inforCharacterUse.buffDame.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffDame.x).ToString(),
+				(chaController.inforCharacterUse.buffDame.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffDame.x).ToString(),
 				" ",
-				AllTextLanguage.heroFromToInfor[num],
+				AllTextLanguage.heroFromToInfor[lang],
 				" ",
-				(component.inforCharacterUse.buffDame.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffDame.y).ToString()
+				(chaController.inforCharacterUse.buffDame.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffDame.y).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffDame.z.ToString() != "0" && component.inforCharacterUse.buffDame.w.ToString() != "0")
+		if (chaController.inforCharacterUse.buffDame.z.ToString() != "0" && chaController.inforCharacterUse.buffDame.w.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroDamePercentText[num],
+				AllTextLanguage.heroDamePercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffDame.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffDame.z).ToString(),
+				(chaController.inforCharacterUse.buffDame.z > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffDame.z).ToString(),
 				"% ",
-				AllTextLanguage.heroFromToInfor[num],
+				AllTextLanguage.heroFromToInfor[lang],
 				" ",
-				(component.inforCharacterUse.buffDame.w > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffDame.w).ToString(),
+				(chaController.inforCharacterUse.buffDame.w > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffDame.w).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffArmor.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffArmor.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroArmorPointText[num],
+				AllTextLanguage.heroArmorPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffArmor.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffArmor.x, 2).ToString()
+				(chaController.inforCharacterUse.buffArmor.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffArmor.x, 2).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffArmor.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffArmor.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroArmorPercentText[num],
+				AllTextLanguage.heroArmorPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffArmor.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffArmor.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffArmor.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffArmor.y, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffRunSpeed.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRunSpeed.x.ToString() != "0")
 		{
 			text2 = text;
 			// Run speed is stored as a fraction. A value of 0.125 shows as 12.5.
@@ -1614,309 +1614,309 @@ public class ChaConstruction : MonoBehaviour
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRunSpeedPointText[num],
+				AllTextLanguage.heroRunSpeedPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffRunSpeed.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffRunSpeed.x * 100f), 2).ToString()
+				(chaController.inforCharacterUse.buffRunSpeed.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffRunSpeed.x * 100f), 2).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffRunSpeed.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRunSpeed.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRunSpeedPercentText[num],
+				AllTextLanguage.heroRunSpeedPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffRunSpeed.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffRunSpeed.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffRunSpeed.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffRunSpeed.y, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffAttackSpeed.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffAttackSpeed.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroAttackSpeedPointText[num],
+				AllTextLanguage.heroAttackSpeedPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffAttackSpeed.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffAttackSpeed.x * 100f), 2).ToString()
+				(chaController.inforCharacterUse.buffAttackSpeed.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffAttackSpeed.x * 100f), 2).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffAttackSpeed.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffAttackSpeed.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroAttackSpeedPercentText[num],
+				AllTextLanguage.heroAttackSpeedPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffAttackSpeed.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffAttackSpeed.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffAttackSpeed.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffAttackSpeed.y, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffMiss.ToString() != "0")
+		if (chaController.inforCharacterUse.buffMiss.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroMissPercentText[num],
+				AllTextLanguage.heroMissPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffMiss > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffMiss, 2).ToString(),
+				(chaController.inforCharacterUse.buffMiss > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffMiss, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffRegenHealth.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenHealth.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenHealthPointText[num],
+				AllTextLanguage.heroRegenHealthPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenHealth.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffRegenHealth.x * num2), 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenHealth.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.x * perSecond), 2).ToString(),
 				" ",
-				AllTextLanguage.heroPerSecond[num]
+				AllTextLanguage.heroPerSecond[lang]
 			});
 		}
-		if (component.inforCharacterUse.buffRegenHealth.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenHealth.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenHealthPercentText[num],
+				AllTextLanguage.heroRegenHealthPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenHealth.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffRegenHealth.y * num2), 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenHealth.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.y * perSecond), 2).ToString(),
 				"% ",
-				AllTextLanguage.heroPerSecond[num]
+				AllTextLanguage.heroPerSecond[lang]
 			});
 		}
-		if (component.inforCharacterUse.buffRegenMana.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenMana.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenManaPointText[num],
+				AllTextLanguage.heroRegenManaPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenMana.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffRegenMana.x * num2), 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenMana.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.x * perSecond), 2).ToString(),
 				" ",
-				AllTextLanguage.heroPerSecond[num]
+				AllTextLanguage.heroPerSecond[lang]
 			});
 		}
-		if (component.inforCharacterUse.buffRegenMana.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenMana.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenManaPercentText[num],
+				AllTextLanguage.heroRegenManaPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenMana.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffRegenMana.y * num2), 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenMana.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.y * perSecond), 2).ToString(),
 				"% ",
-				AllTextLanguage.heroPerSecond[num]
+				AllTextLanguage.heroPerSecond[lang]
 			});
 		}
-		if (component.inforCharacterUse.buffRegenHealthHit.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenHealthHit.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenHealthHitPointText[num],
+				AllTextLanguage.heroRegenHealthHitPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenHealthHit.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffRegenHealthHit.x, 2).ToString()
+				(chaController.inforCharacterUse.buffRegenHealthHit.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.x, 2).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffRegenHealthHit.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenHealthHit.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenHealthHitPercentText[num],
+				AllTextLanguage.heroRegenHealthHitPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenHealthHit.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffRegenHealthHit.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenHealthHit.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.y, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffRegenManaHit.x.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenManaHit.x.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenManaHitPointText[num],
+				AllTextLanguage.heroRegenManaHitPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenManaHit.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffRegenManaHit.x, 2).ToString()
+				(chaController.inforCharacterUse.buffRegenManaHit.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.x, 2).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffRegenManaHit.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffRegenManaHit.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroRegenManaHitPercentText[num],
+				AllTextLanguage.heroRegenManaHitPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffRegenManaHit.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffRegenManaHit.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffRegenManaHit.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.y, 2).ToString(),
 				"%"
 			});
 		}
-		if (component.inforCharacterUse.buffXdame.x.ToString() != "0" && component.inforCharacterUse.buffXdame.y.ToString() != "0")
+		if (chaController.inforCharacterUse.buffXdame.x.ToString() != "0" && chaController.inforCharacterUse.buffXdame.y.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroXDamePointText[num],
+				AllTextLanguage.heroXDamePointText[lang],
 				" ",
-				(component.inforCharacterUse.buffXdame.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffXdame.x).ToString(),
+				(chaController.inforCharacterUse.buffXdame.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffXdame.x).ToString(),
 				". ",
-				AllTextLanguage.heroXDamePercentShowText[num],
+				AllTextLanguage.heroXDamePercentShowText[lang],
 				" ",
-				(component.inforCharacterUse.buffXdame.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffXdame.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffXdame.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffXdame.y, 2).ToString(),
 				"%"
 			});
 		}
 		// The slow lines need a non-zero duration in z.
-		if (component.inforCharacterUse.buffSlowAttack.x.ToString() != "0" && component.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
+		if (chaController.inforCharacterUse.buffSlowAttack.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroSlowAttackPointText[num],
+				AllTextLanguage.heroSlowAttackPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowAttack.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffSlowAttack.x * 100f), 2).ToString(),
+				(chaController.inforCharacterUse.buffSlowAttack.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffSlowAttack.x * 100f), 2).ToString(),
 				". ",
-				AllTextLanguage.heroSlowTimeActiveText[num],
+				AllTextLanguage.heroSlowTimeActiveText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowAttack.z).ToString()
+				(chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffSlowAttack.y.ToString() != "0" && component.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
+		if (chaController.inforCharacterUse.buffSlowAttack.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroSlowAttackPercentText[num],
+				AllTextLanguage.heroSlowAttackPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowAttack.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowAttack.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffSlowAttack.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.y, 2).ToString(),
 				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[num],
+				AllTextLanguage.heroSlowTimeActiveText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowAttack.z).ToString()
+				(chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffSlowRun.x.ToString() != "0" && component.inforCharacterUse.buffSlowRun.z.ToString() != "0")
+		if (chaController.inforCharacterUse.buffSlowRun.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroSlowRunPointText[num],
+				AllTextLanguage.heroSlowRunPointText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowRun.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(component.inforCharacterUse.buffSlowRun.x * 100f), 2).ToString(),
+				(chaController.inforCharacterUse.buffSlowRun.x > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)(chaController.inforCharacterUse.buffSlowRun.x * 100f), 2).ToString(),
 				". ",
-				AllTextLanguage.heroSlowTimeActiveText[num],
+				AllTextLanguage.heroSlowTimeActiveText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowRun.z).ToString()
+				(chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString()
 			});
 		}
-		if (component.inforCharacterUse.buffSlowRun.y.ToString() != "0" && component.inforCharacterUse.buffSlowRun.z.ToString() != "0")
+		if (chaController.inforCharacterUse.buffSlowRun.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
 			text2 = text;
 			text = string.Concat(new string[]
 			{
 				text2,
 				"\n",
-				AllTextLanguage.heroSlowRunPercentText[num],
+				AllTextLanguage.heroSlowRunPercentText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowRun.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowRun.y, 2).ToString(),
+				(chaController.inforCharacterUse.buffSlowRun.y > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.y, 2).ToString(),
 				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[num],
+				AllTextLanguage.heroSlowTimeActiveText[lang],
 				" ",
-				(component.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)component.inforCharacterUse.buffSlowRun.z).ToString()
+				(chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
+				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString()
 			});
 		}
 		// Range, tree and pursuit come from the equipped weapon's first setup, not from
 		// inforCharacterUse.
-		if (component.weapon != null)
+		if (chaController.weapon != null)
 		{
-			WeaponEquip component2 = component.weapon.GetComponent<WeaponEquip>();
-			if (component2 != null)
+			WeaponEquip we = chaController.weapon.GetComponent<WeaponEquip>();
+			if (we != null)
 			{
-				if (component2.weaponSetup[0].attackRange.ToString() != "0")
+				if (we.weaponSetup[0].attackRange.ToString() != "0")
 				{
 					text2 = text;
 					text = string.Concat(new string[]
 					{
 						text2,
 						"\n",
-						AllTextLanguage.heroRangeAttackText[num],
+						AllTextLanguage.heroRangeAttackText[lang],
 						" ",
-						(component2.weaponSetup[0].attackRange > 0f) ? "+" : string.Empty,
-						System.Math.Round((double)component2.weaponSetup[0].attackRange).ToString()
+						(we.weaponSetup[0].attackRange > 0f) ? "+" : string.Empty,
+						System.Math.Round((double)we.weaponSetup[0].attackRange).ToString()
 					});
 				}
 				// The penetrate-tree line appears only when the collider includes neither tree
 				// layer.
-				if (!Modules.CheckLayerMask("MCG-Tree", component2.weaponSetup[0].attackCollider) && !Modules.CheckLayerMask("MCG-TreeLight", component2.weaponSetup[0].attackCollider))
+				if (!Modules.CheckLayerMask("MCG-Tree", we.weaponSetup[0].attackCollider) && !Modules.CheckLayerMask("MCG-TreeLight", we.weaponSetup[0].attackCollider))
 				{
-					text = text + "\n" + AllTextLanguage.heroPenetrateTreeText[num];
+					text = text + "\n" + AllTextLanguage.heroPenetrateTreeText[lang];
 				}
-				if (component2.weaponSetup[0].autoPursuit)
+				if (we.weaponSetup[0].autoPursuit)
 				{
 					text2 = text;
 					text = string.Concat(new string[]
 					{
 						text2,
 						"\n",
-						AllTextLanguage.heroEquipWeapon[num],
+						AllTextLanguage.heroEquipWeapon[lang],
 						" ",
-						AllTextLanguage.heroAutoPursuitText[num]
+						AllTextLanguage.heroAutoPursuitText[lang]
 					});
 				}
 			}
@@ -1931,14 +1931,14 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	public void LoadListIDsInEquip()
 	{
-		string text = SaveLoadData.LoadData("HeroIdsInEquip", true);
-		if (text != string.Empty)
+		string saved = SaveLoadData.LoadData("HeroIdsInEquip", true);
+		if (saved != string.Empty)
 		{
-			string[] array = text.Split(new char[]
+			string[] ids = saved.Split(new char[]
 			{
 				';'
 			});
-			string[] array2 = array;
+			string[] array2 = ids;
 			for (int i = 0; i < array2.Length; i++)
 			{
 				string item = array2[i];
@@ -1990,14 +1990,14 @@ public class ChaConstruction : MonoBehaviour
 	/// </summary>
 	public void LoadListIdsInDepot()
 	{
-		string text = SaveLoadData.LoadData("HeroIdsInDepot", true);
-		if (text != string.Empty)
+		string saved = SaveLoadData.LoadData("HeroIdsInDepot", true);
+		if (saved != string.Empty)
 		{
-			string[] array = text.Split(new char[]
+			string[] ids = saved.Split(new char[]
 			{
 				';'
 			});
-			string[] array2 = array;
+			string[] array2 = ids;
 			for (int i = 0; i < array2.Length; i++)
 			{
 				string item = array2[i];
@@ -2049,21 +2049,21 @@ public class ChaConstruction : MonoBehaviour
 				// The prefix is compared case-sensitively here, while the lookup methods
 				// upper-case it first. An id starting with a lowercase letter is found by
 				// GetTextureGoods but never refunded here.
-				string text = listItem[i].Substring(0, 1);
-				if (text == "B")
+				string prefix = listItem[i].Substring(0, 1);
+				if (prefix == "B")
 				{
-					foreach (GameObject current in this.bodyEquip)
+					foreach (GameObject go in this.bodyEquip)
 					{
-						BodyEquip component = current.GetComponent<BodyEquip>();
-						if (component != null && component.id == listItem[i])
+						BodyEquip be = go.GetComponent<BodyEquip>();
+						if (be != null && be.id == listItem[i])
 						{
-							if ((!component.allowAndroid && this.typeDriver == "Android") || (!component.allowWP8 && this.typeDriver == "WP8"))
+							if ((!be.allowAndroid && this.typeDriver == "Android") || (!be.allowWP8 && this.typeDriver == "WP8"))
 							{
 								result = true;
 								// The refund adds both currencies back in full. A piece priced at
 								// 300 money and 5 diamonds raises the totals by 300 and 5.
-								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + component.costMe);
-								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + component.diamondMe);
+								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + be.costMe);
+								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + be.diamondMe);
 								if (equip)
 								{
 									// The body slot is never left empty. It falls back to the
@@ -2087,18 +2087,18 @@ public class ChaConstruction : MonoBehaviour
 						}
 					}
 				}
-				else if (text == "I")
+				else if (prefix == "I")
 				{
-					foreach (GameObject current2 in this.itemEquip)
+					foreach (GameObject go in this.itemEquip)
 					{
-						ItemEquip component2 = current2.GetComponent<ItemEquip>();
-						if (component2 != null && component2.id == listItem[i])
+						ItemEquip ie = go.GetComponent<ItemEquip>();
+						if (ie != null && ie.id == listItem[i])
 						{
-							if ((!component2.allowAndroid && this.typeDriver == "Android") || (!component2.allowWP8 && this.typeDriver == "WP8"))
+							if ((!ie.allowAndroid && this.typeDriver == "Android") || (!ie.allowWP8 && this.typeDriver == "WP8"))
 							{
 								result = true;
-								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + component2.costMe);
-								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + component2.diamondMe);
+								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + ie.costMe);
+								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + ie.diamondMe);
 								if (equip)
 								{
 									listItem[i] = string.Empty;
@@ -2114,18 +2114,18 @@ public class ChaConstruction : MonoBehaviour
 						}
 					}
 				}
-				else if (text == "W")
+				else if (prefix == "W")
 				{
-					foreach (GameObject current3 in this.weaponEquip)
+					foreach (GameObject go in this.weaponEquip)
 					{
-						WeaponEquip component3 = current3.GetComponent<WeaponEquip>();
-						if (component3 != null && component3.id == listItem[i])
+						WeaponEquip we = go.GetComponent<WeaponEquip>();
+						if (we != null && we.id == listItem[i])
 						{
-							if ((!component3.allowAndroid && this.typeDriver == "Android") || (!component3.allowWP8 && this.typeDriver == "WP8"))
+							if ((!we.allowAndroid && this.typeDriver == "Android") || (!we.allowWP8 && this.typeDriver == "WP8"))
 							{
 								result = true;
-								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + component3.costMe);
-								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + component3.diamondMe);
+								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + we.costMe);
+								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + we.diamondMe);
 								if (equip)
 								{
 									listItem[i] = string.Empty;
@@ -2141,18 +2141,18 @@ public class ChaConstruction : MonoBehaviour
 						}
 					}
 				}
-				else if (text == "H")
+				else if (prefix == "H")
 				{
-					foreach (GameObject current4 in this.horseEquip)
+					foreach (GameObject go in this.horseEquip)
 					{
-						HorseEquip component4 = current4.GetComponent<HorseEquip>();
-						if (component4 != null && component4.id == listItem[i])
+						HorseEquip he = go.GetComponent<HorseEquip>();
+						if (he != null && he.id == listItem[i])
 						{
-							if ((!component4.allowAndroid && this.typeDriver == "Android") || (!component4.allowWP8 && this.typeDriver == "WP8"))
+							if ((!he.allowAndroid && this.typeDriver == "Android") || (!he.allowWP8 && this.typeDriver == "WP8"))
 							{
 								result = true;
-								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + component4.costMe);
-								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + component4.diamondMe);
+								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + he.costMe);
+								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + he.diamondMe);
 								if (equip)
 								{
 									listItem[i] = string.Empty;
@@ -2168,18 +2168,18 @@ public class ChaConstruction : MonoBehaviour
 						}
 					}
 				}
-				else if (text == "S")
+				else if (prefix == "S")
 				{
-					foreach (GameObject current5 in this.skillEquip)
+					foreach (GameObject go in this.skillEquip)
 					{
-						SkillEquip component5 = current5.GetComponent<SkillEquip>();
-						if (component5 != null && component5.id == listItem[i])
+						SkillEquip se = go.GetComponent<SkillEquip>();
+						if (se != null && se.id == listItem[i])
 						{
-							if ((!component5.allowAndroid && this.typeDriver == "Android") || (!component5.allowWP8 && this.typeDriver == "WP8"))
+							if ((!se.allowAndroid && this.typeDriver == "Android") || (!se.allowWP8 && this.typeDriver == "WP8"))
 							{
 								result = true;
-								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + component5.costMe);
-								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + component5.diamondMe);
+								Modules.SetMoneyTotal(Modules.GetMoneyTotal() + se.costMe);
+								Modules.SetDiamondTotal(Modules.GetDiamondTotal() + se.diamondMe);
 								if (equip)
 								{
 									listItem[i] = string.Empty;
