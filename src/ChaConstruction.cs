@@ -963,10 +963,9 @@ public class ChaConstruction : MonoBehaviour
 		// hand lines shown.
 		if (expHero < 0f)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroTitleTypeText[idLang],
 				" ",
@@ -975,10 +974,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (expHero < 0f && float.Parse(arrayInforGoods[3]) > 0f)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroTitleCostText[idLang],
 				" $",
@@ -988,10 +986,9 @@ public class ChaConstruction : MonoBehaviour
 		// Index 40 is the diamond count in the fixed layout of GetArrayInforGoods.
 		if (expHero < 0f && float.Parse(arrayInforGoods[40]) > 0f)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroTitleDiamondText[idLang],
 				" ",
@@ -1000,10 +997,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (expHero < 0f && arrayInforGoods[4] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroTitleHandText[idLang],
 				" ",
@@ -1012,10 +1008,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[5] != string.Empty)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroTitleDescribeText[idLang],
 				" ",
@@ -1027,15 +1022,13 @@ public class ChaConstruction : MonoBehaviour
 		// negative ones already carry their minus.
 		if (arrayInforGoods[6] != "0")
 		{
-			string text2 = text;
-			text = text2 + "\n" + AllTextLanguage.heroHealthPointText[idLang] + " " + ((float.Parse(arrayInforGoods[6]) <= 0f) ? string.Empty : "+") + arrayInforGoods[6];
+			text = text + "\n" + AllTextLanguage.heroHealthPointText[idLang] + " " + ((float.Parse(arrayInforGoods[6]) <= 0f) ? string.Empty : "+") + arrayInforGoods[6];
 		}
 		if (arrayInforGoods[7] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroHealthPercentText[idLang],
 				" ",
@@ -1046,15 +1039,13 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[8] != "0")
 		{
-			string text2 = text;
-			text = text2 + "\n" + AllTextLanguage.heroManaPointText[idLang] + " " + ((float.Parse(arrayInforGoods[8]) <= 0f) ? string.Empty : "+") + arrayInforGoods[8];
+			text = text + "\n" + AllTextLanguage.heroManaPointText[idLang] + " " + ((float.Parse(arrayInforGoods[8]) <= 0f) ? string.Empty : "+") + arrayInforGoods[8];
 		}
 		if (arrayInforGoods[9] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroManaPercentText[idLang],
 				" ",
@@ -1067,10 +1058,9 @@ public class ChaConstruction : MonoBehaviour
 		// nothing.
 		if (arrayInforGoods[10] != "0" && arrayInforGoods[11] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroDamePointText[idLang],
 				" ",
@@ -1086,10 +1076,9 @@ public class ChaConstruction : MonoBehaviour
 		// The damage percent range needs both ends non-zero, as the point range does.
 		if (arrayInforGoods[12] != "0" && arrayInforGoods[13] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroDamePercentText[idLang],
 				" ",
@@ -1105,10 +1094,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[14] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroArmorPointText[idLang],
 				" ",
@@ -1118,10 +1106,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[15] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroArmorPercentText[idLang],
 				" ",
@@ -1132,10 +1119,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[16] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRunSpeedPointText[idLang],
 				" ",
@@ -1145,10 +1131,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[17] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRunSpeedPercentText[idLang],
 				" ",
@@ -1159,10 +1144,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[18] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroAttackSpeedPointText[idLang],
 				" ",
@@ -1172,10 +1156,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[19] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroAttackSpeedPercentText[idLang],
 				" ",
@@ -1186,10 +1169,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[20] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroMissPercentText[idLang],
 				" ",
@@ -1200,10 +1182,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[21] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthPointText[idLang],
 				" ",
@@ -1215,10 +1196,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[22] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthPercentText[idLang],
 				" ",
@@ -1230,10 +1210,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[23] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaPointText[idLang],
 				" ",
@@ -1245,10 +1224,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[24] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaPercentText[idLang],
 				" ",
@@ -1260,10 +1238,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[25] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthHitPointText[idLang],
 				" ",
@@ -1273,10 +1250,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[26] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthHitPercentText[idLang],
 				" ",
@@ -1287,10 +1263,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[27] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaHitPointText[idLang],
 				" ",
@@ -1300,10 +1275,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[28] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaHitPercentText[idLang],
 				" ",
@@ -1314,10 +1288,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[29] != "0" && arrayInforGoods[30] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroXDamePointText[idLang],
 				" ",
@@ -1335,10 +1308,9 @@ public class ChaConstruction : MonoBehaviour
 		// slow amount is set.
 		if (arrayInforGoods[31] != "0" && arrayInforGoods[33] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowAttackPointText[idLang],
 				" ",
@@ -1353,10 +1325,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[32] != "0" && arrayInforGoods[33] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowAttackPercentText[idLang],
 				" ",
@@ -1372,10 +1343,9 @@ public class ChaConstruction : MonoBehaviour
 		// Run slow uses index 36 as its duration, in the same way.
 		if (arrayInforGoods[34] != "0" && arrayInforGoods[36] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowRunPointText[idLang],
 				" ",
@@ -1390,10 +1360,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[35] != "0" && arrayInforGoods[36] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowRunPercentText[idLang],
 				" ",
@@ -1408,10 +1377,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[37] != "0")
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRangeAttackText[idLang],
 				" ",
@@ -1449,22 +1417,21 @@ public class ChaConstruction : MonoBehaviour
 			lang = Modules.language;
 		}
 		float perSecond = 1f / Modules.timeRegen;
-		string text2 = AllTextLanguage.heroTitleNameText[lang] + " " + AllTextLanguage.heroNoNameInfor[lang];
+		string nameLine = AllTextLanguage.heroTitleNameText[lang] + " " + AllTextLanguage.heroNoNameInfor[lang];
 		// With a body set, the name is taken from its BodyEquip, so that component must be
 		// present.
 		if (chaController.body != null)
 		{
-			text2 = AllTextLanguage.heroTitleNameText[lang] + " " + chaController.body.GetComponent<BodyEquip>().nameMe[lang];
+			nameLine = AllTextLanguage.heroTitleNameText[lang] + " " + chaController.body.GetComponent<BodyEquip>().nameMe[lang];
 		}
-		text = text2;
+		text = nameLine;
 		// In game, health and mana are shown as current over maximum, with a negative current
 		// shown as 0. Outside the game, the flat and percent bonuses are listed instead.
 		if (inGame)
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroHealthPointText[lang],
 				" ",
@@ -1472,10 +1439,9 @@ public class ChaConstruction : MonoBehaviour
 				"/",
 				System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffHealth.x, chaController.inforCharacterUse.buffHealth.y))).ToString()
 			});
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroManaPointText[lang],
 				" ",
@@ -1488,10 +1454,9 @@ public class ChaConstruction : MonoBehaviour
 		{
 			if (chaController.inforCharacterUse.buffHealth.x.ToString() != "0")
 			{
-				text2 = text;
 				text = string.Concat(new string[]
 				{
-					text2,
+					text,
 					"\n",
 					AllTextLanguage.heroHealthPointText[lang],
 					" ",
@@ -1501,10 +1466,9 @@ public class ChaConstruction : MonoBehaviour
 			}
 			if (chaController.inforCharacterUse.buffHealth.y.ToString() != "0")
 			{
-				text2 = text;
 				text = string.Concat(new string[]
 				{
-					text2,
+					text,
 					"\n",
 					AllTextLanguage.heroHealthPercentText[lang],
 					" ",
@@ -1515,10 +1479,9 @@ public class ChaConstruction : MonoBehaviour
 			}
 			if (chaController.inforCharacterUse.buffMana.x.ToString() != "0")
 			{
-				text2 = text;
 				text = string.Concat(new string[]
 				{
-					text2,
+					text,
 					"\n",
 					AllTextLanguage.heroManaPointText[lang],
 					" ",
@@ -1528,10 +1491,9 @@ public class ChaConstruction : MonoBehaviour
 			}
 			if (chaController.inforCharacterUse.buffMana.y.ToString() != "0")
 			{
-				text2 = text;
 				text = string.Concat(new string[]
 				{
-					text2,
+					text,
 					"\n",
 					AllTextLanguage.heroManaPercentText[lang],
 					" ",
@@ -1544,10 +1506,9 @@ public class ChaConstruction : MonoBehaviour
 		// The damage range is shown only when both ends are non-zero, as in GetInforGoods.
 		if (chaController.inforCharacterUse.buffDame.x.ToString() != "0" && chaController.inforCharacterUse.buffDame.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroDamePointText[lang],
 				" ",
@@ -1562,10 +1523,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffDame.z.ToString() != "0" && chaController.inforCharacterUse.buffDame.w.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroDamePercentText[lang],
 				" ",
@@ -1581,10 +1541,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffArmor.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroArmorPointText[lang],
 				" ",
@@ -1594,10 +1553,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffArmor.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroArmorPercentText[lang],
 				" ",
@@ -1608,11 +1566,10 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRunSpeed.x.ToString() != "0")
 		{
-			text2 = text;
 			// Run speed is stored as a fraction. A value of 0.125 shows as 12.5.
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRunSpeedPointText[lang],
 				" ",
@@ -1622,10 +1579,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRunSpeed.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRunSpeedPercentText[lang],
 				" ",
@@ -1636,10 +1592,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffAttackSpeed.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroAttackSpeedPointText[lang],
 				" ",
@@ -1649,10 +1604,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffAttackSpeed.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroAttackSpeedPercentText[lang],
 				" ",
@@ -1663,10 +1617,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffMiss.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroMissPercentText[lang],
 				" ",
@@ -1677,10 +1630,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenHealth.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthPointText[lang],
 				" ",
@@ -1692,10 +1644,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenHealth.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthPercentText[lang],
 				" ",
@@ -1707,10 +1658,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenMana.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaPointText[lang],
 				" ",
@@ -1722,10 +1672,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenMana.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaPercentText[lang],
 				" ",
@@ -1737,10 +1686,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenHealthHit.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthHitPointText[lang],
 				" ",
@@ -1750,10 +1698,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenHealthHit.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenHealthHitPercentText[lang],
 				" ",
@@ -1764,10 +1711,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenManaHit.x.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaHitPointText[lang],
 				" ",
@@ -1777,10 +1723,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffRegenManaHit.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroRegenManaHitPercentText[lang],
 				" ",
@@ -1791,10 +1736,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffXdame.x.ToString() != "0" && chaController.inforCharacterUse.buffXdame.y.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroXDamePointText[lang],
 				" ",
@@ -1811,10 +1755,9 @@ public class ChaConstruction : MonoBehaviour
 		// The slow lines need a non-zero duration in z.
 		if (chaController.inforCharacterUse.buffSlowAttack.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowAttackPointText[lang],
 				" ",
@@ -1829,10 +1772,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffSlowAttack.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowAttackPercentText[lang],
 				" ",
@@ -1847,10 +1789,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffSlowRun.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowRunPointText[lang],
 				" ",
@@ -1865,10 +1806,9 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (chaController.inforCharacterUse.buffSlowRun.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
-			text2 = text;
 			text = string.Concat(new string[]
 			{
-				text2,
+				text,
 				"\n",
 				AllTextLanguage.heroSlowRunPercentText[lang],
 				" ",
@@ -1890,10 +1830,9 @@ public class ChaConstruction : MonoBehaviour
 			{
 				if (we.weaponSetup[0].attackRange.ToString() != "0")
 				{
-					text2 = text;
 					text = string.Concat(new string[]
 					{
-						text2,
+						text,
 						"\n",
 						AllTextLanguage.heroRangeAttackText[lang],
 						" ",
@@ -1909,10 +1848,9 @@ public class ChaConstruction : MonoBehaviour
 				}
 				if (we.weaponSetup[0].autoPursuit)
 				{
-					text2 = text;
 					text = string.Concat(new string[]
 					{
-						text2,
+						text,
 						"\n",
 						AllTextLanguage.heroEquipWeapon[lang],
 						" ",
@@ -1938,10 +1876,9 @@ public class ChaConstruction : MonoBehaviour
 			{
 				';'
 			});
-			string[] array2 = ids;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < ids.Length; i++)
 			{
-				string item = array2[i];
+				string item = ids[i];
 				// Empty strings between separators are kept as empty slots. "W1;;H2" loads as
 				// "W1", "" and "H2", which preserves each slot's position.
 				this.listIDEquip.Add(item);
@@ -1997,10 +1934,9 @@ public class ChaConstruction : MonoBehaviour
 			{
 				';'
 			});
-			string[] array2 = ids;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < ids.Length; i++)
 			{
-				string item = array2[i];
+				string item = ids[i];
 				this.listIDDepot.Add(item);
 			}
 		}
