@@ -717,36 +717,36 @@ public class PageHeroConstruction : MonoBehaviour {
 		int Lang = Modules.language;
 		
 		Component[] allScript = listGoods[indexListGoods].GetComponents(typeof(Component));
-		foreach (Component bodyEquip in allScript) {
-			if (bodyEquip is BodyEquip) {
-				bIconGoods.btnTextureNormal = ((BodyEquip)bodyEquip).icon;
-				bIconGoods.btnTextureActive = ((BodyEquip)bodyEquip).icon;
-				bNameGoods.textContent = ((BodyEquip)bodyEquip).nameMe[Lang];
-				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((BodyEquip)bodyEquip).id), -1);
+		foreach (Component script in allScript) {
+			if (script is BodyEquip) {
+				bIconGoods.btnTextureNormal = ((BodyEquip)script).icon;
+				bIconGoods.btnTextureActive = ((BodyEquip)script).icon;
+				bNameGoods.textContent = ((BodyEquip)script).nameMe[Lang];
+				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((BodyEquip)script).id), -1);
 			}
-			else if (bodyEquip is ItemEquip) {
-				bIconGoods.btnTextureNormal = ((ItemEquip)bodyEquip).icon;
-				bIconGoods.btnTextureActive = ((ItemEquip)bodyEquip).icon;
-				bNameGoods.textContent = ((ItemEquip)bodyEquip).nameMe[Lang];
-				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((ItemEquip)bodyEquip).id), -1);
+			else if (script is ItemEquip) {
+				bIconGoods.btnTextureNormal = ((ItemEquip)script).icon;
+				bIconGoods.btnTextureActive = ((ItemEquip)script).icon;
+				bNameGoods.textContent = ((ItemEquip)script).nameMe[Lang];
+				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((ItemEquip)script).id), -1);
 			}
-			else if (bodyEquip is WeaponEquip) {
-				bIconGoods.btnTextureNormal = ((WeaponEquip)bodyEquip).icon;
-				bIconGoods.btnTextureActive = ((WeaponEquip)bodyEquip).icon;
-				bNameGoods.textContent = ((WeaponEquip)bodyEquip).nameMe[Lang];
-				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((WeaponEquip)bodyEquip).id), -1);
+			else if (script is WeaponEquip) {
+				bIconGoods.btnTextureNormal = ((WeaponEquip)script).icon;
+				bIconGoods.btnTextureActive = ((WeaponEquip)script).icon;
+				bNameGoods.textContent = ((WeaponEquip)script).nameMe[Lang];
+				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((WeaponEquip)script).id), -1);
 			}
-			else if (bodyEquip is HorseEquip) {
-				bIconGoods.btnTextureNormal = ((HorseEquip)bodyEquip).icon;
-				bIconGoods.btnTextureActive = ((HorseEquip)bodyEquip).icon;
-				bNameGoods.textContent = ((HorseEquip)bodyEquip).nameMe[Lang];
-				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((HorseEquip)bodyEquip).id), -1);
+			else if (script is HorseEquip) {
+				bIconGoods.btnTextureNormal = ((HorseEquip)script).icon;
+				bIconGoods.btnTextureActive = ((HorseEquip)script).icon;
+				bNameGoods.textContent = ((HorseEquip)script).nameMe[Lang];
+				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((HorseEquip)script).id), -1);
 			}
-			else if (bodyEquip is SkillEquip) {
-				bIconGoods.btnTextureNormal = ((SkillEquip)bodyEquip).icon;
-				bIconGoods.btnTextureActive = ((SkillEquip)bodyEquip).icon;
-				bNameGoods.textContent = ((SkillEquip)bodyEquip).nameMe[Lang];
-				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((SkillEquip)bodyEquip).id), -1);
+			else if (script is SkillEquip) {
+				bIconGoods.btnTextureNormal = ((SkillEquip)script).icon;
+				bIconGoods.btnTextureActive = ((SkillEquip)script).icon;
+				bNameGoods.textContent = ((SkillEquip)script).nameMe[Lang];
+				inforDetailsGoods = gameObject.GetComponent<ChaConstruction>().GetInforGoods((((SkillEquip)script).id), -1);
 			}
 		}
 		
@@ -1178,31 +1178,31 @@ public class PageHeroConstruction : MonoBehaviour {
 	
 	private void ClickBuyGoods() {
 		Component[] allScript = listGoods[indexListGoods].GetComponents(typeof(Component));
-		foreach (Component bodyEquip in allScript) {
-			if (bodyEquip is BodyEquip) {
-				idBuyNow = ((BodyEquip)bodyEquip).id;
-				costBuyNow = ((BodyEquip)bodyEquip).costMe;
-				diamondNow = ((BodyEquip)bodyEquip).diamondMe;
+		foreach (Component script in allScript) {
+			if (script is BodyEquip) {
+				idBuyNow = ((BodyEquip)script).id;
+				costBuyNow = ((BodyEquip)script).costMe;
+				diamondNow = ((BodyEquip)script).diamondMe;
 			}
-			else if (bodyEquip is ItemEquip) {
-				idBuyNow = ((ItemEquip)bodyEquip).id;
-				costBuyNow = ((ItemEquip)bodyEquip).costMe;
-				diamondNow = ((ItemEquip)bodyEquip).diamondMe;
+			else if (script is ItemEquip) {
+				idBuyNow = ((ItemEquip)script).id;
+				costBuyNow = ((ItemEquip)script).costMe;
+				diamondNow = ((ItemEquip)script).diamondMe;
 			}
-			else if (bodyEquip is WeaponEquip) {
-				idBuyNow = ((WeaponEquip)bodyEquip).id;
-				costBuyNow = ((WeaponEquip)bodyEquip).costMe;
-				diamondNow = ((WeaponEquip)bodyEquip).diamondMe;
+			else if (script is WeaponEquip) {
+				idBuyNow = ((WeaponEquip)script).id;
+				costBuyNow = ((WeaponEquip)script).costMe;
+				diamondNow = ((WeaponEquip)script).diamondMe;
 			}
-			else if (bodyEquip is HorseEquip) {
-				idBuyNow = ((HorseEquip)bodyEquip).id;
-				costBuyNow = ((HorseEquip)bodyEquip).costMe;
-				diamondNow = ((HorseEquip)bodyEquip).diamondMe;
+			else if (script is HorseEquip) {
+				idBuyNow = ((HorseEquip)script).id;
+				costBuyNow = ((HorseEquip)script).costMe;
+				diamondNow = ((HorseEquip)script).diamondMe;
 			}
-			else if (bodyEquip is SkillEquip) {
-				idBuyNow = ((SkillEquip)bodyEquip).id;
-				costBuyNow = ((SkillEquip)bodyEquip).costMe;
-				diamondNow = ((SkillEquip)bodyEquip).diamondMe;
+			else if (script is SkillEquip) {
+				idBuyNow = ((SkillEquip)script).id;
+				costBuyNow = ((SkillEquip)script).costMe;
+				diamondNow = ((SkillEquip)script).diamondMe;
 			}
 		}
 		
@@ -1471,17 +1471,17 @@ public class PageHeroConstruction : MonoBehaviour {
 						// display only. Example: with a price of 250 and 30 percent, 250*30/100 =
 						// 75. The amount actually credited below is not rounded.
 						int costMoney = Mathf.RoundToInt((float.Parse(chaCons.GetArrayInforGoods(idGoodsChoose, -1)[3])*percentSell)/100);
-						int diamondNow = Mathf.RoundToInt((float.Parse(chaCons.GetArrayInforGoods(idGoodsChoose, -1)[40])*percentSell)/100);
+						int diamondSell = Mathf.RoundToInt((float.Parse(chaCons.GetArrayInforGoods(idGoodsChoose, -1)[40])*percentSell)/100);
 						string costMon = string.Empty;
 						string costDiamond = string.Empty;
 						string spaceMoneyDiamond = string.Empty;
 						if (costMoney > 0) {
 							costMon = AllTextLanguage.heroTitleCostText[Lang]+" "+costMoney+"$";
 						}
-						if (diamondNow > 0) {
-							costDiamond = AllTextLanguage.heroTitleDiamondText[Lang]+" "+diamondNow;
+						if (diamondSell > 0) {
+							costDiamond = AllTextLanguage.heroTitleDiamondText[Lang]+" "+diamondSell;
 						}
-						if (costMoney > 0 && diamondNow > 0) {
+						if (costMoney > 0 && diamondSell > 0) {
 							spaceMoneyDiamond = ", ";
 						}
 						
