@@ -26,14 +26,14 @@ public class PageSettingMap : MonoBehaviour
 		this.tyLe = Modules.GetPercentageScenes();
 		this.bgFullLoca = Modules.SetPercentageRect(this.bgFullLoca);
 		this.localVersion = Modules.SetPercentageRect(this.localVersion);
-		float num = this.tyLe.x;
+		float tyLeMin = this.tyLe.x;
 		if (this.tyLe.y < this.tyLe.x)
 		{
-			num = this.tyLe.y;
+			tyLeMin = this.tyLe.y;
 		}
 		// Font size and outline use the smaller of the two axis scales so text never outgrows
 		// either axis; e.g. scales (1.5, 1.2) turn size 14 into 17.
-		this.textSizeLabel = Mathf.RoundToInt((float)this.textSizeLabel * num);
+		this.textSizeLabel = Mathf.RoundToInt((float)this.textSizeLabel * tyLeMin);
 		if (this.marginLabel == null)
 		{
 			this.marginLabel = new RectOffset(0, 0, 0, 0);
@@ -45,7 +45,7 @@ public class PageSettingMap : MonoBehaviour
 		// Margins and padding scale per axis: left and right by x, top and bottom by y.
 		this.marginLabel = new RectOffset(Mathf.RoundToInt((float)this.marginLabel.left * this.tyLe.x), Mathf.RoundToInt((float)this.marginLabel.right * this.tyLe.x), Mathf.RoundToInt((float)this.marginLabel.top * this.tyLe.y), Mathf.RoundToInt((float)this.marginLabel.bottom * this.tyLe.y));
 		this.paddingLabel = new RectOffset(Mathf.RoundToInt((float)this.paddingLabel.left * this.tyLe.x), Mathf.RoundToInt((float)this.paddingLabel.right * this.tyLe.x), Mathf.RoundToInt((float)this.paddingLabel.top * this.tyLe.y), Mathf.RoundToInt((float)this.paddingLabel.bottom * this.tyLe.y));
-		this.outlineLabel *= num;
+		this.outlineLabel *= tyLeMin;
 		Modules.EffectOpenPage(base.transform);
 		Modules.PlayAudioClipLoop(this.backgroundMusic, base.transform, true);
 		// Modules.checkAds is set only after an ad is shown, so later visits skip the request and
@@ -96,26 +96,26 @@ public class PageSettingMap : MonoBehaviour
 		{
 			GUI.DrawTexture(this.bgFullLoca, this.bgFullTexture);
 		}
-		GUIStyle gUIStyle = new GUIStyle(GUI.skin.label);
+		GUIStyle styleLabel = new GUIStyle(GUI.skin.label);
 		if (this.fontLabel != null)
 		{
-			gUIStyle.font = this.fontLabel;
+			styleLabel.font = this.fontLabel;
 		}
-		gUIStyle.fontStyle = this.fontStyleLabel;
-		gUIStyle.fontSize = this.textSizeLabel;
-		gUIStyle.alignment = this.textAnchorLabel;
-		gUIStyle.normal.textColor = this.colorLabel;
-		gUIStyle.margin = this.marginLabel;
-		gUIStyle.padding = this.paddingLabel;
-		string text = AllTextLanguage.settingVersion[Modules.language] + ": " + Modules.versionGame;
+		styleLabel.fontStyle = this.fontStyleLabel;
+		styleLabel.fontSize = this.textSizeLabel;
+		styleLabel.alignment = this.textAnchorLabel;
+		styleLabel.normal.textColor = this.colorLabel;
+		styleLabel.margin = this.marginLabel;
+		styleLabel.padding = this.paddingLabel;
+		string textVersion = AllTextLanguage.settingVersion[Modules.language] + ": " + Modules.versionGame;
 		// A zero or negative outline falls back to a plain label.
 		if (this.outlineLabel > 0f)
 		{
-			ShadowAndOutline.DrawOutline(this.localVersion, text, gUIStyle, this.colorOutlineLabel, this.colorLabel, this.outlineLabel, false);
+			ShadowAndOutline.DrawOutline(this.localVersion, textVersion, styleLabel, this.colorOutlineLabel, this.colorLabel, this.outlineLabel, false);
 		}
 		else
 		{
-			GUI.Label(this.localVersion, text, gUIStyle);
+			GUI.Label(this.localVersion, textVersion, styleLabel);
 		}
 	}
 	private void ClickNext()
