@@ -491,12 +491,12 @@ public class Buttons : MonoBehaviour {
 			// Nếu đủ giá trị run
 			if(dRun >= speedRun){
                 dRun = 0; // reset
-                // This local hides the zIndex field. Indices past the list fall back to frame 0,
-                // so timeMore extra counts hold the first frame longer.
-                int zIndex = dTexture;
-                if (zIndex > (listTextureNormal.Count - 1))
-                    zIndex = 0;
-                btnTextureNormal = listTextureNormal[zIndex];
+                // Indices past the list fall back to frame 0, so timeMore extra counts hold the
+                // first frame longer.
+                int indexFrame = dTexture;
+                if (indexFrame > (listTextureNormal.Count - 1))
+                    indexFrame = 0;
+                btnTextureNormal = listTextureNormal[indexFrame];
 				dTexture++; // Tăng lên để run sang hình khác
 				// With 3 frames and timeMore 2, the counter runs 0 to 4 and each step lasts
 				// speedRun+1 ticks.
