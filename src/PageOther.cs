@@ -29,20 +29,20 @@ public class PageOther : MonoBehaviour
 		{
 			// Escape does nothing while any special box is open. Otherwise it closes every open
 			// message box, and goes back to the menu only when none was open.
-			bool flat = true;
+			bool noSpecialBoxShown = true;
 			if (listSpecialBox != null && listSpecialBox.Count > 0)
 			{
 				for (int i = 0; i < listSpecialBox.Count; i++)
 				{
 					if (listSpecialBox[i].activeSelf)
 					{
-						flat = false;
+						noSpecialBoxShown = false;
 						break;
 					}
 				}
 			}
 			
-			if (flat)
+			if (noSpecialBoxShown)
 			{
 				bool messageShow = false;
 				for (int i = 0; i < listMessageBox.Count; i++)
