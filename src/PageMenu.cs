@@ -94,27 +94,27 @@ public class PageMenu: MonoBehaviour {
 		GameObject hero = GetComponent<ChaConstruction>().CreateCharacter("HeroShow", new Vector3(-0.75f, 0f, -1f),
 			null, true);
 		
-		ChaController c = hero.GetComponent<ChaController>();
-		if (c != null && c.horse != null) {
-			GameObject horse = Instantiate(c.horse, new Vector3(1.25f, 0f, -0.75f), Quaternion.Euler(0, -35f, 0)) as GameObject;
+		ChaController heroControl = hero.GetComponent<ChaController>();
+		if (heroControl != null && heroControl.horse != null) {
+			GameObject horse = Instantiate(heroControl.horse, new Vector3(1.25f, 0f, -0.75f), Quaternion.Euler(0, -35f, 0)) as GameObject;
 			horse.name = "HorseHero";
 		}
 		
-		Buttons b = gameObject.AddComponent<Buttons>();					// Button Logo Game
-		b.btnName = "MenuLogoGame";
-		b.zIndex = 1;
+		Buttons bLogo = gameObject.AddComponent<Buttons>();					// Button Logo Game
+		bLogo.btnName = "MenuLogoGame";
+		bLogo.zIndex = 1;
 		// The first logo image is shown at rest; all images go into the list the button cycles
 		// through.
-		b.btnTextureNormal = imgLogoGame[0];
-		b.btnTextureActive = imgLogoGame[0];
+		bLogo.btnTextureNormal = imgLogoGame[0];
+		bLogo.btnTextureActive = imgLogoGame[0];
 		for (int i = 0; i < imgLogoGame.Count; ++i) {
-			b.listTextureNormal.Add(imgLogoGame[i]);
+			bLogo.listTextureNormal.Add(imgLogoGame[i]);
 		}
-		b.location = new Rect(540f, 20f, 240f, 140f);
-		b.activeMove = true;
-		b.autoLoadLocation = true;
+		bLogo.location = new Rect(540f, 20f, 240f, 140f);
+		bLogo.activeMove = true;
+		bLogo.autoLoadLocation = true;
 		// Thông số đặc biệt
-		b.timeMore = 20;
+		bLogo.timeMore = 20;
 		
 		UpdateSetting();
 		
@@ -132,62 +132,62 @@ public class PageMenu: MonoBehaviour {
 	// CreateAllButtonMenu
 	private void CreateAllButtonMenu () {
 		// Button Lấy Kim Cương Miễn Phí
-		Buttons b = gameObject.AddComponent<Buttons>();					
-		b.btnName = "MenuButGetDiamond";
-		b.zIndex = 2;
+		Buttons bGetDiamond = gameObject.AddComponent<Buttons>();					
+		bGetDiamond.btnName = "MenuButGetDiamond";
+		bGetDiamond.zIndex = 2;
 		// Each button texture list is indexed by language, so each list needs an entry for every
 		// language.
-		b.btnTextureNormal = btnGetDiamond[Modules.language].textOne;
-		b.btnTextureActive = btnGetDiamond[Modules.language].textTwo;
-		b.location = new Rect(20f, 400f, 60f, 60f);
-		b.activeMove = true;
-		b.autoLoadLocation = true;
-		b.audioClick = audioClick;
-		b.nameFunction = "ClickGetDiamond";
+		bGetDiamond.btnTextureNormal = btnGetDiamond[Modules.language].textOne;
+		bGetDiamond.btnTextureActive = btnGetDiamond[Modules.language].textTwo;
+		bGetDiamond.location = new Rect(20f, 400f, 60f, 60f);
+		bGetDiamond.activeMove = true;
+		bGetDiamond.autoLoadLocation = true;
+		bGetDiamond.audioClick = audioClick;
+		bGetDiamond.nameFunction = "ClickGetDiamond";
 		// BXH
-		Buttons b2 = gameObject.AddComponent<Buttons>();
-		b2.btnName = "MenuButRanking";
-		b2.zIndex = 3;
-		b2.btnTextureNormal = btnRanking[Modules.language].textOne;
-		b2.btnTextureActive = btnRanking[Modules.language].textTwo;
-		b2.location = new Rect(90f, 400f, 60f, 60f);
-		b2.activeMove = true;
-		b2.autoLoadLocation = true;
-		b2.audioClick = audioClick;
-		b2.nameFunction = "ClickRanking";
+		Buttons bRanking = gameObject.AddComponent<Buttons>();
+		bRanking.btnName = "MenuButRanking";
+		bRanking.zIndex = 3;
+		bRanking.btnTextureNormal = btnRanking[Modules.language].textOne;
+		bRanking.btnTextureActive = btnRanking[Modules.language].textTwo;
+		bRanking.location = new Rect(90f, 400f, 60f, 60f);
+		bRanking.activeMove = true;
+		bRanking.autoLoadLocation = true;
+		bRanking.audioClick = audioClick;
+		bRanking.nameFunction = "ClickRanking";
 		// Chia Sẻ
-		Buttons b3 = gameObject.AddComponent<Buttons>();
-		b3.btnName = "MenuButShare";
-		b3.zIndex = 4;
-		b3.btnTextureNormal = btnShare[Modules.language].textOne;
-		b3.btnTextureActive = btnShare[Modules.language].textTwo;
-		b3.location = new Rect(160f, 400f, 60f, 60f);
-		b3.activeMove = true;
-		b3.autoLoadLocation = true;
-		b3.audioClick = audioClick;
-		b3.nameFunction = "ClickShare";
+		Buttons bShare = gameObject.AddComponent<Buttons>();
+		bShare.btnName = "MenuButShare";
+		bShare.zIndex = 4;
+		bShare.btnTextureNormal = btnShare[Modules.language].textOne;
+		bShare.btnTextureActive = btnShare[Modules.language].textTwo;
+		bShare.location = new Rect(160f, 400f, 60f, 60f);
+		bShare.activeMove = true;
+		bShare.autoLoadLocation = true;
+		bShare.audioClick = audioClick;
+		bShare.nameFunction = "ClickShare";
 		// Đánh Giá
-		Buttons b4 = gameObject.AddComponent<Buttons>();
-		b4.btnName = "MenuButRating";
-		b4.zIndex = 5;
-		b4.btnTextureNormal = btnRating[Modules.language].textOne;
-		b4.btnTextureActive = btnRating[Modules.language].textTwo;
-		b4.location = new Rect(230f, 400f, 60f, 60f);
-		b4.activeMove = true;
-		b4.autoLoadLocation = true;
-		b4.audioClick = audioClick;
-		b4.nameFunction = "ClickRating";
+		Buttons bRating = gameObject.AddComponent<Buttons>();
+		bRating.btnName = "MenuButRating";
+		bRating.zIndex = 5;
+		bRating.btnTextureNormal = btnRating[Modules.language].textOne;
+		bRating.btnTextureActive = btnRating[Modules.language].textTwo;
+		bRating.location = new Rect(230f, 400f, 60f, 60f);
+		bRating.activeMove = true;
+		bRating.autoLoadLocation = true;
+		bRating.audioClick = audioClick;
+		bRating.nameFunction = "ClickRating";
 		// Game Khác
-		Buttons b6 = gameObject.AddComponent<Buttons>();
-		b6.btnName = "MenuButOther";
-		b6.zIndex = 6;
-		b6.btnTextureNormal = btnOther[Modules.language].textOne;
-		b6.btnTextureActive = btnOther[Modules.language].textTwo;
-		b6.location = new Rect(300f, 400f, 60f, 60f);
-		b6.activeMove = true;
-		b6.autoLoadLocation = true;
-		b6.audioClick = audioClick;
-		b6.nameFunction = "ClickOther";
+		Buttons bOther = gameObject.AddComponent<Buttons>();
+		bOther.btnName = "MenuButOther";
+		bOther.zIndex = 6;
+		bOther.btnTextureNormal = btnOther[Modules.language].textOne;
+		bOther.btnTextureActive = btnOther[Modules.language].textTwo;
+		bOther.location = new Rect(300f, 400f, 60f, 60f);
+		bOther.activeMove = true;
+		bOther.autoLoadLocation = true;
+		bOther.audioClick = audioClick;
+		bOther.nameFunction = "ClickOther";
 		// On Off Line
 		bOnOffline = gameObject.AddComponent<Buttons>();
 		bOnOffline.btnName = "MenuButOnOffline";
