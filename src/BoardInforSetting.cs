@@ -1868,8 +1868,8 @@ public class BoardInforSetting : MonoBehaviour
     /// </summary>
     public void UpdateItemInShop()
     {
-        int numTemp = Mathf.CeilToInt(listItem.Count / 6f);
-        maxPageShop = numTemp;
+        int pageCount = Mathf.CeilToInt(listItem.Count / 6f);
+        maxPageShop = pageCount;
         // An empty list still has one page, so the page number never drops to 0.
         if (maxPageShop == 0)
         {
@@ -1879,7 +1879,7 @@ public class BoardInforSetting : MonoBehaviour
         {
             numPageShop = maxPageShop;
         }
-        if (numPageShop < numTemp)
+        if (numPageShop < pageCount)
         {
             numItem = 6;
         }
