@@ -110,12 +110,12 @@ public class ChaController : MonoBehaviour
 		{
 			if (houseType)
 			{
-				navObstacle = this.gameObject.AddComponent<NavMeshObstacle>() as NavMeshObstacle;
+				navObstacle = this.gameObject.AddComponent<NavMeshObstacle>();
 				navObstacle.carving = true;
 			}
 			else
 			{
-				navAgent = this.gameObject.AddComponent<NavMeshAgent>() as NavMeshAgent;
+				navAgent = this.gameObject.AddComponent<NavMeshAgent>();
 				navAgent.angularSpeed = navAngularSpeed;
 				navAgent.acceleration = navAcceleration;
 				navAgent.obstacleAvoidanceType = ObstacleAvoidanceType.LowQualityObstacleAvoidance;
@@ -188,7 +188,7 @@ public class ChaController : MonoBehaviour
 		if (Camera.main.GetComponent<PageMapDota>().gameStart)
 		{
 			//Instantiate photon hero
-			GameObject photonHero = PhotonNetwork.Instantiate(Modules.photonHeroSysn.name, Vector3.zero, Quaternion.identity, 0) as GameObject;
+			GameObject photonHero = PhotonNetwork.Instantiate(Modules.photonHeroSysn.name, Vector3.zero, Quaternion.identity, 0);
 			photonHero.transform.SetParent(this.transform, false);
 			photonHero.GetComponent<UpdateStatePhoton>().chaCon = this;
 			if (Modules.networkManager != null)
@@ -1746,7 +1746,7 @@ public class ChaController : MonoBehaviour
 
 					if (Modules.onlineMode)
 					{
-						GameObject bulletPhotonClone = PhotonNetwork.Instantiate(Modules.photonBulletSysn.name, Vector3.zero, Quaternion.identity, 0) as GameObject;
+						GameObject bulletPhotonClone = PhotonNetwork.Instantiate(Modules.photonBulletSysn.name, Vector3.zero, Quaternion.identity, 0);
 						bulletPhotonClone.transform.SetParent(bulletMe.transform, false);
 						bulletPhotonClone.GetComponent<UpdateBulletPhoton>().bullet = bulletMe.GetComponent<Bullet>();
 						string nameBulletUse = newBulletUse.name;
