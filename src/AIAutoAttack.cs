@@ -200,10 +200,10 @@ public class AIAutoAttack : MonoBehaviour {
 		listAtk.Add(15);
 		var listAtkClone = listAtk;
 		for (int i = 0; i < listAtkClone.Count; i++) {
-			string chaName = this.aiHero.CheckCanUseSkill(listAtkClone[i]);
-			if(chaName != string.Empty){
+			string nameBut = this.aiHero.CheckCanUseSkill(listAtkClone[i]);
+			if(nameBut != string.Empty){
 				var listText = new List<string>();
-				listText.Add(chaName);
+				listText.Add(nameBut);
 				listText.Add(listAtkClone[i].ToString());
 				
 				if(listAtkClone[i] == 2){
@@ -216,7 +216,7 @@ public class AIAutoAttack : MonoBehaviour {
 					// Skill 9 is aimed at the target's position and fires only once it is at or
 					// below half health.
 					if(percentEnemy <= 0.5f){
-						DataSkills.RunSkillTarget(pointTrap, this.aiHero.indexHero, this.aiHero.gameObject.name, chaName, listAtkClone[i]);
+						DataSkills.RunSkillTarget(pointTrap, this.aiHero.indexHero, this.aiHero.gameObject.name, nameBut, listAtkClone[i]);
 					}
 				}
 				else if(listAtkClone[i] == 10 || listAtkClone[i] == 13 || listAtkClone[i] == 15){
@@ -244,10 +244,10 @@ public class AIAutoAttack : MonoBehaviour {
 		listAtk.Add(10);
 		var listAtkClone = listAtk;
 		for (int i = 0; i < listAtkClone.Count; i++) {
-			string chaName = this.aiHero.CheckCanUseSkill(listAtkClone[i]);
-			if(chaName != string.Empty){
+			string nameBut = this.aiHero.CheckCanUseSkill(listAtkClone[i]);
+			if(nameBut != string.Empty){
 				var listText = new List<string>();
-				listText.Add(chaName);
+				listText.Add(nameBut);
 				listText.Add(listAtkClone[i].ToString());
 				
 				if(listAtkClone[i] == 10){
