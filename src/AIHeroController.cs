@@ -257,7 +257,7 @@ public class AIHeroController : MonoBehaviour {
                     chaCon.SetIdleNow();
                     // Waits a rounded random number of ticks at the shop, e.g. timeStanBuy (1,2)
                     // gives 1 or 2 ticks at timeRequest each.
-                    maxTimeStan = (int)Mathf.RoundToInt(UnityEngine.Random.Range(timeStanBuy.x, timeStanBuy.y));
+                    maxTimeStan = Mathf.RoundToInt(UnityEngine.Random.Range(timeStanBuy.x, timeStanBuy.y));
                     runTimeStan = 0;
                 }
             }
@@ -291,15 +291,15 @@ public class AIHeroController : MonoBehaviour {
         List<int> listHasSkill = new List<int>() { 3, 6, 8, 7, 5, 13 };
         for (int i = 0; i < listHasSkill.Count; i++)
         {
-            string findIndex = CheckCanUseSkill(listHasSkill[i]);
-            if (findIndex != string.Empty)
+            string nameBut = CheckCanUseSkill(listHasSkill[i]);
+            if (nameBut != string.Empty)
             {
                 List<string> dataSpell = new List<string>();
-                dataSpell.Add(findIndex);
+                dataSpell.Add(nameBut);
                 dataSpell.Add(listHasSkill[i].ToString());
                 if (listHasSkill[i] == 5)
                 {
-                    DataSkills.RunSkillTarget(pointHome, indexHero, chaCon.gameObject.name, findIndex, listHasSkill[i]);
+                    DataSkills.RunSkillTarget(pointHome, indexHero, chaCon.gameObject.name, nameBut, listHasSkill[i]);
                 }
                 else
                 {
