@@ -138,7 +138,7 @@ public class Bullet : MonoBehaviour
     public int GetCodeSynAni()
     {
         // Inverse of SetCodeSynAni: speed 1.5 becomes 15000, rounded to the nearest integer.
-        return Mathf.RoundToInt(speedAniBullet * 10000); ;
+        return Mathf.RoundToInt(speedAniBullet * 10000);
     }
 
     /// <summary>
@@ -316,10 +316,10 @@ public class Bullet : MonoBehaviour
                         if (chaConShoot.inforCharacterNow.mana > maxManaValue)
                             chaConShoot.inforCharacterNow.mana = maxManaValue;
 
-                        float random1 = Random.Range(0, 100);
+                        float randomCrit = Random.Range(0, 100);
                         // buffXdame.y is the crit chance in percent and .x is the flat bonus added
                         // to the roll.
-                        if (random1 < chaConShoot.inforCharacterUse.buffXdame.y) extraDame = chaConShoot.inforCharacterUse.buffXdame.x;
+                        if (randomCrit < chaConShoot.inforCharacterUse.buffXdame.y) extraDame = chaConShoot.inforCharacterUse.buffXdame.x;
 
                         if (chaConShoot.inforCharacterUse.buffSlowRun != Vector3.zero)
                         {//target, value
@@ -478,11 +478,11 @@ public class Bullet : MonoBehaviour
                         // The int Random.Range has an exclusive upper bound, hence the +1. With
                         // percentReal 1, armour is subtracted in full: a roll of 40 against armour
                         // 10 gives 30.
-                        float damage1 = Random.Range(Mathf.FloorToInt(damage.x), Mathf.CeilToInt(damage.y) + 1)
+                        float damageHit = Random.Range(Mathf.FloorToInt(damage.x), Mathf.CeilToInt(damage.y) + 1)
                             + extraDame - (valueArmor - valueArmor * (1 - percentReal));
-                        if (damage1 < Modules.minDameAttack)
+                        if (damageHit < Modules.minDameAttack)
                         {
-                            damage1 = Modules.minDameAttack;
+                            damageHit = Modules.minDameAttack;
                         }
 
                         // Skill bullets replace the computed value, including the minimum floor,
@@ -490,16 +490,16 @@ public class Bullet : MonoBehaviour
                         // gone, the computed value stays.
                         if (codeSkill != -1 && chaConShoot != null)
                         {
-                            damage1 = DataSkills.GetNumberSkill(codeSkill,
+                            damageHit = DataSkills.GetNumberSkill(codeSkill,
                             chaConShoot.inforCharacterNow.experience, "Damage");
                         }
 
                         // Dividing by percentReal makes a clone with percentReal 0.5 take double
                         // damage.
-                        chaConDamage.inforCharacterNow.health -= damage1 / percentReal;
+                        chaConDamage.inforCharacterNow.health -= damageHit / percentReal;
 
                         if (extraDame > 0)
-                            totalXdame = damage1;
+                            totalXdame = damageHit;
 
                         if (chaConDamage.inforCharacterNow.show)
                         {
@@ -673,11 +673,11 @@ public class Bullet : MonoBehaviour
     void SetSlowAttack(ChaController chaCon, Vector3 valueSlow)
     {
         SkillSlowAttack[] skillSlowAtks = chaCon.gameObject.GetComponents<SkillSlowAttack>();
-        foreach (SkillSlowAttack eachSkillSlowRun in skillSlowAtks)
+        foreach (SkillSlowAttack eachSkillSlowAtk in skillSlowAtks)
         {
-            if (eachSkillSlowRun.nameSkill == "SlowAttackHit")
+            if (eachSkillSlowAtk.nameSkill == "SlowAttackHit")
             {
-                eachSkillSlowRun.RemoveSlow();
+                eachSkillSlowAtk.RemoveSlow();
             }
         }
 
@@ -770,8 +770,8 @@ public class Bullet : MonoBehaviour
                         }
                     }
 
-                    GameObject chaConDraw = KiemTraVatCan();
-                    if (chaConDraw == null)
+                    GameObject objBlock = KiemTraVatCan();
+                    if (objBlock == null)
                     {
                         // The step is taken after the raycast found the one-step path clear, so
                         // the bullet cannot pass through a collider.
@@ -792,7 +792,7 @@ public class Bullet : MonoBehaviour
                     else
                     {
                         this.transform.position = viTriVaCham;
-                        vtVaCham = chaConDraw;
+                        vtVaCham = objBlock;
                         bDestroy = true;
                     }
                 }
@@ -806,7 +806,7 @@ public class Bullet : MonoBehaviour
     /// </summary>
     GameObject KiemTraVatCan()
     {
-        GameObject chaCon = null;
+        GameObject objBlock = null;
 
         if (Physics.Raycast(this.transform.position, this.transform.forward,
         out hit, this.khoangCachDo, colliderObj))
@@ -815,36 +815,36 @@ public class Bullet : MonoBehaviour
             {
                 if (checkTeam)
                 {
-                    ChaController chaCon1 = hit.collider.gameObject.GetComponent<ChaController>();
-                    ChaController chaCon2 = null;
+                    ChaController chaConHit = hit.collider.gameObject.GetComponent<ChaController>();
+                    ChaController chaConShooter = null;
                     if (dtShoot != null)
                     {
-                        chaCon2 = dtShoot.gameObject.GetComponent<ChaController>();
+                        chaConShooter = dtShoot.gameObject.GetComponent<ChaController>();
                     }
 
-                    if (chaCon1 != null && chaCon2 != null)
+                    if (chaConHit != null && chaConShooter != null)
                     {
-                        if (chaCon1.inforCharacterNow.team != chaCon2.inforCharacterNow.team && chaCon1.inforCharacterNow.allowAtk)
+                        if (chaConHit.inforCharacterNow.team != chaConShooter.inforCharacterNow.team && chaConHit.inforCharacterNow.allowAtk)
                         {
                             viTriVaCham = hit.point;
-                            chaCon = hit.collider.gameObject;
+                            objBlock = hit.collider.gameObject;
                         }
                     }
                     else
                     {
                         viTriVaCham = hit.point;
-                        chaCon = hit.collider.gameObject;
+                        objBlock = hit.collider.gameObject;
                     }
                 }
                 else
                 {
                     viTriVaCham = hit.point;
-                    chaCon = hit.collider.gameObject;
+                    objBlock = hit.collider.gameObject;
                 }
             }
         }
 
-        return chaCon;
+        return objBlock;
     }
 
     void OnDestroy()
