@@ -638,11 +638,11 @@ public class PageMapDota : MonoBehaviour
 			}
 		}
 		// The equipment ids are one comma-separated string per slot.
-		string[] valueLo = Modules.idEquipPlay[indexHero].Split(',');
+		string[] arrayEquip = Modules.idEquipPlay[indexHero].Split(',');
 		List<string> idItems = new List<string>();
-		for (int i = 0; i < valueLo.Length; i++)
+		for (int i = 0; i < arrayEquip.Length; i++)
 		{
-			idItems.Add(valueLo[i]);
+			idItems.Add(arrayEquip[i]);
 		}
 		GameObject obj = transform.GetComponent<ChaConstruction>().CreateCharacter(Modules.namePlay[indexHero], pointCreate, idItems, false);
 		obj.tag = Modules.tagHero;
@@ -1523,19 +1523,19 @@ public class PageMapDota : MonoBehaviour
 				"T",
 				"B",
 			};
-			int num = 0;
+			int indexLane = 0;
 			for (int i = 0; i < memberTeam1.Count; i++)
 			{
-				Modules.lanePlay[memberTeam1[i]] = arrLane[num];
-				num++;
-				if (num >= arrLane.Count) num = 0;
+				Modules.lanePlay[memberTeam1[i]] = arrLane[indexLane];
+				indexLane++;
+				if (indexLane >= arrLane.Count) indexLane = 0;
 			}
-			num = 0;
+			indexLane = 0;
 			for (int i = 0; i < memberTeam2.Count; i++)
 			{
-				Modules.lanePlay[memberTeam2[i]] = arrLane[num];
-				num++;
-				if (num >= arrLane.Count) num = 0;
+				Modules.lanePlay[memberTeam2[i]] = arrLane[indexLane];
+				indexLane++;
+				if (indexLane >= arrLane.Count) indexLane = 0;
 			}
 		}
 	}
@@ -1730,13 +1730,13 @@ public class PageMapDota : MonoBehaviour
 			Modules.CloseQuickInforBox(transform);
 		}
 		// Button order is OK then Cancel. HandleButtonMessageBox reads the answer back.
-		List<string> lits = new List<string>() {
+		List<string> listBut = new List<string>() {
 			AllTextLanguage.menuButOK[Modules.language],
 			AllTextLanguage.menuButCancel[Modules.language],
 		};
 		mesClickListBut = true;
 		Modules.ShowMessageBox(transform, AllTextLanguage.gameTitleBackMenu[Modules.language],
-		                       AllTextLanguage.gameContentBackMenu[Modules.language], lits);
+		                       AllTextLanguage.gameContentBackMenu[Modules.language], listBut);
 	}
 
 	void HandleButtonMessageBox()
