@@ -90,9 +90,9 @@ public class CameraController : MonoBehaviour
                     valueRun += speedZoomTouch;
                     // valueRun is kept in 0..(max-min), so the field of view stays inside
                     // minMaxViewCam. With 12 and 25 it ranges from 12 to 25.
-                    float abs = minMaxViewCam.y - minMaxViewCam.x;
-                    if (valueRun > abs)
-                        valueRun = abs;
+                    float maxValueRun = minMaxViewCam.y - minMaxViewCam.x;
+                    if (valueRun > maxValueRun)
+                        valueRun = maxValueRun;
                 }
                 else
                 {
@@ -567,19 +567,19 @@ public class CameraController : MonoBehaviour
                         {
                             // The string "NULL" stands in for no object because the request
                             // carries a name and an id instead of object references.
-                            string itemDrop2 = "NULL";
+                            string nameItemDrop = "NULL";
                             if (itemDrop != null)
                             {
-                                itemDrop2 = itemDrop.name;
+                                nameItemDrop = itemDrop.name;
                             }
-                            string itemPickUp2 = "NULL";
+                            string idItemPickUp = "NULL";
                             if (itemPickUp != null)
                             {
                                 // The pickup is sent by item id, not by object name, unlike the
                                 // drop.
-                                itemPickUp2 = itemPickUp.GetComponent<EquipInGame>().id;
+                                idItemPickUp = itemPickUp.GetComponent<EquipInGame>().id;
                             }
-                            Modules.networkManager.transform.GetComponent<PhotonView>().RPC("AskedMoveCharacterP", PhotonTargets.MasterClient, chaSelected.name, point, itemDrop2, itemPickUp2);
+                            Modules.networkManager.transform.GetComponent<PhotonView>().RPC("AskedMoveCharacterP", PhotonTargets.MasterClient, chaSelected.name, point, nameItemDrop, idItemPickUp);
                         }
                     }
                 }
@@ -592,17 +592,17 @@ public class CameraController : MonoBehaviour
                     {
                         if (Network.isClient && Modules.networkManager != null)
                         {
-                            string itemDrop2 = "NULL";
+                            string nameItemDrop = "NULL";
                             if (itemDrop != null)
                             {
-                                itemDrop2 = itemDrop.name;
+                                nameItemDrop = itemDrop.name;
                             }
-                            string itemPickUp2 = "NULL";
+                            string idItemPickUp = "NULL";
                             if (itemPickUp != null)
                             {
-                                itemPickUp2 = itemPickUp.GetComponent<EquipInGame>().id;
+                                idItemPickUp = itemPickUp.GetComponent<EquipInGame>().id;
                             }
-                            Modules.networkManager.transform.GetComponent<NetworkView>().RPC("AskedMoveCharacter", RPCMode.Server, chaSelected.name, point, itemDrop2, itemPickUp2);
+                            Modules.networkManager.transform.GetComponent<NetworkView>().RPC("AskedMoveCharacter", RPCMode.Server, chaSelected.name, point, nameItemDrop, idItemPickUp);
                         }
                     }
                 }
