@@ -174,11 +174,11 @@ public class TitleCharacter : MonoBehaviour
     /// <param name="point">Point.</param>
     public Vector3 ConvertPoint3DTo2D(Vector3 point)
     {
-        Vector3 temp = Camera.main.WorldToScreenPoint(point);
+        Vector3 pointScreen = Camera.main.WorldToScreenPoint(point);
         // Screen pixels are scaled to the reference scene size, then shifted so the result is
         // relative to the canvas centre.
-        Vector3 temp1 = new Vector3(temp.x / tyle.x, temp.y / tyle.y, 0);
-        return new Vector3(temp1.x - Modules.GetKTCScenes().x / 2, (temp1.y - Modules.GetKTCScenes().y / 2) / tyleHeight, 0);
+        Vector3 pointToShow = new Vector3(pointScreen.x / tyle.x, pointScreen.y / tyle.y, 0);
+        return new Vector3(pointToShow.x - Modules.GetKTCScenes().x / 2, (pointToShow.y - Modules.GetKTCScenes().y / 2) / tyleHeight, 0);
     }
 
     void Update()
