@@ -43,12 +43,12 @@ public class ItemsControls : MonoBehaviour
 			// Set before the request starts, so other entries showing this index wait in the
 			// "loading" case instead of downloading it again.
 			ListAppControls.Instance.listAPP[index].stateIcon="loading";
-			WWW 	texture = new WWW(ListAppControls.Instance.listAPP[index].urlIcon );
-			while (!texture.isDone) {
+			WWW 	download = new WWW(ListAppControls.Instance.listAPP[index].urlIcon );
+			while (!download.isDone) {
 				yield return new WaitForSeconds(0.5f);
 			}
-			if (texture.texture!=null) {
-				_texture=texture.texture;
+			if (download.texture!=null) {
+				_texture=download.texture;
 				Rect rec = new Rect(0, 0, _texture.width , _texture.height );    
 				Vector2 pivot = new Vector2(0.5f, 0.5f);    
 				Sprite spriIcon = Sprite.Create (_texture, rec, pivot);
