@@ -963,59 +963,24 @@ public class ChaConstruction : MonoBehaviour
 		// hand lines shown.
 		if (expHero < 0f)
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroTitleTypeText[idLang],
-				" ",
-				arrayInforGoods[2]
-			});
+			text = text + "\n" + AllTextLanguage.heroTitleTypeText[idLang] + " " + arrayInforGoods[2];
 		}
 		if (expHero < 0f && float.Parse(arrayInforGoods[3]) > 0f)
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroTitleCostText[idLang],
-				" $",
-				arrayInforGoods[3]
-			});
+			text = text + "\n" + AllTextLanguage.heroTitleCostText[idLang] + " $" + arrayInforGoods[3];
 		}
 		// Index 40 is the diamond count in the fixed layout of GetArrayInforGoods.
 		if (expHero < 0f && float.Parse(arrayInforGoods[40]) > 0f)
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroTitleDiamondText[idLang],
-				" ",
-				arrayInforGoods[40]
-			});
+			text = text + "\n" + AllTextLanguage.heroTitleDiamondText[idLang] + " " + arrayInforGoods[40];
 		}
 		if (expHero < 0f && arrayInforGoods[4] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroTitleHandText[idLang],
-				" ",
-				arrayInforGoods[4]
-			});
+			text = text + "\n" + AllTextLanguage.heroTitleHandText[idLang] + " " + arrayInforGoods[4];
 		}
 		if (arrayInforGoods[5] != string.Empty)
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroTitleDescribeText[idLang],
-				" ",
-				arrayInforGoods[5]
-			});
+			text = text + "\n" + AllTextLanguage.heroTitleDescribeText[idLang] + " " + arrayInforGoods[5];
 		}
 		// Zero fields are detected by comparing the text with "0", which matches float.ToString of
 		// zero in the current culture. A plus sign is added only to positive values, since
@@ -1026,16 +991,7 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[7] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroHealthPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[7]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[7],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroHealthPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[7]) <= 0f) ? string.Empty : "+") + arrayInforGoods[7] + "%";
 		}
 		if (arrayInforGoods[8] != "0")
 		{
@@ -1043,349 +999,105 @@ public class ChaConstruction : MonoBehaviour
 		}
 		if (arrayInforGoods[9] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroManaPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[9]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[9],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroManaPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[9]) <= 0f) ? string.Empty : "+") + arrayInforGoods[9] + "%";
 		}
 		// The damage range is shown only when both ends are non-zero. A range of 0 to 5 prints
 		// nothing.
 		if (arrayInforGoods[10] != "0" && arrayInforGoods[11] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroDamePointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[10]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[10],
-				" ",
-				AllTextLanguage.heroFromToInfor[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[11]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[11]
-			});
+			text = text + "\n" + AllTextLanguage.heroDamePointText[idLang] + " " + ((float.Parse(arrayInforGoods[10]) <= 0f) ? string.Empty : "+") + arrayInforGoods[10] + " " + AllTextLanguage.heroFromToInfor[idLang] + " " + ((float.Parse(arrayInforGoods[11]) <= 0f) ? string.Empty : "+") + arrayInforGoods[11];
 		}
 		// The damage percent range needs both ends non-zero, as the point range does.
 		if (arrayInforGoods[12] != "0" && arrayInforGoods[13] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroDamePercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[12]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[12],
-				"% + ",
-				AllTextLanguage.heroFromToInfor[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[13]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[13],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroDamePercentText[idLang] + " " + ((float.Parse(arrayInforGoods[12]) <= 0f) ? string.Empty : "+") + arrayInforGoods[12] + "% + " + AllTextLanguage.heroFromToInfor[idLang] + " " + ((float.Parse(arrayInforGoods[13]) <= 0f) ? string.Empty : "+") + arrayInforGoods[13] + "%";
 		}
 		if (arrayInforGoods[14] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroArmorPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[14]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[14]
-			});
+			text = text + "\n" + AllTextLanguage.heroArmorPointText[idLang] + " " + ((float.Parse(arrayInforGoods[14]) <= 0f) ? string.Empty : "+") + arrayInforGoods[14];
 		}
 		if (arrayInforGoods[15] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroArmorPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[15]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[15],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroArmorPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[15]) <= 0f) ? string.Empty : "+") + arrayInforGoods[15] + "%";
 		}
 		if (arrayInforGoods[16] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRunSpeedPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[16]) <= 0f) ? string.Empty : "+",
-				(float.Parse(arrayInforGoods[16]) * 100f).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroRunSpeedPointText[idLang] + " " + ((float.Parse(arrayInforGoods[16]) <= 0f) ? string.Empty : "+") + (float.Parse(arrayInforGoods[16]) * 100f).ToString();
 		}
 		if (arrayInforGoods[17] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRunSpeedPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[17]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[17],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRunSpeedPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[17]) <= 0f) ? string.Empty : "+") + arrayInforGoods[17] + "%";
 		}
 		if (arrayInforGoods[18] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroAttackSpeedPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[18]) <= 0f) ? string.Empty : "+",
-				(float.Parse(arrayInforGoods[18]) * 100f).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroAttackSpeedPointText[idLang] + " " + ((float.Parse(arrayInforGoods[18]) <= 0f) ? string.Empty : "+") + (float.Parse(arrayInforGoods[18]) * 100f).ToString();
 		}
 		if (arrayInforGoods[19] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroAttackSpeedPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[19]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[19],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroAttackSpeedPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[19]) <= 0f) ? string.Empty : "+") + arrayInforGoods[19] + "%";
 		}
 		if (arrayInforGoods[20] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroMissPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[20]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[20],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroMissPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[20]) <= 0f) ? string.Empty : "+") + arrayInforGoods[20] + "%";
 		}
 		if (arrayInforGoods[21] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[21]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[21]) * perSecond,
-				" ",
-				AllTextLanguage.heroPerSecond[idLang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthPointText[idLang] + " " + ((float.Parse(arrayInforGoods[21]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[21]) * perSecond + " " + AllTextLanguage.heroPerSecond[idLang];
 		}
 		if (arrayInforGoods[22] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[22]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[22]) * perSecond,
-				"% ",
-				AllTextLanguage.heroPerSecond[idLang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[22]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[22]) * perSecond + "% " + AllTextLanguage.heroPerSecond[idLang];
 		}
 		if (arrayInforGoods[23] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[23]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[23]) * perSecond,
-				" ",
-				AllTextLanguage.heroPerSecond[idLang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaPointText[idLang] + " " + ((float.Parse(arrayInforGoods[23]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[23]) * perSecond + " " + AllTextLanguage.heroPerSecond[idLang];
 		}
 		if (arrayInforGoods[24] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[24]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[24]) * perSecond,
-				"% ",
-				AllTextLanguage.heroPerSecond[idLang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[24]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[24]) * perSecond + "% " + AllTextLanguage.heroPerSecond[idLang];
 		}
 		if (arrayInforGoods[25] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthHitPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[25]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[25]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthHitPointText[idLang] + " " + ((float.Parse(arrayInforGoods[25]) <= 0f) ? string.Empty : "+") + arrayInforGoods[25];
 		}
 		if (arrayInforGoods[26] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthHitPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[26]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[26],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthHitPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[26]) <= 0f) ? string.Empty : "+") + arrayInforGoods[26] + "%";
 		}
 		if (arrayInforGoods[27] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaHitPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[27]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[27]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaHitPointText[idLang] + " " + ((float.Parse(arrayInforGoods[27]) <= 0f) ? string.Empty : "+") + arrayInforGoods[27];
 		}
 		if (arrayInforGoods[28] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaHitPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[28]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[28],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaHitPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[28]) <= 0f) ? string.Empty : "+") + arrayInforGoods[28] + "%";
 		}
 		if (arrayInforGoods[29] != "0" && arrayInforGoods[30] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroXDamePointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[29]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[29],
-				". ",
-				AllTextLanguage.heroXDamePercentShowText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[30]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[30],
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroXDamePointText[idLang] + " " + ((float.Parse(arrayInforGoods[29]) <= 0f) ? string.Empty : "+") + arrayInforGoods[29] + ". " + AllTextLanguage.heroXDamePercentShowText[idLang] + " " + ((float.Parse(arrayInforGoods[30]) <= 0f) ? string.Empty : "+") + arrayInforGoods[30] + "%";
 		}
 		// The slow lines need a non-zero duration at index 33, or they are left out even when the
 		// slow amount is set.
 		if (arrayInforGoods[31] != "0" && arrayInforGoods[33] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowAttackPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[31]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[31]) * 100f,
-				". ",
-				AllTextLanguage.heroSlowTimeActiveText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[33]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[33]
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowAttackPointText[idLang] + " " + ((float.Parse(arrayInforGoods[31]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[31]) * 100f + ". " + AllTextLanguage.heroSlowTimeActiveText[idLang] + " " + ((float.Parse(arrayInforGoods[33]) <= 0f) ? string.Empty : "+") + arrayInforGoods[33];
 		}
 		if (arrayInforGoods[32] != "0" && arrayInforGoods[33] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowAttackPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[32]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[32]),
-				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[33]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[33]
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowAttackPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[32]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[32]) + "%. " + AllTextLanguage.heroSlowTimeActiveText[idLang] + " " + ((float.Parse(arrayInforGoods[33]) <= 0f) ? string.Empty : "+") + arrayInforGoods[33];
 		}
 		// Run slow uses index 36 as its duration, in the same way.
 		if (arrayInforGoods[34] != "0" && arrayInforGoods[36] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowRunPointText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[34]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[34]) * 100f,
-				". ",
-				AllTextLanguage.heroSlowTimeActiveText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[36]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[36]
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowRunPointText[idLang] + " " + ((float.Parse(arrayInforGoods[34]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[34]) * 100f + ". " + AllTextLanguage.heroSlowTimeActiveText[idLang] + " " + ((float.Parse(arrayInforGoods[36]) <= 0f) ? string.Empty : "+") + arrayInforGoods[36];
 		}
 		if (arrayInforGoods[35] != "0" && arrayInforGoods[36] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowRunPercentText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[35]) <= 0f) ? string.Empty : "+",
-				float.Parse(arrayInforGoods[35]),
-				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[36]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[36]
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowRunPercentText[idLang] + " " + ((float.Parse(arrayInforGoods[35]) <= 0f) ? string.Empty : "+") + float.Parse(arrayInforGoods[35]) + "%. " + AllTextLanguage.heroSlowTimeActiveText[idLang] + " " + ((float.Parse(arrayInforGoods[36]) <= 0f) ? string.Empty : "+") + arrayInforGoods[36];
 		}
 		if (arrayInforGoods[37] != "0")
 		{
-			text = string.Concat(new object[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRangeAttackText[idLang],
-				" ",
-				(float.Parse(arrayInforGoods[37]) <= 0f) ? string.Empty : "+",
-				arrayInforGoods[37]
-			});
+			text = text + "\n" + AllTextLanguage.heroRangeAttackText[idLang] + " " + ((float.Parse(arrayInforGoods[37]) <= 0f) ? string.Empty : "+") + arrayInforGoods[37];
 		}
 		if (arrayInforGoods[38] != "0")
 		{
@@ -1429,397 +1141,118 @@ public class ChaConstruction : MonoBehaviour
 		// shown as 0. Outside the game, the flat and percent bonuses are listed instead.
 		if (inGame)
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroHealthPointText[lang],
-				" ",
-				(chaController.inforCharacterNow.health >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.health).ToString() : "0",
-				"/",
-				System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffHealth.x, chaController.inforCharacterUse.buffHealth.y))).ToString()
-			});
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroManaPointText[lang],
-				" ",
-				(chaController.inforCharacterNow.mana >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.mana).ToString() : "0",
-				"/",
-				System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffMana.x, chaController.inforCharacterUse.buffMana.y))).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroHealthPointText[lang] + " " + ((chaController.inforCharacterNow.health >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.health).ToString() : "0") + "/" + System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffHealth.x, chaController.inforCharacterUse.buffHealth.y))).ToString();
+			text = text + "\n" + AllTextLanguage.heroManaPointText[lang] + " " + ((chaController.inforCharacterNow.mana >= 0f) ? System.Math.Round((double)chaController.inforCharacterNow.mana).ToString() : "0") + "/" + System.Math.Round((double)Modules.HandleNumPer(new Vector2(chaController.inforCharacterUse.buffMana.x, chaController.inforCharacterUse.buffMana.y))).ToString();
 		}
 		else
 		{
 			if (chaController.inforCharacterUse.buffHealth.x.ToString() != "0")
 			{
-				text = string.Concat(new string[]
-				{
-					text,
-					"\n",
-					AllTextLanguage.heroHealthPointText[lang],
-					" ",
-					(chaController.inforCharacterUse.buffHealth.x > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)chaController.inforCharacterUse.buffHealth.x).ToString()
-				});
+				text = text + "\n" + AllTextLanguage.heroHealthPointText[lang] + " " + ((chaController.inforCharacterUse.buffHealth.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffHealth.x).ToString();
 			}
 			if (chaController.inforCharacterUse.buffHealth.y.ToString() != "0")
 			{
-				text = string.Concat(new string[]
-				{
-					text,
-					"\n",
-					AllTextLanguage.heroHealthPercentText[lang],
-					" ",
-					(chaController.inforCharacterUse.buffHealth.y > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)chaController.inforCharacterUse.buffHealth.y).ToString(),
-					"%"
-				});
+				text = text + "\n" + AllTextLanguage.heroHealthPercentText[lang] + " " + ((chaController.inforCharacterUse.buffHealth.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffHealth.y).ToString() + "%";
 			}
 			if (chaController.inforCharacterUse.buffMana.x.ToString() != "0")
 			{
-				text = string.Concat(new string[]
-				{
-					text,
-					"\n",
-					AllTextLanguage.heroManaPointText[lang],
-					" ",
-					(chaController.inforCharacterUse.buffMana.x > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)chaController.inforCharacterUse.buffMana.x).ToString()
-				});
+				text = text + "\n" + AllTextLanguage.heroManaPointText[lang] + " " + ((chaController.inforCharacterUse.buffMana.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffMana.x).ToString();
 			}
 			if (chaController.inforCharacterUse.buffMana.y.ToString() != "0")
 			{
-				text = string.Concat(new string[]
-				{
-					text,
-					"\n",
-					AllTextLanguage.heroManaPercentText[lang],
-					" ",
-					(chaController.inforCharacterUse.buffMana.y > 0f) ? "+" : string.Empty,
-					System.Math.Round((double)chaController.inforCharacterUse.buffMana.y).ToString(),
-					"%"
-				});
+				text = text + "\n" + AllTextLanguage.heroManaPercentText[lang] + " " + ((chaController.inforCharacterUse.buffMana.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffMana.y).ToString() + "%";
 			}
 		}
 		// The damage range is shown only when both ends are non-zero, as in GetInforGoods.
 		if (chaController.inforCharacterUse.buffDame.x.ToString() != "0" && chaController.inforCharacterUse.buffDame.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroDamePointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffDame.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffDame.x).ToString(),
-				" ",
-				AllTextLanguage.heroFromToInfor[lang],
-				" ",
-				(chaController.inforCharacterUse.buffDame.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffDame.y).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroDamePointText[lang] + " " + ((chaController.inforCharacterUse.buffDame.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffDame.x).ToString() + " " + AllTextLanguage.heroFromToInfor[lang] + " " + ((chaController.inforCharacterUse.buffDame.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffDame.y).ToString();
 		}
 		if (chaController.inforCharacterUse.buffDame.z.ToString() != "0" && chaController.inforCharacterUse.buffDame.w.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroDamePercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffDame.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffDame.z).ToString(),
-				"% ",
-				AllTextLanguage.heroFromToInfor[lang],
-				" ",
-				(chaController.inforCharacterUse.buffDame.w > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffDame.w).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroDamePercentText[lang] + " " + ((chaController.inforCharacterUse.buffDame.z > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffDame.z).ToString() + "% " + AllTextLanguage.heroFromToInfor[lang] + " " + ((chaController.inforCharacterUse.buffDame.w > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffDame.w).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffArmor.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroArmorPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffArmor.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffArmor.x, 2).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroArmorPointText[lang] + " " + ((chaController.inforCharacterUse.buffArmor.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffArmor.x, 2).ToString();
 		}
 		if (chaController.inforCharacterUse.buffArmor.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroArmorPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffArmor.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffArmor.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroArmorPercentText[lang] + " " + ((chaController.inforCharacterUse.buffArmor.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffArmor.y, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffRunSpeed.x.ToString() != "0")
 		{
 			// Run speed is stored as a fraction. A value of 0.125 shows as 12.5.
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRunSpeedPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRunSpeed.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffRunSpeed.x * 100f), 2).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroRunSpeedPointText[lang] + " " + ((chaController.inforCharacterUse.buffRunSpeed.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffRunSpeed.x * 100f), 2).ToString();
 		}
 		if (chaController.inforCharacterUse.buffRunSpeed.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRunSpeedPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRunSpeed.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffRunSpeed.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRunSpeedPercentText[lang] + " " + ((chaController.inforCharacterUse.buffRunSpeed.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffRunSpeed.y, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffAttackSpeed.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroAttackSpeedPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffAttackSpeed.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffAttackSpeed.x * 100f), 2).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroAttackSpeedPointText[lang] + " " + ((chaController.inforCharacterUse.buffAttackSpeed.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffAttackSpeed.x * 100f), 2).ToString();
 		}
 		if (chaController.inforCharacterUse.buffAttackSpeed.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroAttackSpeedPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffAttackSpeed.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffAttackSpeed.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroAttackSpeedPercentText[lang] + " " + ((chaController.inforCharacterUse.buffAttackSpeed.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffAttackSpeed.y, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffMiss.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroMissPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffMiss > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffMiss, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroMissPercentText[lang] + " " + ((chaController.inforCharacterUse.buffMiss > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffMiss, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffRegenHealth.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenHealth.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.x * perSecond), 2).ToString(),
-				" ",
-				AllTextLanguage.heroPerSecond[lang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthPointText[lang] + " " + ((chaController.inforCharacterUse.buffRegenHealth.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.x * perSecond), 2).ToString() + " " + AllTextLanguage.heroPerSecond[lang];
 		}
 		if (chaController.inforCharacterUse.buffRegenHealth.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenHealth.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.y * perSecond), 2).ToString(),
-				"% ",
-				AllTextLanguage.heroPerSecond[lang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthPercentText[lang] + " " + ((chaController.inforCharacterUse.buffRegenHealth.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffRegenHealth.y * perSecond), 2).ToString() + "% " + AllTextLanguage.heroPerSecond[lang];
 		}
 		if (chaController.inforCharacterUse.buffRegenMana.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenMana.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.x * perSecond), 2).ToString(),
-				" ",
-				AllTextLanguage.heroPerSecond[lang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaPointText[lang] + " " + ((chaController.inforCharacterUse.buffRegenMana.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.x * perSecond), 2).ToString() + " " + AllTextLanguage.heroPerSecond[lang];
 		}
 		if (chaController.inforCharacterUse.buffRegenMana.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenMana.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.y * perSecond), 2).ToString(),
-				"% ",
-				AllTextLanguage.heroPerSecond[lang]
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaPercentText[lang] + " " + ((chaController.inforCharacterUse.buffRegenMana.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffRegenMana.y * perSecond), 2).ToString() + "% " + AllTextLanguage.heroPerSecond[lang];
 		}
 		if (chaController.inforCharacterUse.buffRegenHealthHit.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthHitPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenHealthHit.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.x, 2).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthHitPointText[lang] + " " + ((chaController.inforCharacterUse.buffRegenHealthHit.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.x, 2).ToString();
 		}
 		if (chaController.inforCharacterUse.buffRegenHealthHit.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenHealthHitPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenHealthHit.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenHealthHitPercentText[lang] + " " + ((chaController.inforCharacterUse.buffRegenHealthHit.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffRegenHealthHit.y, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffRegenManaHit.x.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaHitPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenManaHit.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.x, 2).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaHitPointText[lang] + " " + ((chaController.inforCharacterUse.buffRegenManaHit.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.x, 2).ToString();
 		}
 		if (chaController.inforCharacterUse.buffRegenManaHit.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroRegenManaHitPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffRegenManaHit.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroRegenManaHitPercentText[lang] + " " + ((chaController.inforCharacterUse.buffRegenManaHit.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffRegenManaHit.y, 2).ToString() + "%";
 		}
 		if (chaController.inforCharacterUse.buffXdame.x.ToString() != "0" && chaController.inforCharacterUse.buffXdame.y.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroXDamePointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffXdame.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffXdame.x).ToString(),
-				". ",
-				AllTextLanguage.heroXDamePercentShowText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffXdame.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffXdame.y, 2).ToString(),
-				"%"
-			});
+			text = text + "\n" + AllTextLanguage.heroXDamePointText[lang] + " " + ((chaController.inforCharacterUse.buffXdame.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffXdame.x).ToString() + ". " + AllTextLanguage.heroXDamePercentShowText[lang] + " " + ((chaController.inforCharacterUse.buffXdame.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffXdame.y, 2).ToString() + "%";
 		}
 		// The slow lines need a non-zero duration in z.
 		if (chaController.inforCharacterUse.buffSlowAttack.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowAttackPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowAttack.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffSlowAttack.x * 100f), 2).ToString(),
-				". ",
-				AllTextLanguage.heroSlowTimeActiveText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowAttackPointText[lang] + " " + ((chaController.inforCharacterUse.buffSlowAttack.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffSlowAttack.x * 100f), 2).ToString() + ". " + AllTextLanguage.heroSlowTimeActiveText[lang] + " " + ((chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString();
 		}
 		if (chaController.inforCharacterUse.buffSlowAttack.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowAttack.z.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowAttackPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowAttack.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.y, 2).ToString(),
-				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowAttackPercentText[lang] + " " + ((chaController.inforCharacterUse.buffSlowAttack.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.y, 2).ToString() + "%. " + AllTextLanguage.heroSlowTimeActiveText[lang] + " " + ((chaController.inforCharacterUse.buffSlowAttack.z > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowAttack.z).ToString();
 		}
 		if (chaController.inforCharacterUse.buffSlowRun.x.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowRunPointText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowRun.x > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)(chaController.inforCharacterUse.buffSlowRun.x * 100f), 2).ToString(),
-				". ",
-				AllTextLanguage.heroSlowTimeActiveText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowRunPointText[lang] + " " + ((chaController.inforCharacterUse.buffSlowRun.x > 0f) ? "+" : string.Empty) + System.Math.Round((double)(chaController.inforCharacterUse.buffSlowRun.x * 100f), 2).ToString() + ". " + AllTextLanguage.heroSlowTimeActiveText[lang] + " " + ((chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString();
 		}
 		if (chaController.inforCharacterUse.buffSlowRun.y.ToString() != "0" && chaController.inforCharacterUse.buffSlowRun.z.ToString() != "0")
 		{
-			text = string.Concat(new string[]
-			{
-				text,
-				"\n",
-				AllTextLanguage.heroSlowRunPercentText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowRun.y > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.y, 2).ToString(),
-				"%. ",
-				AllTextLanguage.heroSlowTimeActiveText[lang],
-				" ",
-				(chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty,
-				System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString()
-			});
+			text = text + "\n" + AllTextLanguage.heroSlowRunPercentText[lang] + " " + ((chaController.inforCharacterUse.buffSlowRun.y > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.y, 2).ToString() + "%. " + AllTextLanguage.heroSlowTimeActiveText[lang] + " " + ((chaController.inforCharacterUse.buffSlowRun.z > 0f) ? "+" : string.Empty) + System.Math.Round((double)chaController.inforCharacterUse.buffSlowRun.z).ToString();
 		}
 		// Range, tree and pursuit come from the equipped weapon's first setup, not from
 		// inforCharacterUse.
@@ -1830,15 +1263,7 @@ public class ChaConstruction : MonoBehaviour
 			{
 				if (we.weaponSetup[0].attackRange.ToString() != "0")
 				{
-					text = string.Concat(new string[]
-					{
-						text,
-						"\n",
-						AllTextLanguage.heroRangeAttackText[lang],
-						" ",
-						(we.weaponSetup[0].attackRange > 0f) ? "+" : string.Empty,
-						System.Math.Round((double)we.weaponSetup[0].attackRange).ToString()
-					});
+					text = text + "\n" + AllTextLanguage.heroRangeAttackText[lang] + " " + ((we.weaponSetup[0].attackRange > 0f) ? "+" : string.Empty) + System.Math.Round((double)we.weaponSetup[0].attackRange).ToString();
 				}
 				// The penetrate-tree line appears only when the collider includes neither tree
 				// layer.
@@ -1848,14 +1273,7 @@ public class ChaConstruction : MonoBehaviour
 				}
 				if (we.weaponSetup[0].autoPursuit)
 				{
-					text = string.Concat(new string[]
-					{
-						text,
-						"\n",
-						AllTextLanguage.heroEquipWeapon[lang],
-						" ",
-						AllTextLanguage.heroAutoPursuitText[lang]
-					});
+					text = text + "\n" + AllTextLanguage.heroEquipWeapon[lang] + " " + AllTextLanguage.heroAutoPursuitText[lang];
 				}
 			}
 		}
